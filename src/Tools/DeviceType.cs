@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 
 using MELTAZA.ELNOREN.Forms.Controls;
-using MELTAZA.ELNOREN.Logging;
 
 namespace MELTAZA.ELNOREN.Tools {
     /// <summary>

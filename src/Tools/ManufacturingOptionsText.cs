@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 
-using MELTAZA.ELNOREN.Logging;
 
 namespace MELTAZA.ELNOREN.Tools {
     /// <summary>
