@@ -3,19 +3,13 @@ namespace MELTAZA.ELNOREN.Editors {
 	using System.Windows.Forms;
 	using System.IO;
 	using System.Security.Permissions;
-	using DBSort;
-	using OBCommon;
 	using MELTAZA.ELNOREN;
-	using MELTAZA.ELNOREN.Commands;
 	using MELTAZA.ELNOREN.Data;
 	using MELTAZA.ELNOREN.Forms.Controls;
 	using MELTAZA.ELNOREN.Forms.Controls.CPlusPlusTypes;
 	using MELTAZA.ELNOREN.Forms;
-	using OBTranslation.Classes;
-	using MELTAZA.ELNOREN.Utilities;
 	using MELTAZA.ELNOREN.Tools;
 	using MELTAZA.CI;
-	using MELTAZA.CI.CPlusPlus;
 
 	// Declaration
 	public partial class TTViewEditor : Editor2 {
@@ -296,7 +290,7 @@ namespace MELTAZA.ELNOREN.Editors {
 			deviceShower.GM = GM;
 			deviceShower.SurfaceAppearance = (int)Appearance.SpecularShaded;
 			deviceShower.LButtonMode = MouseMode.Device;
-			deviceShower.CameraOrientation = Direction.posteriorF;
+			deviceShower.CameraOrientation = MELTAZA.ELNOREN.Direction.posteriorF;
 			deviceShower.BackgroundColour = OBColor.EditorBackColor;
 			OnLoadingProgress(new ProgressEventArgs(5, 6));
 			// In THMode the working body part is made active before the first refresh, so it is

@@ -9,6 +9,7 @@ namespace MELTAZA.ELNOREN.Editors
     using System.Drawing;
     using System.Reflection;
     using System.Windows.Forms;
+    using CPlusPlusTypes = MELTAZA.ELNOREN.Forms.Controls.CPlusPlusTypes;
 
     public partial class TTViewEditor : Editor2
     {

@@ -1,7 +1,7 @@
 using MELTAZA.ELNOREN;
 using MELTAZA.ELNOREN.Forms.Controls;
-using MELTAZA.ELNOREN.Forms.Controls.Promotion.VController;
 using MELTAZA.ELNOREN.Forms.Controls.CPlusPlusTypes;
+using CPlusPlusTypes = MELTAZA.ELNOREN.Forms.Controls.CPlusPlusTypes;
 using MELTAZA.ELNOREN.Data;
 using MELTAZA.ELNOREN.SocketBuilder;
 using System.Windows.Forms;
@@ -59,7 +59,7 @@ namespace MELTAZA.ELNOREN.Editors
 				circumferenceAtI = Convert.ToInt32(System.Math.Round(measurements.circ));
 				// VolumeDistally writes the volume below this height into volumeDistal by
 				// reference.
-				GM.VolumeDistally(i - m, ref volumeDistal);
+				GM.VolumeDistally(i - m, out volumeDistal);
 				dataOut += m + "\t" + anteriorPosteriorWidthAtI + "\t" + medialLateralWidthAtI + "\t" + circumferenceAtI + "\t" + Convert.ToInt32(System.Math.Round(volumeDistal)) + "\n";
 			}
 
@@ -293,7 +293,7 @@ namespace MELTAZA.ELNOREN.Editors
 
 			// The manufacture view is only turned to match when a blank model exists.
 			if (GM.Exists("Blank"))
-				gmManufacture.CameraOrient(dir);
+				gmManufacture.CameraOrient((CPlusPlusTypes.Direction)dir);
 		}
 
 		/// <summary>

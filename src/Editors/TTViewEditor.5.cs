@@ -2,11 +2,10 @@ using System;
 using System.Windows.Forms;
 using ling = System.Linq;
 using LingEnum = System.Linq.Enumerable;
-using OBFULib;
 using MELTAZA.ELNOREN.Tools;
 using MELTAZA.ELNOREN.Forms.Controls;
 using MELTAZA.ELNOREN.Data;
-using Knee;
+using CPlusPlusTypes = MELTAZA.ELNOREN.Forms.Controls.CPlusPlusTypes;
 
 namespace MELTAZA.ELNOREN.Editors
 {

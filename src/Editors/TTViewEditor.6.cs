@@ -1,19 +1,11 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using OBCommonType;
-using IEditor;
-using GeoModeller;
-using MELTAZA.ELNORENPluginAPI;
 using MELTAZA.ELNOREN.Forms.Controls;
 using MELTAZA.ELNOREN.Tools;
 using MELTAZA.ELNOREN.Data;
+using CPlusPlusTypes = MELTAZA.ELNOREN.Forms.Controls.CPlusPlusTypes;
 using MELTAZA.CI;
-using MELTAZA.OB;
-using CommonAPI;
-using MELTAZA.ELNOREN.REBuilder;
-using OBFileUtilities;
-using MELTAZA.OBED.TBX;
 
 namespace MELTAZA.ELNOREN.Editors
 {
@@ -40,11 +32,11 @@ namespace MELTAZA.ELNOREN.Editors
 			}
 			else
 			{
-				((Control)handleLayout).Visible=false;
+				(handleLayout).Visible=false;
 				// The measure toolbar state is tied to the layout's visibility, which was just set
 				// to false. The last line of this method reads it back, so the rebuilt layout
 				// stays hidden until measure is selected again.
-				measureToolBar1.MeasureSelected=((Control)handleLayout).Visible;
+				measureToolBar1.MeasureSelected=(handleLayout).Visible;
 				handleLayout.CollapseAll();
 				handleLayout.RemoveAll();
 			}
@@ -227,7 +219,7 @@ namespace MELTAZA.ELNOREN.Editors
 			// current data.
 			SetUpAdjustmentGraphics();
 
-			((Control)handleLayout).Visible=measureToolBar1.MeasureSelected;
+			(handleLayout).Visible=measureToolBar1.MeasureSelected;
 		}	
 		/// <summary>
 		/// Adds up to five anterior and five lateral patch handles, in list order. Any names beyond

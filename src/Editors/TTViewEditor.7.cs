@@ -6,13 +6,9 @@ using System.Windows.Forms;
 
 using MELTAZA.ELNOREN;
 using MELTAZA.ELNOREN.Data;
-using MELTAZA.ELNOREN.DB;
 using MELTAZA.ELNOREN.Forms.Controls;
 using MELTAZA.ELNOREN.Forms.Controls.CPlusPlusTypes;
-using MELTAZA.ELNOREN.Logging;
-using MELTAZA.ELNOREN.Printing;
 using MELTAZA.ELNOREN.Tools;
-using MELTAZA.ELNOREN.Utilities;
 
 namespace MELTAZA.ELNOREN.Editors {
     public partial class TTViewEditor : Editor2 {
@@ -262,7 +258,7 @@ namespace MELTAZA.ELNOREN.Editors {
         private void mnuDeviceViewOptions_Click(object sender, EventArgs e) {
             // Saves current settings first so the dialog sees them; they are read back only on OK.
             AppSettings.WriteSettings();
-            DeviceViewOptions viewOptions = new MELTAZA.ELNOREN.Forms.DeviceViewOptions(Translator);
+            MELTAZA.ELNOREN.Forms.DeviceViewOptions viewOptions = new MELTAZA.ELNOREN.Forms.DeviceViewOptions(Translator);
             DialogResult res = viewOptions.ShowDialog(this);
             if (res == DialogResult.OK && GM != null) {
                 AppSettings.ReadSettings();

@@ -8,16 +8,13 @@ namespace MELTAZA.ELNOREN.Editors
     using System.Windows.Forms;
     using System.Collections;
 
-    using Measure = MELTAZA.ELNOREN.Tools.Measure;
 
     //Custom Controls
     using MELTAZA.ELNOREN.Forms;
     using MELTAZA.ELNOREN.Forms.Controls;
-    using MELTAZA.ELNOREN.LimitedEnvironment;
     using MELTAZA.ELNOREN.Applications;
     using MELTAZA.ELNOREN.Data;
 
-    using OBDialogs;
 
     [LoadableEditorAttribute(true)]
 	public partial class TTViewEditor : MELTAZA.ELNOREN.Editor2
