@@ -1,0 +1,47 @@
+using System.Drawing;
+using System.Windows.Forms;
+using MELTAZA.ELNOREN.Tools;
+using Xunit;
+
+public class HandleLayoutTests
+{
+	[Fact]
+	public void ArrangePlacesHandlesInsideBoundsAndClearOfTheDisallowedArea()
+	{
+		using (Form form = new Form { ClientSize = new Size(600, 400) })
+		{
+			Rectangle bounds = new Rectangle(0, 0, 600, 400), view = new Rectangle(200, 0, 200, 400);
+			HandleLayout layout = new HandleLayout { Bounds = bounds, DisallowedArea = view };
+			Control[] controls = new Control[6];
+			// Four handles on the left point at nearly the same spot and must be spread apart; one
+			// near the bottom must be moved up; one goes to the right.
+			Point[] ends = { new Point(250, 100), new Point(260, 105), new Point(240, 110), new Point(250, 95), new Point(270, 395), new Point(350, 200) };
+			for (int i = 0; i < ends.Length; i++)
+			{
+				controls[i] = new Panel { Size = new Size(80, 40) };
+				Control line = new Panel();
+				form.Controls.Add(controls[i]);
+				form.Controls.Add(line);
+				layout.Add(new Handle(controls[i], ends[i], 10, line));
+			}
+			form.Show();
+
+			layout.Arrange();
+			for (int i = 0; i < controls.Length; i++)
+			{
+				Rectangle r = controls[i].Bounds;
+				Assert.True(bounds.Contains(r), "handle " + i + " at " + r);
+				Assert.False(r.IntersectsWith(view), "handle " + i + " at " + r);
+				Assert.True(controls[i].Visible);
+				for (int j = 0; j < i; j++)
+					Assert.False(r.IntersectsWith(controls[j].Bounds), "handles " + j + " and " + i + " overlap");
+			}
+			Assert.True(controls[5].Left >= view.Right);
+
+			layout.Visible = false;
+			Assert.All(controls, c => Assert.False(c.Visible));
+			layout.Visible = true;
+			Assert.All(controls, c => Assert.True(c.Visible));
+		}
+	}
+}
