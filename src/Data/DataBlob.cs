@@ -35,7 +35,7 @@ namespace MELTAZA.ELNOREN.Data
             get
             {
                 string s = String.Join(" ", new[] { GetParentValue(ParentDataLevel.All, "LastName", ""), GetParentValue(ParentDataLevel.All, "CustomersJobRef", ""),
-                    GetParentValue(ParentDataLevel.All, "JobType", ""), GetOrderValue("OrderID", "") }).Trim();
+                    GetParentValue(ParentDataLevel.All, "JobType", ""), GetOrderValue("OrderID", "") }.Select(v => v.ToString()).Where(v => v != ""));
                 return s != "" ? s : FileName ?? "";
             }
         }
