@@ -40,7 +40,7 @@ namespace MELTAZA.ELNOREN.Tools
         private string deviceFile;
         private string linerFile;
 
-        private Side side;
+        private MELTAZA.ELNOREN.Forms.Controls.CPlusPlusTypes.Side side;
         private bool productionMode;
         /// <summary>
         /// Once the body part file has loaded, it is never reloaded for this instance. The device
@@ -120,7 +120,7 @@ namespace MELTAZA.ELNOREN.Tools
         ///   Property that identifies the side of the pair of feet to be loaded
         ///   for the device
         /// </summary>
-        public Side Side
+        public MELTAZA.ELNOREN.Forms.Controls.CPlusPlusTypes.Side Side
 		{
 			get 
             { 

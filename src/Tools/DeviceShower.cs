@@ -68,7 +68,7 @@ namespace MELTAZA.ELNOREN.Tools
             set { this.geoModeller.SetTrackMode(value); }
         }
 
-        public Direction CameraOrientation
+        public MELTAZA.ELNOREN.Direction CameraOrientation
         {
             get { return this.geoModeller.GetCameraOrientation(); }
             set { this.geoModeller.SetCameraOrientation(value); }
