@@ -84,15 +84,16 @@ namespace MELTAZA.ELNOREN.Forms.Controls
 			return m.Sections.Where(s => s.z <= b.z).ToList();
 		}
 
-		/// <summary>Fits the model to the control, times the zoom.</summary>
+		/// <summary>Fits the model, turned any way about its axis, to the control, times the zoom; the axis is
+		/// in the middle.</summary>
 		private void Fit(GMModel m)
 		{
-			List<PointF> p = Shown(m).SelectMany(Ring).ToList();
-			if (p.Count == 0) return;
-			float h0 = p.Min(q => q.X), h1 = p.Max(q => q.X), v0 = p.Min(q => q.Y), v1 = p.Max(q => q.Y);
-			scale = zoom * 0.9 * Math.Min(Width / (h1 - h0 + 1.0), Height / (v1 - v0 + 1.0));
-			hc = (h0 + h1) / 2.0;
-			vc = (v0 + v1) / 2.0;
+			List<Section> s = Shown(m);
+			if (s.Count == 0) return;
+			double r = s.Max(q => Math.Max(Math.Max(q.a, q.p), Math.Max(q.m, q.l))), v0 = Plan ? -r : s[0].z, v1 = Plan ? r : s[s.Count - 1].z;
+			scale = zoom * 0.9 * Math.Min(Width / (2 * r + 1), Height / (v1 - v0 + 1));
+			hc = 0;
+			vc = (v0 + v1) / 2;
 		}
 
 		protected override void OnPaint(PaintEventArgs e)

@@ -83,7 +83,6 @@ namespace MELTAZA.ELNOREN.Forms.Controls
 		private readonly Dictionary<int, Color> colours = new Dictionary<int, Color>();
 		private GCHandle modelHandle;
 		private bool started, displayAboveTrimSpline = true;
-		private Side shapeSide;
 		private MELTAZA.ELNOREN.Direction camera = MELTAZA.ELNOREN.Direction.Anterior;
 		private double zoom = 1, zHeightAdjustment = NoValue, scale = 1, hc, vc;
 		private int surfaceAppearance, trackMode, reductionLines, reductionLineType;
@@ -104,12 +103,8 @@ namespace MELTAZA.ELNOREN.Forms.Controls
 		public Landmark HighlightLandmarks { get; set; }
 		public int ViewSelection { get; set; }
 
-		/// <summary>The side of the active model (kept by the control while no model is active).</summary>
-		public Side ShapeSide
-		{
-			get { GMModel m; return models.TryGetValue(Active ?? "", out m) ? m.Side : shapeSide; }
-			set { GMModel m; if (models.TryGetValue(Active ?? "", out m)) m.Side = value; else shapeSide = value; }
-		}
+		/// <summary>The side of the model last read or mirrored.</summary>
+		public Side ShapeSide { get; set; }
 
 		/// <summary>Radial height of the active overlay's edge patch.</summary>
 		public double OVEdgePatchRadialHt
@@ -186,7 +181,7 @@ namespace MELTAZA.ELNOREN.Forms.Controls
 				}
 				catch (Exception) { throw new GeoModellerException(GMError.FileUnreadable); }
 			}
-			m.Side = r.Side;
+			m.Side = ShapeSide = r.Side;
 			m.Landmarks = r.Landmarks;
 			SetSections(r.Sections);
 		}
@@ -286,7 +281,7 @@ namespace MELTAZA.ELNOREN.Forms.Controls
 			GMModel m = M();
 			foreach (Section s in m.Sections) { double t = s.m; s.m = s.l; s.l = t; }
 			foreach (Vec3D v in m.Landmarks.Values) v.y = -v.y;
-			m.Side = m.Side == Side.Left ? Side.Right : m.Side == Side.Right ? Side.Left : m.Side;
+			m.Side = ShapeSide = m.Side == Side.Left ? Side.Right : m.Side == Side.Right ? Side.Left : m.Side;
 		}
 
 		/// <summary>Cuts the active model off above the landmark's height plus offset.</summary>
