@@ -51,7 +51,7 @@ namespace MELTAZA.ELNOREN.Tools
 		/// <summary>
 		/// Makes the working device from the stump: each section is reduced by the default reductions
 		/// (distal at the distal end to proximal at the brim), grown by the compressed liner, sock and
-		/// distal cup walls, cut at the device's brim and lengthened by the distal cushions and the
+		/// distal cup walls, cut at the height of the device's top and lengthened by the distal cushions and the
 		/// default stretch; the device's landmarks are carried over. Keeps this as the unadjusted
 		/// device (and a resampled copy), sets the defaults the handles start from, then applies the
 		/// patches and the job's adjustments. Each flag tells whether its feature could be made.
@@ -76,7 +76,7 @@ namespace MELTAZA.ELNOREN.Tools
 			double dM = GM.LandmarkEnquireXYZ(Landmark.MPT).z, dT = GM.LandmarkEnquireXYZ(Landmark.TDE).z;
 			// device heights to stump heights: MPT onto MPT, TDE onto TDE
 			Func<double, double> toStump = z => sM + (z - dM) * (sT - sM) / (dT - dM);
-			double brim = toStump(GM.LandmarkExists(Landmark.Proximal) ? GM.LandmarkEnquireXYZ(Landmark.Proximal).z : device[device.Count - 1].z);
+			double brim = toStump(device[device.Count - 1].z);
 			double cushion = d.linerDistalCushion * d.linerCompressionDimensionRatio + d.sockDistalCushion * d.sockCompressionDimensionRatio
 				+ d.distalCupDistalCushion * d.distalCupCompressionDimensionRatio;
 			Func<double, double> lengthen = Lengthen(sM, sT, cushion + d.distalLengthStretchDefault);
@@ -158,29 +158,31 @@ namespace MELTAZA.ELNOREN.Tools
 		{
 			TTSocketBuilderData d = Data;
 			GM.Active = WorkingDeviceName;
-			List<Section> old = GM.GetSections(), sec = GM.GetSections();
+			List<Section> old = GM.GetSections(), moved = GM.GetSections(), sec;
 			double zM = GM.LandmarkEnquireXYZ(Landmark.MPT).z, zT = GM.LandmarkEnquireXYZ(Landmark.TDE).z, level = d.proximalMLLevel;
-			Section atLevel = At(old, level);
 			lengthDefault = Convert.ToInt32(Math.Abs(zT - zM));
-			mlDefault = Convert.ToInt32(atLevel.m + atLevel.l);
+			mlDefault = Convert.ToInt32(Width(old, level));
 
 			Func<double, double> lengthen = Lengthen(zM, zT, d.distalLengthStretchAdjustment);
-			foreach (Section s in sec)
+			foreach (Section s in moved)
 				s.z = lengthen(s.z);
-			double de = sec[0].z, top = sec[sec.Count - 1].z;
+			double de = moved[0].z, top = moved[moved.Count - 1].z;
 			Func<double, double> reduction = z => 1 - (d.distalReductionPercentageAdjustment + (z - de) / (top - de) * (d.proximalReductionPercentageAdjustment - d.distalReductionPercentageAdjustment)) / 100.0;
-			atLevel = At(sec, level);
 			// the ML scale reaches its full value at the ML level; with the condyle patch the medial
-			// wall goes back to its unadjusted width over the blend zone above it
-			double ml = d.proximalMLRequired == 10001 ? 1 : d.proximalMLRequired / ((atLevel.m + atLevel.l) * reduction(level));
-			foreach (Section s in sec)
+			// wall goes back to its unadjusted width over the blend zone above it. The width at the
+			// level is linear in the scale, so two trials give the scale for the required width.
+			Func<double, List<Section>> scale = ml => moved.ConvertAll(s =>
 			{
 				double k = reduction(s.z), wl = Clamp((s.z - de) / (level - de)), wm = wl;
 				if (d.usingMedialFemoralCondylePatch && s.z > level)
 					wm = d.MFCBlendZone > 0 ? 1 - Clamp((s.z - level) / d.MFCBlendZone) : 0;
-				s.a *= k; s.p *= k;
-				s.m *= k * (1 + (ml - 1) * wm);
-				s.l *= k * (1 + (ml - 1) * wl);
+				return new Section(s.z, s.a * k, s.p * k, s.m * k * (1 + (ml - 1) * wm), s.l * k * (1 + (ml - 1) * wl));
+			});
+			sec = scale(1);
+			if (d.proximalMLRequired != 10001)
+			{
+				double w1 = Width(sec, level), w2 = Width(scale(2), level);
+				sec = scale(1 + (d.proximalMLRequired - w1) / (w2 - w1));
 			}
 			bool[] ok = Patches(sec, out customOK);
 			aOK = ok[A]; pOK = ok[P]; mOK = ok[M]; lOK = ok[L];
@@ -433,6 +435,12 @@ namespace MELTAZA.ELNOREN.Tools
 		private static void SetR(Section s, int wall, double v)
 		{
 			if (wall == A) s.a = v; else if (wall == P) s.p = v; else if (wall == M) s.m = v; else s.l = v;
+		}
+
+		private static double Width(List<Section> s, double z)
+		{
+			Section w = At(s, z);
+			return w.m + w.l;
 		}
 
 		private static double Ratio(double now, double old) { return old > 0 ? now / old : 1; }
