@@ -188,7 +188,6 @@ namespace MELTAZA.ELNOREN.Tools
 			aOK = ok[A]; pOK = ok[P]; mOK = ok[M]; lOK = ok[L];
 			if (Plate())
 				Cone(sec, d.linerDistalPlateOffsetX, d.linerDistalPlateOffsetY, d.linerDistalPlateAngle);
-			GM.Active = WorkingDeviceName;
 			GM.SetSections(sec);
 			MoveLandmarks(old, sec, lengthen);
 			if (Plate())
