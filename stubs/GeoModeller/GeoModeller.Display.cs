@@ -44,7 +44,12 @@ namespace MELTAZA.ELNOREN.Forms.Controls
 		}
 
 		/// <summary>Creates or replaces a named polyline; a new one starts hidden.</summary>
-		public void PolylineSet(string name, List<Vec3D> points) { polylines[name] = points.Select(p => new Vec3D(p.x, p.y, p.z)).ToList(); Invalidate(); }
+		public void PolylineSet(string name, List<Vec3D> points)
+		{
+			if (!polylines.ContainsKey(name)) visiblePolylines.Remove(name);
+			polylines[name] = points.Select(p => new Vec3D(p.x, p.y, p.z)).ToList();
+			Invalidate();
+		}
 		public void SetPolylineVisibility(string name, bool visible) { if (visible) visiblePolylines.Add(name); else visiblePolylines.Remove(name); }
 		public bool GetPolylineVisibility(string name) { return visiblePolylines.Contains(name); }
 
