@@ -1,14 +1,77 @@
 namespace MELTAZA.ELNOREN.Applications
 {
     using System;
+    using System.IO;
+    using System.Reflection;
+    using System.Windows.Forms;
+    using MELTAZA.ELNOREN.Data;
+    using MELTAZA.ELNOREN.Editors;
+    using MELTAZA.ELNOREN.Tools;
 
-    /// <summary>The program's start.</summary>
-    internal static class Program
+    /// <summary>
+    /// The program's start: TTViewEditor.exe JOBFILE [HISTORICALJOBFILE...]. The settings are read from the job
+    /// file's folder. It shows the socket view editor in a window and drives it as a tab host does.
+    /// </summary>
+    public static class Program
     {
         [STAThread]
         private static int Main(string[] args)
         {
+            if (args.Length == 0)
+            {
+                Console.Error.WriteLine("Usage: TTViewEditor JOBFILE [HISTORICALJOBFILE...]");
+                return 2;
+            }
+            Application.EnableVisualStyles();
+            Application.Run(OpenJob(args));
             return 0;
+        }
+
+        /// <summary>Loads the job and its historical jobs and opens the editor on them in a new window.</summary>
+        public static Form OpenJob(string[] files)
+        {
+            string jobFile = Path.GetFullPath(files[0]);
+            ApplicationSettings.SettingsFolder = Path.GetDirectoryName(jobFile);
+            DataBlob job = new DataBlob();
+            job.Load(jobFile);
+            for (int i = 1; i < files.Length; i++)
+            {
+                DataBlob historical = new DataBlob();
+                historical.Load(files[i]);
+                job.HistoricalJobBlobs.Add(historical);
+            }
+            ApplicationSettings settings = new ApplicationSettings(Assembly.GetExecutingAssembly().GetName());
+            // A relative server folder is taken from the program's folder.
+            string server = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, settings.GetMachineSetting("OSServer", "."));
+            job.SetStateValue("osEngine", new OSEngine(server, settings.GetMachineSetting("OSDBName", "LLProstheticsConfig"), "", ""), Category.Linked);
+
+            Form window = new Form { Text = "TTViewEditor - " + Path.GetFileName(jobFile), Width = 1200, Height = 850 };
+            StatusStrip status = new StatusStrip();
+            ToolStripStatusLabel message = new ToolStripStatusLabel { Spring = true, TextAlign = System.Drawing.ContentAlignment.MiddleLeft };
+            ToolStripProgressBar progress = new ToolStripProgressBar();
+            status.Items.AddRange(new ToolStripItem[] { message, progress });
+            TTViewEditor editor = new TTViewEditor { Dock = DockStyle.Fill };
+            window.Controls.Add(editor);
+            window.Controls.Add(status);
+
+            editor.TabSwitchRequested += (sender, e) => message.Text = "Tab requested: " + e.TargetTab;
+            editor.LoadingProgress += (sender, e) => { progress.Maximum = e.Total; progress.Value = Math.Min(e.Current, e.Total); };
+            editor.SaveMyData += (sender, what) => { job.Save(jobFile); return SuccessFlags.OK; };
+            editor.PrintMyData += (sender, printout) => message.Text = "Printout requested: " + printout;
+            window.Shown += (sender, e) =>
+            {
+                editor.Initialise();
+                editor.SetDataBlob(job);
+                editor.CompleteJobInitialisation();
+                editor.BecomeActive();
+            };
+            window.FormClosing += (sender, e) =>
+            {
+                editor.ControlValuesToJobData();
+                editor.PrepareForClose();
+                job.Save(jobFile);
+            };
+            return window;
         }
     }
 }
