@@ -119,4 +119,36 @@ public class GeoModellerStandInJobsTests
 		Assert.False(gm.GetPolylineVisibility("archboundary") || shower.GetPatchVisibility("Arch"));
 		Assert.True(Same(wire, Shot(gm)));
 	}
+
+	static object Field(object o, string name) { return o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o); }
+
+	static GeoModellerPresenter Presenter(string button, out System.Windows.Forms.DialogResult result)
+	{
+		DeviceBuilder b = Builder(FixedData, Side.Left);
+		b.BodyPartReferenceAndWorkingCreate("TTReferenceStump.ob3");
+		b.WorkingBodyPartSetActive();
+		GeoModellerPresenter presenter = new GeoModellerPresenter { GeoModelPointer = b.GM.GetActiveModelPtr() };
+		Assert.True(presenter.Initialise());
+		GeoModeller shown = (GeoModeller)Field(presenter, "geoModeller");
+		Assert.Equal("DisplayModel", shown.Active);
+		Assert.Equal(b.GM.GetSections().Count, shown.GetSections().Count);
+		System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 300 };
+		timer.Tick += (s, e) => { timer.Stop(); ((System.Windows.Forms.Button)Field(presenter, button)).PerformClick(); };
+		presenter.Shown += (s, e) => timer.Start();
+		result = presenter.ShowDialog();
+		return presenter;
+	}
+
+	[Fact]
+	public void PresenterScreenshotOkOrCancel()
+	{
+		System.Windows.Forms.DialogResult result;
+		GeoModellerPresenter p = Presenter("buttonScreenshot", out result);
+		Assert.Equal(System.Windows.Forms.DialogResult.OK, result);
+		Bitmap shot = (Bitmap)p.Screenshot;
+		Assert.True(shot.Width > 100 && shot.GetPixel(shot.Width / 2, shot.Height / 2) != shot.GetPixel(2, 2));
+		p = Presenter("buttonCancel", out result);
+		Assert.Equal(System.Windows.Forms.DialogResult.Cancel, result);
+		Assert.Null(p.Screenshot);
+	}
 }
