@@ -1,0 +1,124 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using MELTAZA.ELNOREN;
+using MELTAZA.ELNOREN.Data;
+using MELTAZA.ELNOREN.Editors;
+using MELTAZA.ELNOREN.Forms.Controls;
+using MELTAZA.ELNOREN.Tools;
+using Xunit;
+
+/// <summary>Opening a job through the program's start, missing job data, saving, and the catalogue's information.</summary>
+public class EditorOpenJobTests
+{
+	[Fact]
+	public void OpeningTheCompleteJobBuildsAndShowsTheSocket()
+	{
+		using (EditorSession s = new EditorSession())
+		{
+			TTSocketBuilderData data = s.Field<TTSocketBuilderData>("data");
+			GeoModeller gm = s.Field<GeoModeller>("GM");
+			Assert.Equal("WorkingDevice", gm.Active);
+			Assert.True(data.proximalMLDefault > 0);
+			Assert.Equal(GetTranslation(20200) + ": " + data.proximalMLDefault + "mm", s.Field<AdjustmentSelectionHandle>("handleProximalML").HeaderText);
+			Assert.Equal(GetTranslation(20300) + ": " + data.proximalReductionPercentageDefault + "%", s.Field<AdjustmentSelectionHandle>("handleProximalReduction").HeaderText);
+			double height = gm.LandmarkEnquireXYZ(MELTAZA.ELNOREN.Forms.Controls.CPlusPlusTypes.Landmark.Proximal).z - gm.LandmarkEnquireXYZ(MELTAZA.ELNOREN.Forms.Controls.CPlusPlusTypes.Landmark.DistalTip).z;
+			Assert.Equal(GetTranslation(20400) + ": " + Math.Round(height) + "mm", s.Field<AdjustmentSelectionHandle>("handleSocketLength").HeaderText);
+
+			Bitmap view = new Bitmap(gm.Width, gm.Height);
+			gm.DrawToBitmap(view, new Rectangle(0, 0, gm.Width, gm.Height));
+			Assert.NotEqual(view.GetPixel(2, 2), view.GetPixel(gm.Width / 2, gm.Height / 2));
+		}
+	}
+
+	[Theory]
+	[InlineData("job-no-socket-style.txt", "Go To Specification", "Specification")]
+	[InlineData("job-photos-not-processed.txt", "Process Photos", "TTFotoEditor")]
+	public void MissingJobDataAsksForItAndRequestsItsTab(string job, string button, string tab)
+	{
+		string header = null, requested = null;
+		EditorSession.PressWhenShown(button, form => header = form.Text);
+		using (EditorSession s = new EditorSession(job, null, editor => editor.TabSwitchRequested += (sender, e) => requested = e.TargetTab))
+		{
+			Assert.Equal("Cannot Build Socket", header);
+			Assert.Equal(tab, requested);
+			Assert.False(s.Field<GeoModeller>("GM").Visible);
+		}
+	}
+
+	[Fact]
+	public void LeavingTheTabWritesTheSocketValuesBack()
+	{
+		using (EditorSession s = new EditorSession())
+		{
+			TTSocketBuilderData data = s.Field<TTSocketBuilderData>("data");
+			DataBlob job = (DataBlob)typeof(Editor2).GetProperty("MyDataBlob", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(s.Editor);
+			job.SetJobValue("DistalLengthStretchAdjustment", 7);
+			data.proximalReductionPercentageAdjustment = 2;
+			data.distalLengthStretchAdjustment = 0;
+
+			Assert.True(s.Editor.ControlValuesToJobData());
+			Assert.Equal(2, job.GetJobValue("ProximalReductionPercentageAdjustment"));
+			Assert.False(job.JobValueExists("DistalLengthStretchAdjustment"));
+			Assert.Equal("PTS", job.GetJobValue("ReductionsAppliedForSocketStyle"));
+			Assert.Equal(2, job.GetJobValue("DefaultProximalReductionPercentage"));
+			Assert.StartsWith("outline", (string)job.GetJobValue("AnteriorOverlay"));
+			Assert.Contains("patch A1", (string)job.GetJobValue("AnteriorOverlay"));
+			Assert.Equal(data.MPTtoTDEDefault, job.GetStateValue("SocketCalculatedMPTtoDE"));
+			Assert.Equal(data.EasySelectStumpCalculatedMPTtoDE, job.GetStateValue("StumpCalculatedMPTtoDE"));
+
+			// After a failed build nothing is written and the tab reports invalid.
+			s.SetField("jobFailedToBuild", true);
+			data.proximalReductionPercentageAdjustment = 9;
+			Assert.True(s.Editor.ControlValuesToJobData());
+			Assert.Equal(2, job.GetJobValue("ProximalReductionPercentageAdjustment"));
+			Invalid invalid = new Invalid();
+			Assert.Equal(ValidStatus.Invalid, s.Editor.ControlValuesValid(invalid));
+			Assert.Equal(GetTranslation(10009), invalid.Element);
+		}
+	}
+
+	[Fact]
+	public void DatabaseInformationPrefersTheMachineSettings()
+	{
+		string folder = Path.Combine(Path.GetTempPath(), "ttview-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(folder);
+		ApplicationSettings.SettingsFolder = folder;
+		try
+		{
+			string[,] info = TTViewEditor.GetDBInfo(AppDomain.CurrentDomain.BaseDirectory, "", "");
+			Assert.Equal(AppDomain.CurrentDomain.BaseDirectory, info[0, 0]);
+			Assert.Equal("LLProstheticsConfig", info[1, 0]);
+			Assert.Equal("3.2.0", info[2, 0]);
+			Assert.Equal(new DateTime(2024, 5, 14).ToShortDateString(), info[3, 0]);
+
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LLProstheticsConfig.xml"), Path.Combine(folder, "Other.xml"));
+			ApplicationSettings settings = new ApplicationSettings(typeof(TTViewEditor).Assembly.GetName());
+			settings.SetMachineSetting("OSServer", folder);
+			settings.SetMachineSetting("OSDBName", "Other");
+			settings.WriteSettings();
+			info = TTViewEditor.GetDBInfo(AppDomain.CurrentDomain.BaseDirectory, "", "");
+			Assert.Equal(folder, info[0, 0]);
+			Assert.Equal("Other", info[1, 0]);
+			Assert.Equal("3.2.0", info[2, 0]);
+		}
+		finally
+		{
+			ApplicationSettings.SettingsFolder = AppDomain.CurrentDomain.BaseDirectory;
+			Directory.Delete(folder, true);
+		}
+	}
+
+	private class Invalid : IInvalidElementCollection
+	{
+		public string Element;
+		public void AddInvalidElement(string element) { Element = element; }
+	}
+
+	private static string GetTranslation(int id)
+	{
+		return System.Xml.Linq.XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TTViewEditorText.dat")).Root.Elements().First(e => (string)e.Attribute("id") == id.ToString()).Value;
+	}
+}

@@ -1,0 +1,105 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using MELTAZA.ELNOREN.Applications;
+using MELTAZA.ELNOREN.Editors;
+
+/// <summary>
+/// Opens a sample job of example/ (copied to a folder of its own, which also holds the settings) through the
+/// program's start, and shows the window as the program does.
+/// </summary>
+public sealed class EditorSession : IDisposable
+{
+	public readonly string Folder;
+	public readonly Form Window;
+	public readonly TTViewEditor Editor;
+
+	public EditorSession(string job = "job.txt", string[] historical = null, Action<TTViewEditor> beforeShown = null)
+	{
+		Folder = Path.Combine(Path.GetTempPath(), "ttview-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(Folder);
+		foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "example")))
+			File.Copy(file, Path.Combine(Folder, Path.GetFileName(file)));
+		string[] files = new[] { job }.Concat(historical ?? new string[0]).Select(f => Path.Combine(Folder, f)).ToArray();
+		Window = Program.OpenJob(files);
+		Editor = Window.Controls.OfType<TTViewEditor>().Single();
+		if (beforeShown != null) beforeShown(Editor);
+		Window.Show();
+		Application.DoEvents();
+	}
+
+	public string JobFile { get { return Path.Combine(Folder, "job.txt"); } }
+
+	public T Field<T>(string name)
+	{
+		return (T)Find(typeof(TTViewEditor), name).GetValue(Editor);
+	}
+
+	public void SetField(string name, object value)
+	{
+		Find(typeof(TTViewEditor), name).SetValue(Editor, value);
+	}
+
+	/// <summary>Calls a method of the editor by name, as a click or the program would.</summary>
+	public object Call(string name, params object[] args)
+	{
+		MethodInfo method = typeof(TTViewEditor).GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+			.First(m => m.Name == name && m.GetParameters().Length == args.Length);
+		try { return method.Invoke(Editor, args); }
+		catch (TargetInvocationException e) { throw e.InnerException; }
+	}
+
+	/// <summary>Calls a click handler of the editor with empty event data.</summary>
+	public void Click(string handler)
+	{
+		Call(handler, Editor, EventArgs.Empty);
+		Application.DoEvents();
+	}
+
+	/// <summary>Presses the button with this text on the next dialog that opens; the text of that dialog is kept in Seen.</summary>
+	public static void PressWhenShown(string buttonText, Action<Form> seen = null)
+	{
+		Timer timer = new Timer { Interval = 100 };
+		timer.Tick += delegate
+		{
+			foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+			{
+				Button button = All(form).OfType<Button>().FirstOrDefault(b => b.Text == buttonText && b.Visible);
+				if (button == null) continue;
+				timer.Stop();
+				if (seen != null) seen(form);
+				button.PerformClick();
+				return;
+			}
+		};
+		timer.Start();
+	}
+
+	public static System.Collections.Generic.IEnumerable<Control> All(Control control)
+	{
+		foreach (Control child in control.Controls)
+		{
+			yield return child;
+			foreach (Control grandChild in All(child)) yield return grandChild;
+		}
+	}
+
+	private static FieldInfo Find(Type type, string name)
+	{
+		for (; type != null; type = type.BaseType)
+		{
+			FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (field != null) return field;
+		}
+		throw new MissingFieldException(name);
+	}
+
+	public void Dispose()
+	{
+		Window.Close();
+		Window.Dispose();
+		Directory.Delete(Folder, true);
+	}
+}
