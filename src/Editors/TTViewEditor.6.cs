@@ -423,8 +423,8 @@ namespace MELTAZA.ELNOREN.Editors
 					break;
 			}
 			// The arc radius is three quarters of the silhouette width at that level. For example,
-			// m = 50 and l = -40 give 67.5.
-			double medialFlarePatchBlendPointRadialDisplacement=((dimsAtZ.sil.m-dimsAtZ.sil.l)*0.75);
+			// m = -40 and l = 50 give 67.5.
+			double medialFlarePatchBlendPointRadialDisplacement=((dimsAtZ.sil.l-dimsAtZ.sil.m)*0.75);
 			// Distal
 			CPlusPlusTypes.Vec3D TFJ=GM.LandmarkEnquireXYZ(CPlusPlusTypes.Landmark.TFJ);
 			// This point is directly in line with TFJ in x and y, at the MPTip height, so the
@@ -453,7 +453,7 @@ namespace MELTAZA.ELNOREN.Editors
 					poplitealPatchBlendPointRadialOrientation=new CPlusPlusTypes.Vec3D(1,0,0);
 					break;
 			}
-			double poplitealPatchBlendPointRadialDisplacement=((dimsAtZ.sil.m-dimsAtZ.sil.l)*0.75);
+			double poplitealPatchBlendPointRadialDisplacement=((dimsAtZ.sil.l-dimsAtZ.sil.m)*0.75);
 
 			// Add items - proximal ML
 			bool proximalMLAddGraphic=false;

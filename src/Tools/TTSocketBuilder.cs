@@ -116,7 +116,8 @@ namespace MELTAZA.ELNOREN.Tools
 		/// <summary>
 		/// Applies the patches and the user's adjustments to the working device, which the caller
 		/// has reset to an unadjusted copy; first gives back, from that copy, the MPT-to-TDE length
-		/// and the proximal ML width the handles start from.
+		/// and the proximal ML width the handles start from. Adjustments that would take a wall
+		/// through the axis raise a GeoModellerException (RebuildReverse).
 		/// </summary>
 		public void SocketReadjust(ref int MPTtoTDEDefault, ref int proximalMLDefault)
 		{
@@ -184,6 +185,9 @@ namespace MELTAZA.ELNOREN.Tools
 				double w1 = Width(sec, level), w2 = Width(scale(2), level);
 				sec = scale(1 + (d.proximalMLRequired - w1) / (w2 - w1));
 			}
+			// a reduction or width that takes a wall through the axis turns the surface inside out
+			if (sec.Exists(s => s.a < 0 || s.p < 0 || s.m < 0 || s.l < 0))
+				throw new GeoModellerException(GMError.RebuildReverse);
 			bool[] ok = Patches(sec, out customOK);
 			aOK = ok[A]; pOK = ok[P]; mOK = ok[M]; lOK = ok[L];
 			if (Plate())
