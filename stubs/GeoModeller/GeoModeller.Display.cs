@@ -15,12 +15,16 @@ namespace MELTAZA.ELNOREN.Forms.Controls
 		// Screen-horizontal axis per camera direction (Posterior, Anterior, Medial, Lateral, Distal, Proximal):
 		// h = hx*x + hy*y. Side views show z upwards, the distal and proximal views show x upwards.
 		private static readonly int[] hx = { 0, 0, 1, -1, 0, 0 }, hy = { -1, 1, 0, 0, 1, -1 };
+		// The side views in turn about the long axis, for orbiting.
+		private static readonly MELTAZA.ELNOREN.Direction[] ring = { MELTAZA.ELNOREN.Direction.Anterior, MELTAZA.ELNOREN.Direction.Lateral,
+			MELTAZA.ELNOREN.Direction.Posterior, MELTAZA.ELNOREN.Direction.Medial };
+		private Point pan, dragFrom;
 
 		public void SetCameraOrientation(MELTAZA.ELNOREN.Direction direction) { camera = direction; Invalidate(); }
 		public MELTAZA.ELNOREN.Direction GetCameraOrientation() { return camera; }
 
 		/// <summary>Zooms by factor; 0 fits the model to the view again.</summary>
-		public void CameraZoom(double factor) { zoom = factor == 0 ? 1 : zoom * factor; Invalidate(); }
+		public void CameraZoom(double factor) { zoom = factor == 0 ? 1 : zoom * factor; if (factor == 0) pan = Point.Empty; Invalidate(); }
 
 		public void SetSurfaceAppearance(int appearance) { surfaceAppearance = appearance; Invalidate(); }
 		public void SetLButtonMode(MouseMode mode) { lButtonMode = mode; }
@@ -59,8 +63,8 @@ namespace MELTAZA.ELNOREN.Forms.Controls
 		/// <summary>Sends the active model to the display.</summary>
 		public void SendGMToDisplay() { M(); Invalidate(); }
 
-		/// <summary>Repaints; resetViewDirection also resets the zoom.</summary>
-		public void Regenerate3DView(bool resetViewDirection) { if (resetViewDirection) zoom = 1; Invalidate(); }
+		/// <summary>Repaints; resetViewDirection also resets the zoom and the pan.</summary>
+		public void Regenerate3DView(bool resetViewDirection) { if (resetViewDirection) { zoom = 1; pan = Point.Empty; } Invalidate(); }
 
 		private bool Plan { get { return camera == MELTAZA.ELNOREN.Direction.Distal || camera == MELTAZA.ELNOREN.Direction.Proximal; } }
 
@@ -90,15 +94,15 @@ namespace MELTAZA.ELNOREN.Forms.Controls
 		}
 
 		/// <summary>Fits the model, turned any way about its axis, to the control, times the zoom; the axis is
-		/// in the middle.</summary>
+		/// in the middle, moved by the pan.</summary>
 		private void Fit(GMModel m)
 		{
 			List<Section> s = Shown(m);
 			if (s.Count == 0) return;
 			double r = s.Max(q => Math.Max(Math.Max(q.a, q.p), Math.Max(q.m, q.l))), v0 = Plan ? -r : s[0].z, v1 = Plan ? r : s[s.Count - 1].z;
 			scale = zoom * 0.9 * Math.Min(Width / (2 * r + 1), Height / (v1 - v0 + 1));
-			hc = 0;
-			vc = (v0 + v1) / 2;
+			hc = -pan.X / scale;
+			vc = (v0 + v1) / 2 + pan.Y / scale;
 		}
 
 		protected override void OnPaint(PaintEventArgs e)
@@ -130,11 +134,24 @@ namespace MELTAZA.ELNOREN.Forms.Controls
 			g.DrawPolygon(pen, outline.ToArray());
 		}
 
-		/// <summary>Over the active model in a side view, raises TrackingGMDataChangedEvent with the section at
-		/// the mouse's height.</summary>
+		protected override void OnMouseDown(MouseEventArgs e) { base.OnMouseDown(e); dragFrom = e.Location; }
+
+		/// <summary>A left-button drag pans the view in pan mode, and in orbit mode turns the camera a quarter about
+		/// the long axis each quarter of the width. Over the active model in a side view, raises
+		/// TrackingGMDataChangedEvent with the section at the mouse's height.</summary>
 		protected override void OnMouseMove(MouseEventArgs e)
 		{
 			base.OnMouseMove(e);
+			int dx = e.X - dragFrom.X, turn = Array.IndexOf(ring, camera);
+			bool orbit = lButtonMode == MouseMode.CAMERAMODE_ORBIT && turn >= 0 && Math.Abs(dx) >= Width / 4;
+			if (e.Button == MouseButtons.Left && (orbit || lButtonMode == MouseMode.CAMERAMODE_PAN))
+			{
+				if (orbit) camera = ring[(turn + Math.Sign(dx) + 4) % 4];
+				else pan = new Point(pan.X + dx, pan.Y + e.Y - dragFrom.Y);
+				dragFrom = e.Location;
+				Invalidate();
+				return;
+			}
 			GMModel m;
 			if (Plan || TrackingGMDataChangedEvent == null || !models.TryGetValue(Active ?? "", out m)) return;
 			Fit(m);
