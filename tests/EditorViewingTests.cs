@@ -60,7 +60,7 @@ public class EditorViewingTests
 			Assert.Equal(Direction.Anterior, gm.GetCameraOrientation());
 			ToolBar(s, ViewToolBarButton.Rotate);
 			Drag(gm, gm.Width / 2);
-			Assert.NotEqual(Direction.Anterior, gm.GetCameraOrientation());
+			Assert.Equal(Direction.Medial, gm.GetCameraOrientation());
 			Assert.True(shower.GetPatchVisibility("A1"));
 		}
 	}
@@ -129,6 +129,136 @@ public class EditorViewingTests
 			s.Call("measureToolBar1_MeasureToolBarClick", bar, new MeasureToolBarClickEventArgs());
 			Assert.False(layout.Visible || bar.MeasureSelected);
 		}
+	}
+
+	[Fact]
+	public void LimbStatisticsCompareTheEarlierLimbsOfTheSameSideAndPrintTheOrderForm()
+	{
+		using (EditorSession s = new EditorSession("job.txt", new[] { "earlier-job-left.txt", "earlier-job-right.txt" }))
+		{
+			PrintoutType? printed = null;
+			s.Editor.PrintMyData += (editor, printout) => printed = printout;
+			ListView table = null;
+			WhenShown<TTLimbStatisticsDialog>(dialog => table = EditorSession.All(dialog).OfType<ListView>().Single(), "Print", "Close");
+			s.Click("mnuViewLimbStatistics_Click");
+
+			Assert.Equal(PrintoutType.OrderForm, printed);
+			GeoModeller gm = s.Field<GeoModeller>("GM");
+			Assert.Equal("WorkingDevice", gm.Active);
+			Assert.True(gm.Exists("HistoricalLimb0BodyPart"));
+			Assert.False(gm.Exists("HistoricalLimb1BodyPart"));
+			string[] columns = table.Columns.Cast<ColumnHeader>().Select(c => c.Text).ToArray();
+			Assert.Equal(5, columns.Length);
+			Assert.Contains("J-0871", columns[3]);
+			Assert.NotEqual(table.Items[5].SubItems[1].Text, table.Items[5].SubItems[3].Text);
+		}
+	}
+
+	[Fact]
+	public void SocketViewReportStoresTheScreenshotAndStyleUnlessCancelled()
+	{
+		using (EditorSession s = new EditorSession())
+		{
+			PrintableReportDetails report = s.Editor.GetPrintableReportDetails().Single();
+			Assert.Equal("SocketView", report.ReportID);
+			DataBlob job = (DataBlob)typeof(Editor2).GetProperty("MyDataBlob", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(s.Editor);
+
+			EditorSession.PressWhenShown("Cancel");
+			Assert.False(s.Editor.PreparePrintableReport(report));
+			Assert.Null(job.GetPrintValue("ImageData"));
+			string title = null;
+			EditorSession.PressWhenShown(Text(80002), form => title = form.Text);
+			Assert.True(s.Editor.PreparePrintableReport(report));
+			Assert.Equal(Text(80001), title);
+			Assert.IsAssignableFrom<Image>(job.GetPrintValue("ImageData"));
+			Assert.Equal("PTS", job.GetPrintValue("SocketStyle"));
+
+			s.Field<GeoModeller>("GM").Active = "";
+			Assert.Null(s.Editor.GetPrintableReportDetails());
+		}
+	}
+
+	[Fact]
+	public void ThumbnailViewOptionsAndDiagnostics()
+	{
+		using (EditorSession s = new EditorSession())
+		{
+			GeoModeller gm = s.Field<GeoModeller>("GM");
+			s.Editor.BecomeInactive();
+			Assert.Equal(gm.Size, s.Editor.Thumbnail.Size);
+			Assert.NotEqual(s.Editor.Thumbnail.GetPixel(2, 2), s.Editor.Thumbnail.GetPixel(gm.Width / 2, gm.Height / 2));
+			s.Editor.BecomeActive();
+
+			bool acceleration = gm.HardwareAcceleration, warnings = gm.DisplayGLWarnings;
+			WhenShown<MELTAZA.ELNOREN.Forms.DeviceViewOptions>(form => { foreach (CheckBox box in EditorSession.All(form).OfType<CheckBox>()) box.Checked = !box.Checked; }, Text(10004));
+			s.Click("mnuDeviceViewOptions_Click");
+			Assert.Equal(!acceleration, gm.HardwareAcceleration);
+			Assert.Equal(!warnings, gm.DisplayGLWarnings);
+
+			string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Editors", "TTViewEditor", "FixedData"), stump = Path.Combine(folder, "SampleJ-1002Stump.oba"), socket = Path.Combine(folder, "SampleJ-1002Socket.oba");
+			try
+			{
+				s.Click("mnuDebugSaveDiagnostics_Click");
+				Assert.True(File.Exists(stump) && File.Exists(socket));
+				string[] table = Clipboard.GetText().Split('\n');
+				Assert.Equal("Sample\tJ-1002", table[0]);
+				Assert.Equal("Z\tML\tAP\tCirc\tVol", table[1]);
+				int[] row = table[2].Split('\t').Select(int.Parse).ToArray();
+				SectionMeasurements top = gm.EnquireDimensionsAtZ(gm.LandmarkEnquireXYZ(Landmark.TDE).z);
+				Assert.Equal(new[] { 0, (int)Math.Round(top.sil.l - top.sil.m), (int)Math.Round(top.sil.asection - top.sil.psection), (int)Math.Round(top.circ) }, row.Take(4));
+				Assert.True(new ApplicationSettings(typeof(Editor2).Assembly.GetName()).getMachineSettingBoolean("SaveDiagnostics", false));
+			}
+			finally
+			{
+				File.Delete(stump);
+				File.Delete(socket);
+			}
+		}
+	}
+
+	[Fact]
+	public void EveryTextComesFromTheTextFile()
+	{
+		string[] ids = Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "src"), "*.cs", SearchOption.AllDirectories)
+			.SelectMany(f => System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(f), @"GetTranslation\((?:\((?:long|uint|int)\))?(\d+)L?[,)]").Cast<System.Text.RegularExpressions.Match>())
+			.Select(m => m.Groups[1].Value).Distinct().ToArray();
+		Assert.True(ids.Length > 100);
+		Assert.All(ids, id => Assert.NotEqual("", Text(int.Parse(id)).Trim()));
+
+		using (EditorSession s = new EditorSession())
+		{
+			s.Call("measureToolBar1_MeasureToolBarClick", s.Editor, new MeasureToolBarClickEventArgs());
+			Func<ToolStripItem, System.Collections.Generic.IEnumerable<ToolStripItem>> items = null;
+			items = item => new[] { item }.Concat((item as ToolStripMenuItem)?.DropDownItems.Cast<ToolStripItem>().SelectMany(items) ?? new ToolStripItem[0]);
+			foreach (ToolStripItem item in s.Editor.EditorMenu.Items.Cast<ToolStripItem>().SelectMany(items).Where(i => !(i is ToolStripSeparator)))
+				Assert.False(item.Text == "" || item.Text.StartsWith("#"), item.Name);
+			foreach (Control c in EditorSession.All(s.Editor))
+			{
+				Assert.False(c.Text.StartsWith("#"), c.Name);
+				SelectionHandle handle = c as SelectionHandle;
+				if (handle != null && handle.Visible) Assert.False(handle.HeaderText == "" || handle.HeaderText.Contains("#"), handle.Name);
+			}
+		}
+	}
+
+	/// <summary>When a form of type T is shown, hands it to seen, then presses the buttons with these texts.</summary>
+	private static void WhenShown<T>(Action<T> seen, params string[] buttons) where T : Form
+	{
+		Timer timer = new Timer { Interval = 100 };
+		timer.Tick += delegate
+		{
+			T form = Application.OpenForms.OfType<T>().FirstOrDefault();
+			if (form == null) return;
+			timer.Stop();
+			seen(form);
+			foreach (string text in buttons) EditorSession.All(form).OfType<Button>().Single(b => b.Text == text).PerformClick();
+		};
+		timer.Start();
+	}
+
+	private static string Text(int id)
+	{
+		return System.Xml.Linq.XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TTViewEditorText.dat")).Root.Elements().First(e => (string)e.Attribute("id") == id.ToString()).Value;
 	}
 
 	private static string Label(Control c, string name)

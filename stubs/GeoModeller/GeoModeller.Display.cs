@@ -15,9 +15,10 @@ namespace MELTAZA.ELNOREN.Forms.Controls
 		// Screen-horizontal axis per camera direction (Posterior, Anterior, Medial, Lateral, Distal, Proximal):
 		// h = hx*x + hy*y. Side views show z upwards, the distal and proximal views show x upwards.
 		private static readonly int[] hx = { 0, 0, 1, -1, 0, 0 }, hy = { -1, 1, 0, 0, 1, -1 };
-		// The side views in turn about the long axis, for orbiting.
-		private static readonly MELTAZA.ELNOREN.Direction[] ring = { MELTAZA.ELNOREN.Direction.Anterior, MELTAZA.ELNOREN.Direction.Lateral,
-			MELTAZA.ELNOREN.Direction.Posterior, MELTAZA.ELNOREN.Direction.Medial };
+		// The side views in turn as a drag to the right turns the model about its long axis (the surface on the left
+		// comes to the front), for orbiting.
+		private static readonly MELTAZA.ELNOREN.Direction[] ring = { MELTAZA.ELNOREN.Direction.Anterior, MELTAZA.ELNOREN.Direction.Medial,
+			MELTAZA.ELNOREN.Direction.Posterior, MELTAZA.ELNOREN.Direction.Lateral };
 		private Point pan, dragFrom;
 
 		public void SetCameraOrientation(MELTAZA.ELNOREN.Direction direction) { camera = direction; Invalidate(); }
