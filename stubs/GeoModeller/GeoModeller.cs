@@ -332,13 +332,15 @@ namespace MELTAZA.ELNOREN.Forms.Controls
 			s.l = Math.Max(0, s.l + dy); s.m = Math.Max(0, s.m - dy);
 		}
 
-		/// <summary>Extends the active model 20 mm above its top section, as the top section.</summary>
+		/// <summary>Extends the active model 20 mm above its top section, as the top section, and marks its ends
+		/// (DistalEndLandmarkPosition), which the check ring and the clash test measure from.</summary>
 		public void ExtrudeAboveTrimline(string trimlineName)
 		{
 			List<Section> s = M().Sections;
 			if (s.Count == 0) return;
 			Section t = s[s.Count - 1];
 			s.Add(new Section(t.z + 20, t.a, t.p, t.m, t.l));
+			DistalEndLandmarkPosition();
 		}
 
 		// ---- overlays ----
