@@ -12,7 +12,7 @@ namespace MELTAZA.ELNOREN.Data
 		// Job
 		public string socketStyle = "";
 		public Side amputationSide = Side.Unknown;
-		/// <summary>The photo outlines in the overlay text format (see GM_CONTRACT / DESIGN §5).</summary>
+		/// <summary>The photo outlines in the overlay text format (records split by ";": outline z edge1 edge2, patch NAME zLow zHigh height, edgepatch zLow zHigh height).</summary>
 		public string anteriorOverlay = "";
 		public string lateralOverlay = "";
 		/// <summary>The view whose outline gives the stump's length and landmark levels.</summary>

@@ -1,5 +1,5 @@
 // Stand-in for the option selector (article catalogue engine) of another product and its database:
-// the queries this program makes, answered from a catalogue file (DESIGN.md section 6).
+// the queries this program makes, answered from a catalogue file (LLProstheticsConfig.xml beside it).
 namespace MELTAZA.ELNOREN.Data
 {
 	using System;
