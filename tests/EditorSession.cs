@@ -58,13 +58,13 @@ public sealed class EditorSession : IDisposable
 		Application.DoEvents();
 	}
 
-	/// <summary>Presses the button with this text on the next dialog that opens; the text of that dialog is kept in Seen.</summary>
+	/// <summary>Presses the button with this text on the next modal dialog that opens, after handing the dialog to seen.</summary>
 	public static void PressWhenShown(string buttonText, Action<Form> seen = null)
 	{
 		Timer timer = new Timer { Interval = 100 };
 		timer.Tick += delegate
 		{
-			foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+			foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
 			{
 				Button button = All(form).OfType<Button>().FirstOrDefault(b => b.Text == buttonText && b.Visible);
 				if (button == null) continue;
