@@ -11,6 +11,7 @@ using Xunit;
 public class CarvingTests : IDisposable
 {
 	static readonly string FixedData = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Editors", "TTViewEditor", "FixedData");
+	static readonly string Manufacture = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Manufacture", "TT");
 	readonly string dir = Path.Combine(Path.GetTempPath(), "carve" + Guid.NewGuid().ToString("N"));
 	readonly ApplicationSettings settings;
 	readonly GeoModeller gm = new GeoModeller();
@@ -36,7 +37,7 @@ public class CarvingTests : IDisposable
 	void SetUp()
 	{
 		manufacture.AppSettingsSetUp(false, false);
-		settings.SetMachineSetting("File_fixedDataPath", FixedData);
+		settings.SetMachineSetting("File_fixedDataPath", Manufacture);
 		manufacture.AppSettingsToGM();
 	}
 
@@ -46,7 +47,7 @@ public class CarvingTests : IDisposable
 		gm.Active = "Carving";
 		gm.OpenFile(FileOption.File_OB3, Path.Combine(FixedData, "229.ob3"));
 		SetUp();
-		manufacture.InitializeLongitudinal(Path.Combine(FixedData, "BLANK220.PRF"), false);
+		manufacture.InitializeLongitudinal(Path.Combine(Manufacture, "BLANK220.PRF"), false);
 		manufacture.ReadMandrelFile(true);
 	}
 
@@ -94,7 +95,7 @@ public class CarvingTests : IDisposable
 	{
 		SetUp();
 		Assert.Equal("Missing blank file", Assert.Throws<GeoModellerManufactureException>(() => manufacture.InitializeLongitudinal(Path.Combine(dir, "NONE.PRF"), false)).Message);
-		manufacture.InitializeLongitudinal(Path.Combine(FixedData, "BLANK220.PRF"), false);
+		manufacture.InitializeLongitudinal(Path.Combine(Manufacture, "BLANK220.PRF"), false);
 		Assert.Equal(new[] { "Carving Blue checkRing", "Blank Red", "Mandrel Red" }, gm.LongitudinalModels);
 		Assert.Equal(750, Max(gm, "Blank").z);
 		manufacture.ReadMandrelFile(true);

@@ -36,7 +36,7 @@ public class EditorManufacturingTests
 		}
 	}
 
-	static readonly string FixedData = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Editors", "TTViewEditor", "FixedData");
+	static readonly string Manufacture = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Manufacture", "TT");
 
 	/// <summary>Acts on the next dialog of this type when it is shown.</summary>
 	static void WhenShown<T>(Action<T> act) where T : Form
@@ -110,7 +110,7 @@ public class EditorManufacturingTests
 		using (EditorSession s = Production())
 		{
 			GeoModeller gm = s.Field<GeoModeller>("GM");
-			ChooseFile(Path.Combine(FixedData, "BLANK220.PRF"));
+			ChooseFile(Path.Combine(Manufacture, "BLANK220.PRF"));
 			s.Click("mnuManufactureOpenBlankForSocket_Click");
 			Assert.Equal("WorkingDevice", gm.Active);
 			Assert.Equal(ViewSelectionType.vsLongView, gm.ViewSelection);
@@ -125,8 +125,8 @@ public class EditorManufacturingTests
 
 			ApplicationSettings settings = s.Field<ApplicationSettings>("appSettingsManufacture");
 			settings.SetMachineSetting("File_mandrelFileName", "NONE.PRF");
-			ChooseFile(Path.Combine(FixedData, "BLANK220.PRF"));
-			Assert.Equal("The mandrel file " + FixedData + Path.DirectorySeparatorChar + "NONE.PRF is missing.", Assert.Throws<MELTAZA.ELNOREN.OBException>(() => s.Click("mnuManufactureOpenBlankForSocket_Click")).Message);
+			ChooseFile(Path.Combine(Manufacture, "BLANK220.PRF"));
+			Assert.Equal("The mandrel file " + Manufacture + Path.DirectorySeparatorChar + "NONE.PRF is missing.", Assert.Throws<MELTAZA.ELNOREN.OBException>(() => s.Click("mnuManufactureOpenBlankForSocket_Click")).Message);
 		}
 	}
 
@@ -136,7 +136,7 @@ public class EditorManufacturingTests
 		using (EditorSession s = Production())
 		{
 			GeoModeller gm = s.Field<GeoModeller>("GM");
-			ChooseFile(Path.Combine(FixedData, "BLANK220.PRF"));
+			ChooseFile(Path.Combine(Manufacture, "BLANK220.PRF"));
 			s.Click("mnuManufactureOpenBlankForSocket_Click");
 			double start = gm.LongitudinalAngle;
 			Key(s, Keys.Right);
