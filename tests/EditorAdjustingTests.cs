@@ -153,7 +153,7 @@ public class EditorAdjustingTests
 			TTSocketBuilderData data = s.Field<TTSocketBuilderData>("data");
 			GeoModeller gm = s.Field<GeoModeller>("GM");
 			DistalPlateSelectionHandle plate = s.Field<DistalPlateSelectionHandle>("handleLinerDistalPlate");
-			Func<double> distalTip = () => gm.LandmarkEnquireXYZ(Landmark.DistalTip).z;
+			Func<double> distalTip = () => gm.GetSections()[0].z;
 			double radius = data.linerd1 / 2, volume = Volume(gm);
 
 			Plate(s, "Angle", 9, "MouseUp");

@@ -24,8 +24,8 @@ public class EditorOpenJobTests
 			Assert.True(data.proximalMLDefault > 0);
 			Assert.Equal(GetTranslation(20200) + ": " + data.proximalMLDefault + "mm", s.Field<AdjustmentSelectionHandle>("handleProximalML").HeaderText);
 			Assert.Equal(GetTranslation(20300) + ": " + data.proximalReductionPercentageDefault + "%", s.Field<AdjustmentSelectionHandle>("handleProximalReduction").HeaderText);
-			double height = gm.LandmarkEnquireXYZ(MELTAZA.ELNOREN.Forms.Controls.CPlusPlusTypes.Landmark.Proximal).z - gm.LandmarkEnquireXYZ(MELTAZA.ELNOREN.Forms.Controls.CPlusPlusTypes.Landmark.DistalTip).z;
-			Assert.Equal(GetTranslation(20400) + ": " + Math.Round(height) + "mm", s.Field<AdjustmentSelectionHandle>("handleSocketLength").HeaderText);
+			// The socket length measured on the model is the MPT-to-TDE length the length handle adjusts.
+			Assert.Equal(GetTranslation(20400) + ": " + data.MPTtoTDEDefault + "mm", s.Field<AdjustmentSelectionHandle>("handleSocketLength").HeaderText);
 
 			Bitmap view = new Bitmap(gm.Width, gm.Height);
 			gm.DrawToBitmap(view, new Rectangle(0, 0, gm.Width, gm.Height));
