@@ -8,6 +8,7 @@ using MELTAZA.ELNOREN.Data;
 using MELTAZA.ELNOREN.Forms.Controls;
 using MELTAZA.ELNOREN.Forms.Controls.CPlusPlusTypes;
 using Xunit;
+using static EditorSession;
 
 /// <summary>Adjusting the socket with the handles: the adjustments, the patches and the liner's distal plate.</summary>
 public class EditorAdjustingTests
@@ -243,9 +244,4 @@ public class EditorAdjustingTests
 	private static double Height(GeoModeller gm) { return gm.LandmarkEnquireXYZ(Landmark.Proximal).z - gm.LandmarkEnquireXYZ(Landmark.DistalTip).z; }
 
 	private static double Volume(GeoModeller gm) { double v; gm.VolumeDistally(gm.LandmarkEnquireXYZ(Landmark.Proximal).z, out v); return v; }
-
-	private static string Text(int id)
-	{
-		return System.Xml.Linq.XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TTViewEditorText.dat")).Root.Elements().First(e => (string)e.Attribute("id") == id.ToString()).Value;
-	}
 }

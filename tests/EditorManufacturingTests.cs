@@ -7,6 +7,7 @@ using MELTAZA.ELNOREN.Forms.Controls;
 using MELTAZA.ELNOREN.Tools;
 using MELTAZA.ELNOREN.Forms.Controls.CPlusPlusTypes;
 using Xunit;
+using static EditorSession;
 
 /// <summary>Manufacturing in the editor, behind the edition check: each test sets productionVersion itself.</summary>
 public class EditorManufacturingTests
@@ -37,20 +38,6 @@ public class EditorManufacturingTests
 	}
 
 	static readonly string Manufacture = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Manufacture", "TT");
-
-	/// <summary>Acts on the next dialog of this type when it is shown.</summary>
-	static void WhenShown<T>(Action<T> act) where T : Form
-	{
-		Timer timer = new Timer { Interval = 100 };
-		timer.Tick += delegate
-		{
-			T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-			if (dialog == null) return;
-			timer.Stop();
-			act(dialog);
-		};
-		timer.Start();
-	}
 
 	/// <summary>Answers the next file dialog with this file, as a user typing its name and pressing Open.</summary>
 	static void ChooseFile(string file)

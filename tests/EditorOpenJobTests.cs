@@ -9,6 +9,7 @@ using MELTAZA.ELNOREN.Editors;
 using MELTAZA.ELNOREN.Forms.Controls;
 using MELTAZA.ELNOREN.Tools;
 using Xunit;
+using static EditorSession;
 
 /// <summary>Opening a job through the program's start, missing job data, saving, and the catalogue's information.</summary>
 public class EditorOpenJobTests
@@ -22,10 +23,10 @@ public class EditorOpenJobTests
 			GeoModeller gm = s.Field<GeoModeller>("GM");
 			Assert.Equal("WorkingDevice", gm.Active);
 			Assert.True(data.proximalMLDefault > 0);
-			Assert.Equal(GetTranslation(20200) + ": " + data.proximalMLDefault + "mm", s.Field<AdjustmentSelectionHandle>("handleProximalML").HeaderText);
-			Assert.Equal(GetTranslation(20300) + ": " + data.proximalReductionPercentageDefault + "%", s.Field<AdjustmentSelectionHandle>("handleProximalReduction").HeaderText);
+			Assert.Equal(Text(20200) + ": " + data.proximalMLDefault + "mm", s.Field<AdjustmentSelectionHandle>("handleProximalML").HeaderText);
+			Assert.Equal(Text(20300) + ": " + data.proximalReductionPercentageDefault + "%", s.Field<AdjustmentSelectionHandle>("handleProximalReduction").HeaderText);
 			// The socket length measured on the model is the MPT-to-TDE length the length handle adjusts.
-			Assert.Equal(GetTranslation(20400) + ": " + data.MPTtoTDEDefault + "mm", s.Field<AdjustmentSelectionHandle>("handleSocketLength").HeaderText);
+			Assert.Equal(Text(20400) + ": " + data.MPTtoTDEDefault + "mm", s.Field<AdjustmentSelectionHandle>("handleSocketLength").HeaderText);
 
 			Bitmap view = new Bitmap(gm.Width, gm.Height);
 			gm.DrawToBitmap(view, new Rectangle(0, 0, gm.Width, gm.Height));
@@ -76,7 +77,7 @@ public class EditorOpenJobTests
 			Assert.Equal(2, job.GetJobValue("ProximalReductionPercentageAdjustment"));
 			Invalid invalid = new Invalid();
 			Assert.Equal(ValidStatus.Invalid, s.Editor.ControlValuesValid(invalid));
-			Assert.Equal(GetTranslation(10009), invalid.Element);
+			Assert.Equal(Text(10009), invalid.Element);
 		}
 	}
 
@@ -115,10 +116,5 @@ public class EditorOpenJobTests
 	{
 		public string Element;
 		public void AddInvalidElement(string element) { Element = element; }
-	}
-
-	private static string GetTranslation(int id)
-	{
-		return System.Xml.Linq.XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TTViewEditorText.dat")).Root.Elements().First(e => (string)e.Attribute("id") == id.ToString()).Value;
 	}
 }

@@ -77,6 +77,27 @@ public sealed class EditorSession : IDisposable
 		timer.Start();
 	}
 
+	/// <summary>Hands the next dialog of type T that is shown to seen, then presses the buttons with these texts on it.</summary>
+	public static void WhenShown<T>(Action<T> seen, params string[] buttons) where T : Form
+	{
+		Timer timer = new Timer { Interval = 100 };
+		timer.Tick += delegate
+		{
+			T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+			if (form == null) return;
+			timer.Stop();
+			seen(form);
+			foreach (string text in buttons) All(form).OfType<Button>().Single(b => b.Text == text).PerformClick();
+		};
+		timer.Start();
+	}
+
+	/// <summary>The English text of an id in the shipped text file.</summary>
+	public static string Text(int id)
+	{
+		return System.Xml.Linq.XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TTViewEditorText.dat")).Root.Elements().First(e => (string)e.Attribute("id") == id.ToString()).Value;
+	}
+
 	public static System.Collections.Generic.IEnumerable<Control> All(Control control)
 	{
 		foreach (Control child in control.Controls)

@@ -11,6 +11,7 @@ using MELTAZA.ELNOREN.Forms.Controls.CPlusPlusTypes;
 using MELTAZA.ELNOREN.Tools;
 using Xunit;
 using Direction = MELTAZA.ELNOREN.Direction;
+using static EditorSession;
 
 /// <summary>Viewing, measuring, limb statistics, reports, options, diagnostics and texts of the editor opened on the sample job.</summary>
 public class EditorViewingTests
@@ -239,26 +240,6 @@ public class EditorViewingTests
 				if (handle != null && handle.Visible) Assert.False(handle.HeaderText == "" || handle.HeaderText.Contains("#"), handle.Name);
 			}
 		}
-	}
-
-	/// <summary>When a form of type T is shown, hands it to seen, then presses the buttons with these texts.</summary>
-	private static void WhenShown<T>(Action<T> seen, params string[] buttons) where T : Form
-	{
-		Timer timer = new Timer { Interval = 100 };
-		timer.Tick += delegate
-		{
-			T form = Application.OpenForms.OfType<T>().FirstOrDefault();
-			if (form == null) return;
-			timer.Stop();
-			seen(form);
-			foreach (string text in buttons) EditorSession.All(form).OfType<Button>().Single(b => b.Text == text).PerformClick();
-		};
-		timer.Start();
-	}
-
-	private static string Text(int id)
-	{
-		return System.Xml.Linq.XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TTViewEditorText.dat")).Root.Elements().First(e => (string)e.Attribute("id") == id.ToString()).Value;
 	}
 
 	private static string Label(Control c, string name)
