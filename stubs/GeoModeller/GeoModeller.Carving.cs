@@ -52,9 +52,8 @@ namespace MELTAZA.ELNOREN.Forms.Controls
 		/// ("NAME COLOUR", with " checkRing" when the model is drawn with its check ring).</summary>
 		public double LongitudinalAngle { get; private set; }
 		public List<string> LongitudinalModels { get; } = new List<string>();
-		/// <summary>The 3D camera's turn about the long axis and its elevation, in degrees.</summary>
+		/// <summary>The 3D camera's turn about the long axis, in degrees.</summary>
 		public double CameraAzimuth { get; private set; }
-		public double CameraElevation { get; private set; }
 
 		/// <summary>Reads a blank profile (rows "z radius") into the model BlankGM.</summary>
 		public void Open2DBlankFile(string fileName) { SetModelSections(BlankGM, ReadProfile(fileName, 2)); }
@@ -104,11 +103,10 @@ namespace MELTAZA.ELNOREN.Forms.Controls
 			LongitudinalAngle = ((LongitudinalAngle + deltaStrips * longDeltaTheta) % 360 + 360) % 360;
 		}
 
-		/// <summary>Turns the 3D camera about the long axis and up or down, in degrees.</summary>
+		/// <summary>Turns the 3D camera about the long axis, in degrees; the stand-in keeps no elevation.</summary>
 		public void CameraOrbit(double azimuth, double elevation)
 		{
 			CameraAzimuth = ((CameraAzimuth + azimuth) % 360 + 360) % 360;
-			CameraElevation += elevation;
 		}
 
 		/// <summary>Puts the landmark modelDistalEndOfLandmarks on the axis at the active model's top section (the
