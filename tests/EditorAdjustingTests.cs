@@ -118,7 +118,7 @@ public class EditorAdjustingTests
 			Assert.Equal(5, Overlay(gm, "ArchivedCoronal", "A1"));
 			Assert.Equal(full, Count(gm, "WorkingDevice"));
 			Assert.True(gm.EnquireDimensionsAtZ(75).sil.asection > anterior);
-			Assert.Equal(Text(30002) + ": 3mm", Reset(s, "handleAnteriorPatch0", "patchSelectionHandle_ResetPatchClick"));
+			Assert.Equal(Text(30002) + " 1: 3mm", Reset(s, "handleAnteriorPatch0", "patchSelectionHandle_ResetPatchClick"));
 			Assert.Equal(3, Overlay(gm, "ArchivedCoronal", "A1"));
 			Assert.Equal(anterior, gm.EnquireDimensionsAtZ(75).sil.asection, 6);
 

@@ -35,17 +35,54 @@ public class EditorOpenJobTests
 	}
 
 	[Theory]
-	[InlineData("job-no-socket-style.txt", "Go To Specification", "Specification")]
-	[InlineData("job-photos-not-processed.txt", "Process Photos", "TTFotoEditor")]
-	public void MissingJobDataAsksForItAndRequestsItsTab(string job, string button, string tab)
+	[InlineData("job-no-socket-style.txt", "Go To Specification", "Specification", "Socket style")]
+	[InlineData("job-photos-not-processed.txt", "Process Photos", "TTFotoEditor", "Photo processing is not complete")]
+	public void MissingJobDataAsksForItAndRequestsItsTab(string job, string button, string tab, string missing)
 	{
-		string header = null, requested = null;
-		EditorSession.PressWhenShown(button, form => header = form.Text);
+		string header = null, requested = null, message = null;
+		EditorSession.PressWhenShown(button, form => { header = form.Text; message = string.Join("\n", EditorSession.All(form).OfType<Label>().Select(l => l.Text)); });
 		using (EditorSession s = new EditorSession(job, null, editor => editor.TabSwitchRequested += (sender, e) => requested = e.TargetTab))
 		{
 			Assert.Equal("Cannot Build Socket", header);
+			Assert.Contains(missing, message);
 			Assert.Equal(tab, requested);
 			Assert.False(s.Field<GeoModeller>("GM").Visible);
+		}
+	}
+
+	[Fact]
+	public void ASocketThatCannotBeBuiltIsReportedAndClosingWritesNoSocketValues()
+	{
+		string message = null;
+		EditorSession.PressWhenShown("OK", form => message = (string)form.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form));
+		using (EditorSession s = new EditorSession("job-unknown-socket-style.txt"))
+		{
+			string job = Path.Combine(s.Folder, "job-unknown-socket-style.txt");
+			string[] before = File.ReadAllLines(job).Where(l => l != "").ToArray();
+			Assert.Equal(Text(10009) + "\n\n" + Text(10010), message.Replace(Environment.NewLine, "\n"));
+			Assert.True(s.Window.Visible);
+			Invalid invalid = new Invalid();
+			Assert.Equal(ValidStatus.Invalid, s.Editor.ControlValuesValid(invalid));
+
+			s.Window.Close();
+			Assert.Equal(before.Concat(new[] { "SocketDesignEnabled=true" }).OrderBy(l => l), File.ReadAllLines(job).OrderBy(l => l));
+		}
+	}
+
+	[Fact]
+	public void ClosingTheWindowWritesTheJobAndTheThumbnailBesideIt()
+	{
+		using (EditorSession s = new EditorSession())
+		{
+			GeoModeller gm = s.Field<GeoModeller>("GM");
+			s.Window.Close();
+			Assert.Contains("PatientNo=00123", File.ReadAllLines(s.JobFile));
+			Assert.Contains("ReductionsAppliedForSocketStyle=PTS", File.ReadAllLines(s.JobFile));
+			using (Bitmap thumbnail = new Bitmap(Path.Combine(s.Folder, "job-thumbnail.png")))
+			{
+				Assert.Equal(gm.Size, thumbnail.Size);
+				Assert.NotEqual(thumbnail.GetPixel(2, 2), thumbnail.GetPixel(gm.Width / 2, gm.Height / 2));
+			}
 		}
 	}
 
@@ -87,10 +124,13 @@ public class EditorOpenJobTests
 		string folder = Path.Combine(Path.GetTempPath(), "ttview-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(folder);
 		ApplicationSettings.SettingsFolder = folder;
+		string current = Environment.CurrentDirectory;
+		Environment.CurrentDirectory = folder;
 		try
 		{
-			string[,] info = TTViewEditor.GetDBInfo(AppDomain.CurrentDomain.BaseDirectory, "", "");
-			Assert.Equal(AppDomain.CurrentDomain.BaseDirectory, info[0, 0]);
+			// A relative server folder is the program's folder, whatever the current folder.
+			string[,] info = TTViewEditor.GetDBInfo(".", "", "");
+			Assert.Equal(".", info[0, 0]);
 			Assert.Equal("LLProstheticsConfig", info[1, 0]);
 			Assert.Equal("3.2.0", info[2, 0]);
 			Assert.Equal(new DateTime(2024, 5, 14).ToShortDateString(), info[3, 0]);
@@ -107,6 +147,7 @@ public class EditorOpenJobTests
 		}
 		finally
 		{
+			Environment.CurrentDirectory = current;
 			ApplicationSettings.SettingsFolder = AppDomain.CurrentDomain.BaseDirectory;
 			Directory.Delete(folder, true);
 		}

@@ -174,22 +174,30 @@ public class EditorViewingTests
 			Assert.IsAssignableFrom<Image>(job.GetPrintValue("ImageData"));
 			Assert.Equal("PTS", job.GetPrintValue("SocketStyle"));
 
+			// The start lists the report and writes the screenshot beside the job file, unless cancelled.
+			string png = Path.Combine(s.Folder, "job-SocketView.png");
+			ToolStripDropDownButton print = s.Window.Controls.OfType<StatusStrip>().Single().Items.OfType<ToolStripDropDownButton>().Single();
+			EditorSession.PressWhenShown("Cancel");
+			print.ShowDropDown();
+			print.DropDownItems[0].PerformClick();
+			Assert.False(File.Exists(png));
+			EditorSession.PressWhenShown(Text(80002));
+			print.ShowDropDown();
+			Assert.Equal(new[] { report.DisplayName }, print.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
+			print.DropDownItems[0].PerformClick();
+			using (Bitmap image = new Bitmap(png)) Assert.Equal(((Image)job.GetPrintValue("ImageData")).Size, image.Size);
+
 			s.Field<GeoModeller>("GM").Active = "";
 			Assert.Null(s.Editor.GetPrintableReportDetails());
 		}
 	}
 
 	[Fact]
-	public void ThumbnailViewOptionsAndDiagnostics()
+	public void ViewOptionsAndDiagnostics()
 	{
 		using (EditorSession s = new EditorSession())
 		{
 			GeoModeller gm = s.Field<GeoModeller>("GM");
-			s.Editor.BecomeInactive();
-			Assert.Equal(gm.Size, s.Editor.Thumbnail.Size);
-			Assert.NotEqual(s.Editor.Thumbnail.GetPixel(2, 2), s.Editor.Thumbnail.GetPixel(gm.Width / 2, gm.Height / 2));
-			s.Editor.BecomeActive();
-
 			bool acceleration = gm.HardwareAcceleration, warnings = gm.DisplayGLWarnings;
 			WhenShown<MELTAZA.ELNOREN.Forms.DeviceViewOptions>(form => { foreach (CheckBox box in EditorSession.All(form).OfType<CheckBox>()) box.Checked = !box.Checked; }, Text(10004));
 			s.Click("mnuDeviceViewOptions_Click");
@@ -222,7 +230,8 @@ public class EditorViewingTests
 	{
 		string[] ids = Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "src"), "*.cs", SearchOption.AllDirectories)
 			.SelectMany(f => System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(f), @"GetTranslation\((?:\((?:long|uint|int)\))?(\d+)L?[,)]").Cast<System.Text.RegularExpressions.Match>())
-			.Select(m => m.Groups[1].Value).Distinct().ToArray();
+			// 10028 has no text, so its fallback, which lists what is missing, is shown.
+			.Select(m => m.Groups[1].Value).Distinct().Where(id => id != "10028").ToArray();
 		Assert.True(ids.Length > 100);
 		Assert.All(ids, id => Assert.NotEqual("", Text(int.Parse(id)).Trim()));
 

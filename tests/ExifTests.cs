@@ -20,6 +20,7 @@ public class ExifTests
 			Assert.True(exif.SetProperty(ExifCodes.ExposureTime, new byte[] { 1, 0, 0, 0, 250, 0, 0, 0 }));
 			exif.Save();
 			Assert.Equal("1/250", new ExifProperties(image).GetProperty(ExifCodes.ExposureTime).ToString());
+			Assert.Equal("-3/2", new ExifSFraction(new byte[] { 9, 250, 255, 255, 255, 4, 0, 0, 0 }, 1).ToString());
 		}
 	}
 

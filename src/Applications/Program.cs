@@ -1,7 +1,10 @@
 namespace MELTAZA.ELNOREN.Applications
 {
     using System;
+    using System.Drawing;
+    using System.Drawing.Imaging;
     using System.IO;
+    using System.Linq;
     using System.Reflection;
     using System.Windows.Forms;
     using MELTAZA.ELNOREN.Data;
@@ -10,7 +13,8 @@ namespace MELTAZA.ELNOREN.Applications
 
     /// <summary>
     /// The program's start: TTViewEditor.exe JOBFILE [HISTORICALJOBFILE...]. The settings are read from the job
-    /// file's folder. It shows the socket view editor in a window and drives it as a tab host does.
+    /// file's folder. It shows the socket view editor in a window and drives it as a tab host does; the printouts
+    /// and the thumbnail are written beside the job file as JOB-REPORTID.png and JOB-thumbnail.png.
     /// </summary>
     public static class Program
     {
@@ -41,15 +45,15 @@ namespace MELTAZA.ELNOREN.Applications
                 job.HistoricalJobBlobs.Add(historical);
             }
             ApplicationSettings settings = new ApplicationSettings(Assembly.GetExecutingAssembly().GetName());
-            // A relative server folder is taken from the program's folder.
-            string server = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, settings.GetMachineSetting("OSServer", "."));
-            job.SetStateValue("osEngine", new OSEngine(server, settings.GetMachineSetting("OSDBName", "LLProstheticsConfig"), "", ""), Category.Linked);
+            job.SetStateValue("osEngine", new OSEngine(settings.GetMachineSetting("OSServer", "."), settings.GetMachineSetting("OSDBName", "LLProstheticsConfig"), "", ""), Category.Linked);
 
             Form window = new Form { Text = "TTViewEditor - " + Path.GetFileName(jobFile), Width = 1200, Height = 850 };
             StatusStrip status = new StatusStrip();
             ToolStripStatusLabel message = new ToolStripStatusLabel { Spring = true, TextAlign = System.Drawing.ContentAlignment.MiddleLeft };
             ToolStripProgressBar progress = new ToolStripProgressBar();
-            status.Items.AddRange(new ToolStripItem[] { message, progress });
+            ToolStripDropDownButton print = new ToolStripDropDownButton("Print");
+            status.Items.AddRange(new ToolStripItem[] { message, print, progress });
+            string beside = Path.Combine(Path.GetDirectoryName(jobFile), Path.GetFileNameWithoutExtension(jobFile)) + "-";
             TTViewEditor editor = new TTViewEditor { Dock = DockStyle.Fill };
             window.Controls.Add(editor);
             window.Controls.Add(status);
@@ -58,20 +62,41 @@ namespace MELTAZA.ELNOREN.Applications
             editor.LoadingProgress += (sender, e) => { progress.Maximum = e.Total; progress.Value = Math.Min(e.Current, e.Total); };
             editor.SaveMyData += (sender, what) => { job.Save(jobFile); return SuccessFlags.OK; };
             editor.PrintMyData += (sender, printout) => message.Text = "Printout requested: " + printout;
-            window.Shown += (sender, e) =>
+            print.DropDownOpening += (sender, e) =>
+            {
+                print.DropDownItems.Clear();
+                foreach (PrintableReportDetails report in (editor.GetPrintableReportDetails() ?? new PrintableReportDetails[0]).OrderBy(r => r.SelectionDisplayOrder))
+                    print.DropDownItems.Add(report.DisplayName, null, (item, args) => Host(() =>
+                    {
+                        if (!editor.PreparePrintableReport(report)) return;
+                        Image image = job.GetPrintValue("ImageData") as Image;
+                        if (image != null) image.Save(beside + report.ReportID + ".png", ImageFormat.Png);
+                        message.Text = "Printed: " + report.DisplayName;
+                    }));
+            };
+            window.Shown += (sender, e) => Host(() =>
             {
                 editor.Initialise();
                 editor.SetDataBlob(job);
                 editor.CompleteJobInitialisation();
                 editor.BecomeActive();
-            };
-            window.FormClosing += (sender, e) =>
+            });
+            window.FormClosing += (sender, e) => Host(() =>
             {
+                editor.BecomeInactive();
+                if (editor.Thumbnail != null) editor.Thumbnail.Save(beside + "thumbnail.png", ImageFormat.Png);
                 editor.ControlValuesToJobData();
                 editor.PrepareForClose();
                 job.Save(jobFile);
-            };
+            });
             return window;
+        }
+
+        /// <summary>Makes the editor calls as a tab host does: an error meant for the user is shown with its advice.</summary>
+        private static void Host(Action calls)
+        {
+            try { calls(); }
+            catch (OBException e) { MessageBox.Show((e.Message + Environment.NewLine + Environment.NewLine + e.Advice).Trim(), "TTViewEditor", MessageBoxButtons.OK, MessageBoxIcon.Error); }
         }
     }
 }

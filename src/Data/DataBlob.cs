@@ -90,7 +90,7 @@ namespace MELTAZA.ELNOREN.Data
         #endregion
 
         #region Job file
-        /// <summary>Reads a job file: "true"/"false" become bool, whole numbers int, anything else text.</summary>
+        /// <summary>Reads a job file: "true"/"false" become bool, whole numbers int where the number writes back as the same text, anything else text.</summary>
         public void Load(string path)
         {
             sections.Clear();
@@ -126,7 +126,7 @@ namespace MELTAZA.ELNOREN.Data
         {
             int i;
             if (text == "true" || text == "false") return text == "true";
-            if (int.TryParse(text, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out i)) return i;
+            if (int.TryParse(text, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out i) && i.ToString(CultureInfo.InvariantCulture) == text) return i;
             return text;
         }
 

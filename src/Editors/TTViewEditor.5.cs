@@ -485,12 +485,12 @@ namespace MELTAZA.ELNOREN.Editors
             if (patchControl.BestViewDirection == Direction.Anteriorly)
             {
                 overlayName = "ArchivedCoronal";
-                patchControl.HeaderText = GetTranslation(30002) + ": " + defaultHeight + "mm";
+                patchControl.HeaderText = patchControl.HeaderText.Substring(0, patchControl.HeaderText.IndexOf(":") + 1) + " " + defaultHeight + "mm";
             }
             else if (patchControl.BestViewDirection == Direction.Posteriorly)
             {
                 overlayName = "ArchivedSagittal";
-                patchControl.HeaderText = GetTranslation(30003) + ": " + defaultHeight + "mm";
+                patchControl.HeaderText = patchControl.HeaderText.Substring(0, patchControl.HeaderText.IndexOf(":") + 1) + " " + defaultHeight + "mm";
             }
             else
             {

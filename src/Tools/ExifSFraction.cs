@@ -16,12 +16,15 @@ namespace MELTAZA.ELNOREN.Tools
 			this.Denominator = denominator;
 		}//End ctor(2)
 		
-		public ExifSFraction(byte[] data)
+		public ExifSFraction(byte[] data) : this(data,0)
 		{
 		}//End ctor(1)
 		
+		/// <summary>The numerator, then the denominator, four bytes each from offset.</summary>
 		public ExifSFraction(byte[] data,int offset)
 		{
+			this.Numerator = BitConverter.ToInt32(data,offset);
+			this.Denominator = BitConverter.ToInt32(data,offset + 4);
 		}//End ctor(2)
 
 		public override string ToString()

@@ -17,12 +17,15 @@ namespace MELTAZA.ELNOREN.Tools
 			this.Denominator = denominator;
 		}//End ctor(2)
 		
-		public ExifUFraction(byte[] data)
+		public ExifUFraction(byte[] data) : this(data,0)
 		{
 		}//End ctor(1)
 		
+		/// <summary>The numerator, then the denominator, four bytes each from offset.</summary>
 		public ExifUFraction(byte[] data,int offset)
 		{
+			this.Numerator = BitConverter.ToUInt32(data,offset);
+			this.Denominator = BitConverter.ToUInt32(data,offset + 4);
 		}//End ctor(2)
 
 		public override string ToString()

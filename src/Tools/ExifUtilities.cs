@@ -66,12 +66,12 @@ namespace MELTAZA.ELNOREN.Tools
 
 		public static ExifSFraction GetSRationalPropertyValue(ExifProperty property)
 		{
-			return new ExifSFraction(BitConverter.ToInt32(property.Value, 0), BitConverter.ToInt32(property.Value, 4));
+			return new ExifSFraction(property.Value);
 		}
 
 		public static ExifUFraction GetURationalPropertyValue(ExifProperty property)
 		{
-			return new ExifUFraction(BitConverter.ToUInt32(property.Value, 0), BitConverter.ToUInt32(property.Value, 4));
+			return new ExifUFraction(property.Value);
 		}
 
 		public static float GetFloatPropertyValue(ExifProperty property)

@@ -39,7 +39,8 @@ namespace MELTAZA.ELNOREN.Data
 	}
 
 	/// <summary>
-	/// The catalogue engine over the file database + ".xml" in the folder server. The file holds
+	/// The catalogue engine over the file database + ".xml" in the folder server (a relative folder is taken from
+	/// the program's folder). The file holds
 	/// &lt;catalogue releaseVersion releaseDate&gt;, products, their components and articles (id, name) with
 	/// typed properties: &lt;num&gt; (double), &lt;flag&gt; (bool), &lt;text&gt; (string); a repeated name adds a value.
 	/// </summary>
@@ -53,7 +54,7 @@ namespace MELTAZA.ELNOREN.Data
 
 		public OSEngine(string server, string database, string user, string password)
 		{
-			var root = XDocument.Load(Path.Combine(server ?? "", database + ".xml")).Root;
+			var root = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, server ?? "", database + ".xml")).Root;
 			releaseVersion = (string)root.Attribute("releaseVersion");
 			releaseDate = DateTime.Parse((string)root.Attribute("releaseDate"), CultureInfo.InvariantCulture);
 			foreach (var product in root.Elements("product"))
