@@ -76,8 +76,9 @@ public class EditorOpenJobTests
 		{
 			GeoModeller gm = s.Field<GeoModeller>("GM");
 			s.Window.Close();
-			Assert.Contains("PatientNo=00123", File.ReadAllLines(s.JobFile));
-			Assert.Contains("ReductionsAppliedForSocketStyle=PTS", File.ReadAllLines(s.JobFile));
+			string[] written = File.ReadAllLines(s.JobFile);
+			Assert.Contains("PatientNo=00123", written);
+			Assert.Contains("ReductionsAppliedForSocketStyle=PTS", written);
 			using (Bitmap thumbnail = new Bitmap(Path.Combine(s.Folder, "job-thumbnail.png")))
 			{
 				Assert.Equal(gm.Size, thumbnail.Size);

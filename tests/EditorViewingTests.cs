@@ -164,27 +164,22 @@ public class EditorViewingTests
 			Assert.Equal("SocketView", report.ReportID);
 			DataBlob job = (DataBlob)typeof(Editor2).GetProperty("MyDataBlob", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(s.Editor);
 
-			EditorSession.PressWhenShown("Cancel");
-			Assert.False(s.Editor.PreparePrintableReport(report));
-			Assert.Null(job.GetPrintValue("ImageData"));
-			string title = null;
-			EditorSession.PressWhenShown(Text(80002), form => title = form.Text);
-			Assert.True(s.Editor.PreparePrintableReport(report));
-			Assert.Equal(Text(80001), title);
-			Assert.IsAssignableFrom<Image>(job.GetPrintValue("ImageData"));
-			Assert.Equal("PTS", job.GetPrintValue("SocketStyle"));
-
 			// The start lists the report and writes the screenshot beside the job file, unless cancelled.
 			string png = Path.Combine(s.Folder, "job-SocketView.png");
 			ToolStripDropDownButton print = s.Window.Controls.OfType<StatusStrip>().Single().Items.OfType<ToolStripDropDownButton>().Single();
 			EditorSession.PressWhenShown("Cancel");
 			print.ShowDropDown();
 			print.DropDownItems[0].PerformClick();
+			Assert.Null(job.GetPrintValue("ImageData"));
 			Assert.False(File.Exists(png));
-			EditorSession.PressWhenShown(Text(80002));
+			string title = null;
+			EditorSession.PressWhenShown(Text(80002), form => title = form.Text);
 			print.ShowDropDown();
 			Assert.Equal(new[] { report.DisplayName }, print.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
 			print.DropDownItems[0].PerformClick();
+			Assert.Equal(Text(80001), title);
+			Assert.IsAssignableFrom<Image>(job.GetPrintValue("ImageData"));
+			Assert.Equal("PTS", job.GetPrintValue("SocketStyle"));
 			using (Bitmap image = new Bitmap(png)) Assert.Equal(((Image)job.GetPrintValue("ImageData")).Size, image.Size);
 
 			s.Field<GeoModeller>("GM").Active = "";

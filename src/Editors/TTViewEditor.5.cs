@@ -485,17 +485,17 @@ namespace MELTAZA.ELNOREN.Editors
             if (patchControl.BestViewDirection == Direction.Anteriorly)
             {
                 overlayName = "ArchivedCoronal";
-                patchControl.HeaderText = patchControl.HeaderText.Substring(0, patchControl.HeaderText.IndexOf(":") + 1) + " " + defaultHeight + "mm";
             }
             else if (patchControl.BestViewDirection == Direction.Posteriorly)
             {
                 overlayName = "ArchivedSagittal";
-                patchControl.HeaderText = patchControl.HeaderText.Substring(0, patchControl.HeaderText.IndexOf(":") + 1) + " " + defaultHeight + "mm";
             }
             else
             {
                 return;
             }
+            // Keep the header text up to its colon, as the slider does, so the patch number stays.
+            patchControl.HeaderText = patchControl.HeaderText.Substring(0, patchControl.HeaderText.IndexOf(":") + 1) + " " + defaultHeight + "mm";
             // Write the default to the overlay before the control and the rebuild, so the socket
             // is built from the reset height.
             PatchHeightSetInOverlay(overlayName, patchName, defaultHeight);
