@@ -64,6 +64,19 @@ public class EditorViewingTests
 			Assert.Equal(Direction.Medial, gm.GetCameraOrientation());
 			Assert.True(shower.GetPatchVisibility("A1"));
 		}
+
+		// In THMode the socket has no adjustment handles or graphics, and the view still turns.
+		using (EditorSession s = new EditorSession("job.txt", null, editor =>
+		{
+			ApplicationSettings settings = new ApplicationSettings(typeof(Editor2).Assembly.GetName());
+			settings.SetMachineSetting("THMode", true);
+			settings.WriteSettings();
+		}))
+		{
+			Assert.Null(s.Field<AdjustmentCollection>("adjustmentGraphics"));
+			s.Click("mnuViewPosterior_Click");
+			Assert.Equal(Direction.Posterior, s.Field<GeoModeller>("GM").GetCameraOrientation());
+		}
 	}
 
 	private static void ToolBar(EditorSession s, ViewToolBarButton button)
@@ -126,6 +139,13 @@ public class EditorViewingTests
 			Assert.True(Value(tracking, "ZLevel") < 0);
 			Assert.Equal("", Label(tracking, "Circumference") + Label(tracking, "Volume") + Label(tracking, "AP"));
 			Assert.NotEqual("", Label(tracking, "ML"));
+
+			// Entering the tab after another tab changed the socket rebuilds the handles, still shown.
+			DataBlob job = (DataBlob)typeof(Editor2).GetProperty("MyDataBlob", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(s.Editor);
+			job.SetJobValue("DistalLengthStretchAdjustment", 6);
+			s.Editor.BecomeActive();
+			Assert.Equal(Text(20400) + ": " + (s.Field<TTSocketBuilderData>("data").MPTtoTDEDefault + 6) + "mm", s.Field<SelectionHandle>("handleSocketLength").HeaderText);
+			Assert.True(layout.Visible && bar.MeasureSelected);
 
 			s.Call("measureToolBar1_MeasureToolBarClick", bar, new MeasureToolBarClickEventArgs());
 			Assert.False(layout.Visible || bar.MeasureSelected);
@@ -209,7 +229,7 @@ public class EditorViewingTests
 				Assert.Equal("Z\tML\tAP\tCirc\tVol", table[1]);
 				int[] row = table[2].Split('\t').Select(int.Parse).ToArray();
 				SectionMeasurements top = gm.EnquireDimensionsAtZ(gm.LandmarkEnquireXYZ(Landmark.TDE).z);
-				Assert.Equal(new[] { 0, (int)Math.Round(top.sil.l - top.sil.m), (int)Math.Round(top.sil.asection - top.sil.psection), (int)Math.Round(top.circ) }, row.Take(4));
+				Assert.Equal(new[] { (int)Math.Round(gm.LandmarkEnquireXYZ(Landmark.TDE).z), (int)Math.Round(top.sil.l - top.sil.m), (int)Math.Round(top.sil.asection - top.sil.psection), (int)Math.Round(top.circ) }, row.Take(4));
 				Assert.True(new ApplicationSettings(typeof(Editor2).Assembly.GetName()).getMachineSettingBoolean("SaveDiagnostics", false));
 			}
 			finally

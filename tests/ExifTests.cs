@@ -35,4 +35,20 @@ public class ExifTests
 			Assert.Null(exif.GetProperty(ExifCodes.Software));
 		}
 	}
+
+	[Fact]
+	public void AnotherImageReplacesTheValuesAndNoImageClearsThem()
+	{
+		using (Image image = Photo())
+		using (Image plain = new Bitmap(4, 4))
+		{
+			ExifProperties exif = new ExifProperties(image);
+			exif.ExifImage = plain;
+			Assert.Null(exif.GetProperty(ExifCodes.Manufacturer));
+			exif.ExifImage = image;
+			Assert.Equal("TestCam", exif.GetProperty(ExifCodes.Manufacturer).ToString());
+			exif.ExifImage = null;
+			Assert.Null(exif.GetProperty(ExifCodes.Manufacturer));
+		}
+	}
 }

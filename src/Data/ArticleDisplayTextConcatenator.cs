@@ -129,7 +129,7 @@ namespace MELTAZA.ELNOREN.Data
 		{
 			bool result = true;
 
-			if(obj.GetType() == typeof(ArticleListItem))
+			if(obj != null && obj.GetType() == typeof(ArticleListItem))
 			{
 				ArticleListItem compareItem = (ArticleListItem)obj;
 
@@ -151,7 +151,7 @@ namespace MELTAZA.ELNOREN.Data
 			}
 			else
 			{
-				throw new System.ArgumentException("The comparison object is of the wrong type - it should be of type 'ArticleListItem'", "obj");
+				result = false;
 			}
 
 			return (result);

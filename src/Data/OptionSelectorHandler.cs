@@ -260,8 +260,8 @@ namespace MELTAZA.ELNOREN.Data
         }
 
         /// <summary>
-        /// Any exception from the query is swallowed and counts as zero results. An engine failure
-        /// therefore reports the country as unsupported.
+        /// An exception from the query reaches the caller, so an engine failure is not reported as
+        /// an unsupported country.
         /// </summary>
         public bool CheckCountryIDValid(String countryID)
         {
@@ -270,15 +270,10 @@ namespace MELTAZA.ELNOREN.Data
             criteria.Add("availableIn", countryID);
 
             int totalResult = 0;
-            try
-            {
-                // No required properties are passed because only the result count is used.
-                OSArticleQueryResultSet resultset = this.osEngine.performQuery(criteria, null, "Config", "SupportedCountries");
+            // No required properties are passed because only the result count is used.
+            OSArticleQueryResultSet resultset = this.osEngine.performQuery(criteria, null, "Config", "SupportedCountries");
 
-                totalResult = resultset.ResultCount;
-            }
-            catch
-            {}
+            totalResult = resultset.ResultCount;
 
             if (totalResult > 0) result = true;
 
@@ -420,17 +415,11 @@ namespace MELTAZA.ELNOREN.Data
             Pval.Add("umbrellaArticleNumber");
 
 
-            // Query exceptions are swallowed. The caches then stay empty and every lookup returns
-            // "".
+            // A query exception reaches the caller, with the caches left empty.
             int TotalResult = 0;
-            try
-            {
-                resultset = Engine.performQuery(null, Pval, "Catalogue", "Info");
+            resultset = Engine.performQuery(null, Pval, "Catalogue", "Info");
 
-                TotalResult = resultset.ResultCount;
-            }
-            catch
-            { }
+            TotalResult = resultset.ResultCount;
 
             if (TotalResult > 0)
             {

@@ -550,6 +550,7 @@ namespace MELTAZA.ELNOREN.Editors
                 presenter.HardwareAcceleration = this.GetMachineSettingBoolean("GLHardwareAcceleration", true);
                 presenter.Initialise();
                 presenter.ShowDialog();
+                presenter.Dispose();
 
                 if (presenter.DialogResult == DialogResult.OK)
                 {

@@ -60,7 +60,7 @@ namespace MELTAZA.ELNOREN.Editors
 				// VolumeDistally writes the volume below this height into volumeDistal by
 				// reference.
 				GM.VolumeDistally(i - m, out volumeDistal);
-				dataOut += m + "\t" + anteriorPosteriorWidthAtI + "\t" + medialLateralWidthAtI + "\t" + circumferenceAtI + "\t" + Convert.ToInt32(System.Math.Round(volumeDistal)) + "\n";
+				dataOut += (i - m) + "\t" + anteriorPosteriorWidthAtI + "\t" + medialLateralWidthAtI + "\t" + circumferenceAtI + "\t" + Convert.ToInt32(System.Math.Round(volumeDistal)) + "\n";
 			}
 
 			// The table is tab-separated so it can be pasted straight into a spreadsheet.
@@ -286,9 +286,8 @@ namespace MELTAZA.ELNOREN.Editors
 			for (i = 0; i < data.patchNamesLateral.Count; i++)
 				deviceShower.SetPatchVisibility((string)data.patchNamesLateral[i], lateralPatchesVisible[i]);
 
-			// This line runs even when adjustmentGraphics is null, unlike the guarded blocks
-			// above.
-			adjustmentGraphics.DrawVisibleAdjustments();
+			if (adjustmentGraphics != null)
+				adjustmentGraphics.DrawVisibleAdjustments();
 			RefreshWithErrorHandling(false, false);
 
 			// The manufacture view is only turned to match when a blank model exists.

@@ -32,11 +32,11 @@ namespace MELTAZA.ELNOREN.Editors
 			}
 			else
 			{
-				(handleLayout).Visible=false;
-				// The measure toolbar state is tied to the layout's visibility, which was just set
-				// to false. The last line of this method reads it back, so the rebuilt layout
-				// stays hidden until measure is selected again.
+				// The measure toolbar keeps the layout's visibility from before it is hidden here.
+				// The last line of this method reads it back, so a shown layout is shown again
+				// once rebuilt.
 				measureToolBar1.MeasureSelected=(handleLayout).Visible;
+				(handleLayout).Visible=false;
 				handleLayout.CollapseAll();
 				handleLayout.RemoveAll();
 			}

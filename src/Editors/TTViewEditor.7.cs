@@ -373,6 +373,8 @@ namespace MELTAZA.ELNOREN.Editors {
                     manufacturingBlankPathName = openFileDialog.FileName;
                     Cursor = Cursors.Default;
                 } catch (GeoModellerManufactureException exception) {
+                    Cursor = Cursors.Default;
+                    GM.Active = curGMContent;
                     // Known helper failures are matched by their exact message text; any change to
                     // those messages falls through to the default rethrow.
                     switch (exception.Message) {
@@ -390,7 +392,6 @@ namespace MELTAZA.ELNOREN.Editors {
                     }
                 }
             }
-            // Not reached when an exception escapes, so the active content may stay changed then.
             GM.Active = curGMContent;
         }
 

@@ -570,9 +570,10 @@ namespace MELTAZA.ELNOREN.Editors
 
             if (!haveDataLoadedSuccessfully)
             {
-                // Throwing here leaves the cursor as WaitCursor and leaves GM.Active on whatever
-                // body part the build last selected, because the restore lines at the end of the
-                // method are never reached.
+                // The restore lines at the end of the method are not reached, so the cursor and
+                // the body part being worked on are restored before throwing.
+                this.Cursor = Cursors.Default;
+                GM.Active = currentPartSetName;
                 throw new ELNOREN.OBException(GetTranslation(10013L));
             }
 

@@ -141,13 +141,19 @@ namespace MELTAZA.ELNOREN.Tools
 																				
 			//reset the property hashtable
 			//set all values = null, but keep existing keys
-			foreach (DictionaryEntry entry in properties)
+			foreach (DictionaryEntry entry in new Hashtable(properties))
 			{
 				if(properties[entry.Key] != null)
 				{
 					properties[entry.Key] = null;
 				}//End if
 			}//End foreach
+
+			//a null image leaves every value null
+			if(ExifImage == null)
+			{
+				return;
+			}//End if
 			
 			ExifImage.PropertyIdList.GetEnumerator().Reset();
 

@@ -735,6 +735,7 @@ namespace MELTAZA.ELNOREN.Tools
                 {
                     StreamReader fileReader=File.OpenText(headerFilename);
                     headerString+=fileReader.ReadToEnd();
+                    fileReader.Close();
                     // Carriage returns are stripped so that the file uses "\n" line endings only.
                     headerString=headerString.Replace("\r","");
                     headerString+="\n";
@@ -759,6 +760,7 @@ namespace MELTAZA.ELNOREN.Tools
                 {
                     StreamReader fileReader=File.OpenText(footerFilename);
                     footerString=fileReader.ReadToEnd();
+                    fileReader.Close();
                     footerString=footerString.Replace("\r","");
                 }
             }

@@ -310,6 +310,8 @@ namespace MELTAZA.ELNOREN.Tools
 				Graphics srcGraphics = Graphics.FromImage(outImage);
 				Image overlay = (Image) myImage.Clone();
 				srcGraphics.DrawImage(overlay, x, y);
+				srcGraphics.Dispose();
+				overlay.Dispose();
 			}
 			catch (Exception ex)
 			{

@@ -28,6 +28,8 @@ namespace MELTAZA.ELNOREN.Tools
 			PlatformInvokeGDI32.BitBlt(newGraphicsHdc,0,0,control.Width,control.Height,oldGraphicsHdc,0,0,13369376);
 			oldGraphics.ReleaseHdc(oldGraphicsHdc);
 			newGraphics.ReleaseHdc(newGraphicsHdc);
+			oldGraphics.Dispose();
+			newGraphics.Dispose();
 			return screenshot;
 		}
 
@@ -52,6 +54,8 @@ namespace MELTAZA.ELNOREN.Tools
 			PlatformInvokeGDI32.BitBlt(newGraphicsHdc,0,0,form.ClientSize.Width,form.ClientSize.Height,oldGraphicsHdc,0,0,13369376);
 			oldGraphics.ReleaseHdc(oldGraphicsHdc);
 			newGraphics.ReleaseHdc(newGraphicsHdc);
+			oldGraphics.Dispose();
+			newGraphics.Dispose();
 
 			return screenshot;
 		}

@@ -44,8 +44,7 @@ namespace MELTAZA.ELNOREN.Tools
 			set
 			{
 				control.Visible = value;
-				// The line is hidden whatever value is passed; only the control takes the value.
-				line.Visible = false;
+				line.Visible = value;
 			}
 		}
 

@@ -139,6 +139,10 @@ namespace MELTAZA.ELNOREN.Tools
 				// give a step of 40.
 				currentTop		= currentTop + handle.Height * bound / blockHeight;
 			}
+
+			// Set top and bottom
+			this.top	= top;
+			this.bottom	= ((Handle) handles.GetByIndex(handles.Count - 1)).Bottom;
 		}
 
 		/// <summary>

@@ -262,9 +262,11 @@ namespace MELTAZA.ELNOREN.Tools
 					break;
 				case ManufacturingOptionsText.Distance:
 					labelDistanceFromTable.Text = text;
+					labelBigDistanceFromTable.Text = text;
 					break;
 				case ManufacturingOptionsText.CheckRingHeight:
 					labelCheckRingHeight.Text = text;
+					labelBigCheckRingHeight.Text = text;
 					break;
 				case ManufacturingOptionsText.CheckRingAP:
 					labelCheckRingAP.Text = text;
@@ -1084,6 +1086,7 @@ namespace MELTAZA.ELNOREN.Tools
 			// Only update the text in the text box if the user selected a directory explicitly
 			if (ret == DialogResult.OK && System.IO.Directory.Exists(dlg.SelectedPath))
 				textBoxToolpathDirectory.Text = dlg.SelectedPath;
+			dlg.Dispose();
 		}
 	}
 
