@@ -702,7 +702,7 @@ namespace MELTAZA.ELNOREN.Editors
             // 
             this.handlePoplitealPatch.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(74)))), ((int)(((byte)(35)))));
             this.handlePoplitealPatch.BestViewButtonText = "buttonView";
-            this.handlePoplitealPatch.BestViewDirection = MELTAZA.ELNOREN.Direction.Back;
+            this.handlePoplitealPatch.BestViewDirection = MELTAZA.ELNOREN.Direction.Posterior;
             this.handlePoplitealPatch.BestViewLabelText = "labelView";
             this.handlePoplitealPatch.BorderColor = System.Drawing.Color.Empty;
             this.handlePoplitealPatch.BorderCornerRadius = 12;
@@ -1213,7 +1213,7 @@ namespace MELTAZA.ELNOREN.Editors
             this.handleLateralPatch0.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.handleLateralPatch0.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(74)))), ((int)(((byte)(35)))));
             this.handleLateralPatch0.BestViewButtonText = "buttonView";
-            this.handleLateralPatch0.BestViewDirection = MELTAZA.ELNOREN.Direction.Back;
+            this.handleLateralPatch0.BestViewDirection = MELTAZA.ELNOREN.Direction.Posterior;
             this.handleLateralPatch0.BestViewLabelText = "labelView";
             this.handleLateralPatch0.BorderColor = System.Drawing.Color.Empty;
             this.handleLateralPatch0.BorderCornerRadius = 12;
@@ -1264,7 +1264,7 @@ namespace MELTAZA.ELNOREN.Editors
             this.handleLateralPatch1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.handleLateralPatch1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(74)))), ((int)(((byte)(35)))));
             this.handleLateralPatch1.BestViewButtonText = "buttonView";
-            this.handleLateralPatch1.BestViewDirection = MELTAZA.ELNOREN.Direction.Back;
+            this.handleLateralPatch1.BestViewDirection = MELTAZA.ELNOREN.Direction.Posterior;
             this.handleLateralPatch1.BestViewLabelText = "labelView";
             this.handleLateralPatch1.BorderColor = System.Drawing.Color.Empty;
             this.handleLateralPatch1.BorderCornerRadius = 12;
@@ -1315,7 +1315,7 @@ namespace MELTAZA.ELNOREN.Editors
             this.handleLateralPatch2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.handleLateralPatch2.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(74)))), ((int)(((byte)(35)))));
             this.handleLateralPatch2.BestViewButtonText = "buttonView";
-            this.handleLateralPatch2.BestViewDirection = MELTAZA.ELNOREN.Direction.Back;
+            this.handleLateralPatch2.BestViewDirection = MELTAZA.ELNOREN.Direction.Posterior;
             this.handleLateralPatch2.BestViewLabelText = "labelView";
             this.handleLateralPatch2.BorderColor = System.Drawing.Color.Empty;
             this.handleLateralPatch2.BorderCornerRadius = 12;
@@ -1366,7 +1366,7 @@ namespace MELTAZA.ELNOREN.Editors
             this.handleLateralPatch3.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.handleLateralPatch3.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(74)))), ((int)(((byte)(35)))));
             this.handleLateralPatch3.BestViewButtonText = "buttonView";
-            this.handleLateralPatch3.BestViewDirection = MELTAZA.ELNOREN.Direction.Back;
+            this.handleLateralPatch3.BestViewDirection = MELTAZA.ELNOREN.Direction.Posterior;
             this.handleLateralPatch3.BestViewLabelText = "labelView";
             this.handleLateralPatch3.BorderColor = System.Drawing.Color.Empty;
             this.handleLateralPatch3.BorderCornerRadius = 12;
@@ -1417,7 +1417,7 @@ namespace MELTAZA.ELNOREN.Editors
             this.handleLateralPatch4.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.handleLateralPatch4.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(74)))), ((int)(((byte)(35)))));
             this.handleLateralPatch4.BestViewButtonText = "buttonView";
-            this.handleLateralPatch4.BestViewDirection = MELTAZA.ELNOREN.Direction.Back;
+            this.handleLateralPatch4.BestViewDirection = MELTAZA.ELNOREN.Direction.Posterior;
             this.handleLateralPatch4.BestViewLabelText = "labelView";
             this.handleLateralPatch4.BorderColor = System.Drawing.Color.Empty;
             this.handleLateralPatch4.BorderCornerRadius = 12;

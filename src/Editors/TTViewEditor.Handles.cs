@@ -406,16 +406,16 @@ namespace MELTAZA.ELNOREN.Editors
 			// orientation falls back to +X.
 			switch(deviceShower.CameraOrientation)
 			{
-				case Direction.LEFT_ANTERIOR_RIGHT_POSTERIOR:
+				case Direction.Posterior:
 					medialFlarePatchBlendPointRadialOrientation=new CPlusPlusTypes.Vec3D(-1,0,0);
 					break;
-				case Direction.RIGHT_ANTERIOR_LEFT_POSTERIOR:
+				case Direction.Anterior:
 					medialFlarePatchBlendPointRadialOrientation=new CPlusPlusTypes.Vec3D(1,0,0);
 					break;
-				case Direction.ANTERIOR_RIGHT_POSTERIOR_LEFT:
+				case Direction.Medial:
 					medialFlarePatchBlendPointRadialOrientation=new CPlusPlusTypes.Vec3D(0,-1,0);
 					break;
-				case Direction.POSTERIOR_RIGHT_ANTERIOR_LEFT:
+				case Direction.Lateral:
 					medialFlarePatchBlendPointRadialOrientation=new CPlusPlusTypes.Vec3D(0,1,0);
 					break;
 				default:
@@ -437,16 +437,16 @@ namespace MELTAZA.ELNOREN.Editors
 			CPlusPlusTypes.Vec3D poplitealPatchBlendPointRadialOrientation;
 			switch(deviceShower.CameraOrientation)
 			{
-				case Direction.LEFT_ANTERIOR_RIGHT_POSTERIOR:
+				case Direction.Posterior:
 					poplitealPatchBlendPointRadialOrientation=new CPlusPlusTypes.Vec3D(-1,0,0);
 					break;
-				case Direction.RIGHT_ANTERIOR_LEFT_POSTERIOR:
+				case Direction.Anterior:
 					poplitealPatchBlendPointRadialOrientation=new CPlusPlusTypes.Vec3D(1,0,0);
 					break;
-				case Direction.ANTERIOR_RIGHT_POSTERIOR_LEFT:
+				case Direction.Medial:
 					poplitealPatchBlendPointRadialOrientation=new CPlusPlusTypes.Vec3D(0,-1,0);
 					break;
-				case Direction.POSTERIOR_RIGHT_ANTERIOR_LEFT:
+				case Direction.Lateral:
 					poplitealPatchBlendPointRadialOrientation=new CPlusPlusTypes.Vec3D(0,1,0);
 					break;
 				default:

@@ -191,8 +191,8 @@ namespace MELTAZA.ELNOREN.Editors
                 // data already holds.
                 if (preferredViewForLandmarkLevels == "Anterior")
                 {
-                    data.preferredViewForLandmarkLevels = Direction.anterior;
-                    data.unpreferredViewForLandmarkLevels = Direction.lateral;
+                    data.preferredViewForLandmarkLevels = Direction.Anterior;
+                    data.unpreferredViewForLandmarkLevels = Direction.Lateral;
                 }
 
                 // Ideally we'd have a "does this value exist" function.

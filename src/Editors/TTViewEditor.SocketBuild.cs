@@ -289,8 +289,8 @@ namespace MELTAZA.ELNOREN.Editors {
 			SaveGoodAdjustmentValues();
 			deviceShower.GM = GM;
 			deviceShower.SurfaceAppearance = (int)Appearance.SpecularShaded;
-			deviceShower.LButtonMode = MouseMode.Device;
-			deviceShower.CameraOrientation = MELTAZA.ELNOREN.Direction.posteriorF;
+			deviceShower.LButtonMode = MouseMode.CAMERAMODE_SELECT;
+			deviceShower.CameraOrientation = MELTAZA.ELNOREN.Direction.Posterior;
 			deviceShower.BackgroundColour = OBColor.EditorBackColor;
 			OnLoadingProgress(new ProgressEventArgs(5, 6));
 			// In THMode the working body part is made active before the first refresh, so it is

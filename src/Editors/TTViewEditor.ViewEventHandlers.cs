@@ -45,10 +45,10 @@ namespace MELTAZA.ELNOREN.Editors
 
             // A medial or posterior view is kept as it is; any other view is switched to medial so
             // the X offset is seen from the side while it is dragged.
-            if ((deviceShower.CameraOrientation != Direction.Medially) && (deviceShower.CameraOrientation != Direction.Posteriorly))
+            if ((deviceShower.CameraOrientation != Direction.Medial) && (deviceShower.CameraOrientation != Direction.Posterior))
             {
                 //  Change camera view
-                ChangeViewDirection(Direction.Medially);
+                ChangeViewDirection(Direction.Medial);
             }
         }
         private void handleLinerDistalPlate_TrackBarOffsetXScroll(object sender, System.EventArgs e)
@@ -111,12 +111,12 @@ namespace MELTAZA.ELNOREN.Editors
         {
             if (data.usingInnerLiner == false) return;
 
-            // An anterior or lateral view is kept; any other view is switched to anterior for
+            // A medial or lateral view is kept; any other view is switched to medial for
             // dragging the Y offset.
-            if ((deviceShower.CameraOrientation != Direction.Anteriorly) && (deviceShower.CameraOrientation != Direction.Laterally))
+            if ((deviceShower.CameraOrientation != Direction.Medial) && (deviceShower.CameraOrientation != Direction.Lateral))
             {
                 //  Change camera view
-                ChangeViewDirection(Direction.Anteriorly);
+                ChangeViewDirection(Direction.Medial);
             }
         }
         private void handleLinerDistalPlate_TrackBarOffsetYScroll(object sender, System.EventArgs e)
@@ -265,7 +265,7 @@ namespace MELTAZA.ELNOREN.Editors
         }
         private void buttonDistalReductionView_Click(object sender, System.EventArgs e)
         {
-            ChangeViewDirection(Direction.Anteriorly);
+            ChangeViewDirection(Direction.Medial);
         }
         private void adjustmentSelectionHandle_BestViewDirectionClick(object sender, System.EventArgs e)
         {
@@ -317,21 +317,21 @@ namespace MELTAZA.ELNOREN.Editors
 
 
             //  Change camera view
-            if (resettablePatchControl.BestViewDirection == Direction.Anteriorly)
+            if (resettablePatchControl.BestViewDirection == Direction.Medial)
             {
-                // A patch whose best view is anterior is edited from a posterior or medial view;
+                // A patch whose best view is medial is edited from a posterior or medial view;
                 // the view changes only when neither of these is already shown.
-                if ((cameraDirection != Direction.Posteriorly) && (cameraDirection != Direction.Medially))
+                if ((cameraDirection != Direction.Posterior) && (cameraDirection != Direction.Medial))
                 {
-                    ChangeViewDirection(Direction.Posteriorly);
+                    ChangeViewDirection(Direction.Posterior);
                 }
             }
-            else if (resettablePatchControl.BestViewDirection == Direction.Posteriorly)
+            else if (resettablePatchControl.BestViewDirection == Direction.Posterior)
             {
-                // A patch whose best view is posterior is edited from an anterior or lateral view.
-                if ((cameraDirection != Direction.Anteriorly) && (cameraDirection != Direction.Laterally))
+                // A patch whose best view is posterior is edited from a medial or lateral view.
+                if ((cameraDirection != Direction.Medial) && (cameraDirection != Direction.Lateral))
                 {
-                    ChangeViewDirection(Direction.Anteriorly);
+                    ChangeViewDirection(Direction.Medial);
                 }
             }
         }
@@ -352,11 +352,11 @@ namespace MELTAZA.ELNOREN.Editors
                 resettablePatchControl.HeaderText.IndexOf(":") + 1) + " " + patchHeight.ToString() + "mm";
             // The overlay is chosen by the view direction; for any other direction the overlay
             // name stays empty.
-            if (resettablePatchControl.BestViewDirection == Direction.Anteriorly)
+            if (resettablePatchControl.BestViewDirection == Direction.Medial)
             {
                 overlayName = "ArchivedCoronal";
             }
-            else if (resettablePatchControl.BestViewDirection == Direction.Posteriorly)
+            else if (resettablePatchControl.BestViewDirection == Direction.Posterior)
             {
                 overlayName = "ArchivedSagittal";
             }
@@ -380,11 +380,11 @@ namespace MELTAZA.ELNOREN.Editors
             resettablePatchControl.HeaderText
                 = resettablePatchControl.HeaderText.Substring(0,
                 resettablePatchControl.HeaderText.IndexOf(":") + 1) + " " + patchHeight.ToString() + "mm";
-            if (resettablePatchControl.BestViewDirection == Direction.Anteriorly)
+            if (resettablePatchControl.BestViewDirection == Direction.Medial)
             {
                 overlayName = "ArchivedCoronal";
             }
-            else if (resettablePatchControl.BestViewDirection == Direction.Posteriorly)
+            else if (resettablePatchControl.BestViewDirection == Direction.Posterior)
             {
                 overlayName = "ArchivedSagittal";
             }
@@ -480,13 +480,13 @@ namespace MELTAZA.ELNOREN.Editors
             defaultHeight = patchControl.ResetValue;
             patchName = patchControl.PatchName;
 
-            // A patch that faces neither anterior nor posterior has no overlay, so the reset is
+            // A patch whose best view is neither medial nor posterior has no overlay, so the reset is
             // skipped.
-            if (patchControl.BestViewDirection == Direction.Anteriorly)
+            if (patchControl.BestViewDirection == Direction.Medial)
             {
                 overlayName = "ArchivedCoronal";
             }
-            else if (patchControl.BestViewDirection == Direction.Posteriorly)
+            else if (patchControl.BestViewDirection == Direction.Posterior)
             {
                 overlayName = "ArchivedSagittal";
             }
@@ -633,11 +633,11 @@ namespace MELTAZA.ELNOREN.Editors
             {
                 height = EdgePatchHeightGetFromOverlay("ArchivedSagittal");
             }
-            else if (patchDirection == Direction.Anteriorly)
+            else if (patchDirection == Direction.Medial)
             {
                 height = PatchHeightGetFromOverlay("ArchivedCoronal", patchName);
             }
-            else if (patchDirection == Direction.Posteriorly)
+            else if (patchDirection == Direction.Posterior)
             {
                 height = PatchHeightGetFromOverlay("ArchivedSagittal", patchName);
             }

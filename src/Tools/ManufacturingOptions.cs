@@ -115,16 +115,16 @@ namespace MELTAZA.ELNOREN.Tools
 				// blank, and then no axial range is shown.
 				switch (machineType)
 				{
-					case MachineType.MachineType_ABT:
+					case MachineType.ABT:
 						comboBoxMachineType.Text = MachineNameABT;
 						break;
-					case MachineType.MachineType_Bornemann_B1700:
+					case MachineType.B1700:
 						comboBoxMachineType.Text = MachineNameB1700;
 						break;
-					case MachineType.MachineType_Maximart_BMC5:
+					case MachineType.BMC5:
 						comboBoxMachineType.Text = MachineNameBMC5;
 						break;
-					case MachineType.MachineType_Fadal_TRM:
+					case MachineType.TRM:
 						comboBoxMachineType.Text = MachineNameTRM;
 						break;
 				}
@@ -216,16 +216,16 @@ namespace MELTAZA.ELNOREN.Tools
 					// TRM use X. An unknown type leaves the label unchanged.
 					switch (machineType)
 					{
-						case MachineType.MachineType_ABT:
+						case MachineType.ABT:
 							labelMachineRange.Text = GetAxialRangeLabel("Z");
 							break;
-						case MachineType.MachineType_Bornemann_B1700:
+						case MachineType.B1700:
 							labelMachineRange.Text = GetAxialRangeLabel("Z");
 							break;
-						case MachineType.MachineType_Maximart_BMC5:
+						case MachineType.BMC5:
 							labelMachineRange.Text = GetAxialRangeLabel("X");
 							break;
-						case MachineType.MachineType_Fadal_TRM:
+						case MachineType.TRM:
 							labelMachineRange.Text = GetAxialRangeLabel("X");
 							break;
 					}
@@ -991,21 +991,21 @@ namespace MELTAZA.ELNOREN.Tools
 			appSettings.SetMachineSetting("File_toolpathPath", textBoxToolpathDirectory.Text);
 
 			// Text typed into the combo box that matches no machine name is saved as
-			// MachineType_Unknown.
-			MachineType machineType = MachineType.MachineType_Unknown;
+			// MachineType.Unknown.
+			MachineType machineType = MachineType.Unknown;
 			switch (comboBoxMachineType.Text)
 			{
 				case MachineNameABT:
-					machineType = MachineType.MachineType_ABT;
+					machineType = MachineType.ABT;
 					break;
 				case MachineNameB1700:
-					machineType = MachineType.MachineType_Bornemann_B1700;
+					machineType = MachineType.B1700;
 					break;
 				case MachineNameBMC5:
-					machineType = MachineType.MachineType_Maximart_BMC5;
+					machineType = MachineType.BMC5;
 					break;
 				case MachineNameTRM:
-					machineType = MachineType.MachineType_Fadal_TRM;
+					machineType = MachineType.TRM;
 					break;
 			}
 			// The axial range box is disabled and is never saved here. It only shows the stored

@@ -80,7 +80,6 @@ namespace MELTAZA.ELNOREN.Forms.Controls.CPlusPlusTypes
 	public enum Landmark
 	{
 		None = 0,
-		LMNone = None,
 		DistalTip,
 		Proximal,
 		MPT,
@@ -128,22 +127,16 @@ namespace MELTAZA.ELNOREN.Forms.Controls.CPlusPlusTypes
 	{
 		CAMERAMODE_SELECT,
 		CAMERAMODE_PAN,
-		CAMERAMODE_ORBIT,
-		Device = CAMERAMODE_SELECT,
-		MMViewCamera = CAMERAMODE_ORBIT
+		CAMERAMODE_ORBIT
 	}
 
 	public enum MachineType
 	{
-		MachineType_Unknown = 0,
+		Unknown = 0,
 		ABT = 1,
 		B1700 = 2,
 		BMC5 = 3,
-		TRM = 4,
-		MachineType_ABT = ABT,
-		MachineType_Bornemann_B1700 = B1700,
-		MachineType_Maximart_BMC5 = BMC5,
-		MachineType_Fadal_TRM = TRM
+		TRM = 4
 	}
 
 	[Flags]

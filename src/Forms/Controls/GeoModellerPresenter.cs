@@ -58,7 +58,7 @@ namespace MELTAZA.ELNOREN.Forms.Controls
 			this.geoModeller.DisplayGLWarnings = false;
 			this.geoModeller.FMActive = "";
 			this.geoModeller.HardwareAcceleration = true;
-			this.geoModeller.HighlightLandmarks = MELTAZA.ELNOREN.Forms.Controls.CPlusPlusTypes.Landmark.LMNone;
+			this.geoModeller.HighlightLandmarks = MELTAZA.ELNOREN.Forms.Controls.CPlusPlusTypes.Landmark.None;
 			this.geoModeller.Location = new System.Drawing.Point(16, 16);
 			this.geoModeller.MachineParas = machineParameters1;
 			this.geoModeller.MandrelGM = "";
@@ -76,7 +76,7 @@ namespace MELTAZA.ELNOREN.Forms.Controls
 			this.viewSelector1.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
 			this.viewSelector1.HotspotCursor = System.Windows.Forms.Cursors.Default;
 			this.viewSelector1.Location = new System.Drawing.Point(496, 16);
-			this.viewSelector1.Mode = MELTAZA.ELNOREN.Direction.DIR_FRONT;
+			this.viewSelector1.Mode = MELTAZA.ELNOREN.Direction.Anterior;
 			this.viewSelector1.Name = "viewSelector1";
 			this.viewSelector1.Size = new System.Drawing.Size(168, 160);
 			this.viewSelector1.TabIndex = 1;
@@ -231,7 +231,7 @@ namespace MELTAZA.ELNOREN.Forms.Controls
 			// and only then pointed at the supplied model.
 			geoModeller.Active = "DisplayModel";
 			geoModeller.SetActiveModelPtr(this.geoModelPointer);
-			geoModeller.SetLButtonMode(CPlusPlusTypes.MouseMode.MMViewCamera);
+			geoModeller.SetLButtonMode(CPlusPlusTypes.MouseMode.CAMERAMODE_ORBIT);
 			geoModeller.SetSurfaceAppearance(4);
 
 			try 
