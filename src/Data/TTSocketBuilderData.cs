@@ -30,7 +30,7 @@ namespace MELTAZA.ELNOREN.Data
 		public int proximalReductionPercentageAdjustment;
 		public int distalReductionPercentageAdjustment;
 		public int distalLengthStretchAdjustment;
-		public int proximalMLRequired = 10001;
+		public int proximalMLRequired = Constants.OBNOVALUEINT;
 		public int MFCBlendZone;
 		public int linerDistalPlateAngle, linerDistalPlateOffsetX, linerDistalPlateOffsetY;
 

@@ -66,7 +66,7 @@ namespace MELTAZA.ELNOREN.Editors
 			handleProximalML.Minimum=socketBuilder.Data.proximalMLDefault-15;
 			// Any value other than 10001 is treated as a required width and shown instead of the
 			// default.
-			if (socketBuilder.Data.proximalMLRequired!=10001)
+			if (socketBuilder.Data.proximalMLRequired!=Constants.OBNOVALUEINT)
 			{
 				handleProximalML.HeaderText=GetTranslation((uint)20200)+": "+socketBuilder.Data.proximalMLRequired+"mm";
 				// The limits are checked before Value is set, so that a stored value outside the

@@ -265,7 +265,7 @@ namespace MELTAZA.ELNOREN.Editors
                 }
                 // 10001 is the default used both here and on save, where it causes the value to be
                 // deleted; the two must stay the same.
-                intVal = System.Convert.ToInt32(GetJobValue("ProximalMLRequired", 10001));
+                intVal = System.Convert.ToInt32(GetJobValue("ProximalMLRequired", Constants.OBNOVALUEINT));
                 if (data.proximalMLRequired != intVal)
                 {
                     data.proximalMLRequired = intVal;
@@ -433,7 +433,7 @@ namespace MELTAZA.ELNOREN.Editors
 
                     if (data.distalLengthStretchAdjustment != 0) SetJobValue("DistalLengthStretchAdjustment", data.distalLengthStretchAdjustment);
                     else MyDataBlob.DeleteJobValue("DistalLengthStretchAdjustment");
-                    if (data.proximalMLRequired != 10001) SetJobValue("ProximalMLRequired", data.proximalMLRequired);
+                    if (data.proximalMLRequired != Constants.OBNOVALUEINT) SetJobValue("ProximalMLRequired", data.proximalMLRequired);
                     else MyDataBlob.DeleteJobValue("ProximalMLRequired");
                     if (data.linerDistalPlateAngle != 0) SetJobValue("LinerDistalPlateAngle", data.linerDistalPlateAngle);
                     else MyDataBlob.DeleteJobValue("LinerDistalPlateAngle");
@@ -695,22 +695,22 @@ namespace MELTAZA.ELNOREN.Editors
                         data.usingIndividualLiner = (bool)art["isIndividual"].getFirstValueOrDefault(false);
                         // 10001 is the default used for missing dimensions throughout these
                         // loaders.
-                        data.linerDistalCushion = (Double)art["LinerDistalCushion"].getFirstValueOrDefault(10001.0);
+                        data.linerDistalCushion = (Double)art["LinerDistalCushion"].getFirstValueOrDefault(Constants.OBNOVALUEDOUBLE);
                         if ((bool)art["DistalAttachment"].getFirstValueOrDefault(false))
                         {
                             // A distal attachment adds 3 to the cushion, e.g. 10 becomes 13.
                             data.linerDistalCushion += 3;
                         }
-                        data.linerCompressionDimensionRatio = (Double)art["LinerCompressionDimensionRatio"].getFirstValueOrDefault(10001.0);
+                        data.linerCompressionDimensionRatio = (Double)art["LinerCompressionDimensionRatio"].getFirstValueOrDefault(Constants.OBNOVALUEDOUBLE);
                         data.linerDistalType = (string)art["LinerDistalType"].getFirstValueOrDefault("");
                         if(data.usingIndividualLiner)
                         {
                             data.linerMaterial = (string)art["material"].getFirstValueOrDefault("");
                             data.linerManufactureReferenceFile = (string)art["ReferenceFile"].getFirstValueOrDefault("");
-                            data.linerManufactureReductionRelativeToStump = (Double)art["ReductionRelativeToStump"].getFirstValueOrDefault(10001.0);
+                            data.linerManufactureReductionRelativeToStump = (Double)art["ReductionRelativeToStump"].getFirstValueOrDefault(Constants.OBNOVALUEDOUBLE);
                             // An individual liner has one thickness, used for both top and bottom;
                             // the height fields stay at their initialised values.
-                            data.linerWallThicknessTop = Convert.ToDouble(art["Thickness"].getFirstValueOrDefault(10001));
+                            data.linerWallThicknessTop = Convert.ToDouble(art["Thickness"].getFirstValueOrDefault(Constants.OBNOVALUEINT));
                             data.linerWallThicknessBottom = data.linerWallThicknessTop;
                             if (this.productionVersion)
                             {
@@ -719,8 +719,8 @@ namespace MELTAZA.ELNOREN.Editors
                                 // 0.2.
                                 if(data.linerMaterial.ToUpper() == "TEC")
                                 {
-                                    data.linerManufactureCollarHeight = appSettingsManufacture.getMachineSettingDouble("TECIndividualLiner_CollarHeight", 10001);
-                                    data.linerManufactureGapBetweenModelsAtProximalCollar = appSettingsManufacture.getMachineSettingDouble("TECIndividualLiner_GapBetweenModelsAtProximalCollar", 10001);
+                                    data.linerManufactureCollarHeight = appSettingsManufacture.getMachineSettingDouble("TECIndividualLiner_CollarHeight", Constants.OBNOVALUEDOUBLE);
+                                    data.linerManufactureGapBetweenModelsAtProximalCollar = appSettingsManufacture.getMachineSettingDouble("TECIndividualLiner_GapBetweenModelsAtProximalCollar", Constants.OBNOVALUEDOUBLE);
                                 }
                                 else
                                 {
@@ -729,29 +729,29 @@ namespace MELTAZA.ELNOREN.Editors
                                 }
                                 if(data.linerMaterial.ToUpper() == "TEC")
                                 {
-                                    data.linerManufactureTEC_CollarRadialThickness = appSettingsManufacture.getMachineSettingDouble("TECIndividualLiner_CollarRadialThickness", 10001);
-                                    data.linerManufactureTEC_CollarBigModelBevelHeight = appSettingsManufacture.getMachineSettingDouble("TECIndividualLiner_CollarBigModelBevelHeight", 10001);
-                                    data.linerManufactureTEC_CollarSmallModelRadialAddOn = appSettingsManufacture.getMachineSettingDouble("TECIndividualLiner_CollarSmallModelRadialAddOn", 10001);
-                                    data.linerManufactureTEC_CollarSmallModelVerticalAddOn = appSettingsManufacture.getMachineSettingDouble("TECIndividualLiner_CollarSmallModelVerticalAddOn", 10001);
+                                    data.linerManufactureTEC_CollarRadialThickness = appSettingsManufacture.getMachineSettingDouble("TECIndividualLiner_CollarRadialThickness", Constants.OBNOVALUEDOUBLE);
+                                    data.linerManufactureTEC_CollarBigModelBevelHeight = appSettingsManufacture.getMachineSettingDouble("TECIndividualLiner_CollarBigModelBevelHeight", Constants.OBNOVALUEDOUBLE);
+                                    data.linerManufactureTEC_CollarSmallModelRadialAddOn = appSettingsManufacture.getMachineSettingDouble("TECIndividualLiner_CollarSmallModelRadialAddOn", Constants.OBNOVALUEDOUBLE);
+                                    data.linerManufactureTEC_CollarSmallModelVerticalAddOn = appSettingsManufacture.getMachineSettingDouble("TECIndividualLiner_CollarSmallModelVerticalAddOn", Constants.OBNOVALUEDOUBLE);
                                 }
                             }
                         }
                         else
                         {
-                            data.linerWallThicknessTop = (Double)art["LinerWallThicknessTop"].getFirstValueOrDefault(10001.0);
-                            data.linerWallThicknessBottom = (Double)art["LinerWallThicknessBottom"].getFirstValueOrDefault(10001.0);
-                            data.linerHeightOfTopThickness = (Double)art["LinerHeightOfTopThickness"].getFirstValueOrDefault(10001.0);
-                            data.linerHeightOfMiddleThickness = (Double)art["LinerHeightOfMiddleThickness"].getFirstValueOrDefault(10001.0);
-                            data.linerHeightOfBottomThickness = (Double)art["LinerHeightOfBottomThickness"].getFirstValueOrDefault(10001.0);
+                            data.linerWallThicknessTop = (Double)art["LinerWallThicknessTop"].getFirstValueOrDefault(Constants.OBNOVALUEDOUBLE);
+                            data.linerWallThicknessBottom = (Double)art["LinerWallThicknessBottom"].getFirstValueOrDefault(Constants.OBNOVALUEDOUBLE);
+                            data.linerHeightOfTopThickness = (Double)art["LinerHeightOfTopThickness"].getFirstValueOrDefault(Constants.OBNOVALUEDOUBLE);
+                            data.linerHeightOfMiddleThickness = (Double)art["LinerHeightOfMiddleThickness"].getFirstValueOrDefault(Constants.OBNOVALUEDOUBLE);
+                            data.linerHeightOfBottomThickness = (Double)art["LinerHeightOfBottomThickness"].getFirstValueOrDefault(Constants.OBNOVALUEDOUBLE);
                         }
 
                         // Cone dimensions are read only for the FIXEDPLATEWITHCONE distal type,
                         // compared without regard to case.
                         if (data.linerDistalType.ToUpper() == "FIXEDPLATEWITHCONE")
                         {
-                            data.linerd1 = (Double)art["LinerD1"].getFirstValueOrDefault(10001.0);
-                            data.linerh1 = (Double)art["LinerH1"].getFirstValueOrDefault(10001.0);
-                            data.linerd2 = (Double)art["LinerD2"].getFirstValueOrDefault(10001.0);
+                            data.linerd1 = (Double)art["LinerD1"].getFirstValueOrDefault(Constants.OBNOVALUEDOUBLE);
+                            data.linerh1 = (Double)art["LinerH1"].getFirstValueOrDefault(Constants.OBNOVALUEDOUBLE);
+                            data.linerd2 = (Double)art["LinerD2"].getFirstValueOrDefault(Constants.OBNOVALUEDOUBLE);
                         }
                     }
                 }
@@ -789,12 +789,12 @@ namespace MELTAZA.ELNOREN.Editors
                     {
                         var art = arts[0];
                         data.usingSock = true;
-                        data.sockCompressionDimensionRatio = (Double)art["LinerCompressionDimensionRatio"].getFirstValueOrDefault(10001.0);
-                        data.sockWallThicknessTop = (Double)art["LinerWallThicknessTop"].getFirstValueOrDefault(10001.0);
-                        data.sockHeightOfTopThickness = (Double)art["LinerHeightOfTopThickness"].getFirstValueOrDefault(10001.0);
-                        data.sockWallThicknessBottom = (Double)art["LinerWallThicknessBottom"].getFirstValueOrDefault(10001.0);
-                        data.sockHeightOfBottomThickness = (Double)art["LinerHeightOfBottomThickness"].getFirstValueOrDefault(10001.0);
-                        data.sockDistalCushion = (Double)art["LinerDistalCushion"].getFirstValueOrDefault(10001.0);
+                        data.sockCompressionDimensionRatio = (Double)art["LinerCompressionDimensionRatio"].getFirstValueOrDefault(Constants.OBNOVALUEDOUBLE);
+                        data.sockWallThicknessTop = (Double)art["LinerWallThicknessTop"].getFirstValueOrDefault(Constants.OBNOVALUEDOUBLE);
+                        data.sockHeightOfTopThickness = (Double)art["LinerHeightOfTopThickness"].getFirstValueOrDefault(Constants.OBNOVALUEDOUBLE);
+                        data.sockWallThicknessBottom = (Double)art["LinerWallThicknessBottom"].getFirstValueOrDefault(Constants.OBNOVALUEDOUBLE);
+                        data.sockHeightOfBottomThickness = (Double)art["LinerHeightOfBottomThickness"].getFirstValueOrDefault(Constants.OBNOVALUEDOUBLE);
+                        data.sockDistalCushion = (Double)art["LinerDistalCushion"].getFirstValueOrDefault(Constants.OBNOVALUEDOUBLE);
                     }
                 }
             }
@@ -831,12 +831,12 @@ namespace MELTAZA.ELNOREN.Editors
                     {
                         var art = arts[0];
                         data.usingDistalCup = true;
-                        data.distalCupCompressionDimensionRatio = (Double)art["DistalCupCompressedDimensionRatio"].getFirstValueOrDefault(10001.0);
-                        data.distalCupWallThicknessTop = (Double)art["DistalCupWallThicknessTop"].getFirstValueOrDefault(10001.0);
-                        data.distalCupHeightOfTopThickness = (Double)art["DistalCupHeightOfTopThickness"].getFirstValueOrDefault(10001.0);
-                        data.distalCupWallThicknessBottom = (Double)art["DistalCupWallThicknessBottom"].getFirstValueOrDefault(10001.0);
-                        data.distalCupHeightOfBottomThickness = (Double)art["DistalCupHeightOfBottomThickness"].getFirstValueOrDefault(10001.0);
-                        data.distalCupDistalCushion = (Double)art["DistalCupDistalCushion"].getFirstValueOrDefault(10001.0);
+                        data.distalCupCompressionDimensionRatio = (Double)art["DistalCupCompressedDimensionRatio"].getFirstValueOrDefault(Constants.OBNOVALUEDOUBLE);
+                        data.distalCupWallThicknessTop = (Double)art["DistalCupWallThicknessTop"].getFirstValueOrDefault(Constants.OBNOVALUEDOUBLE);
+                        data.distalCupHeightOfTopThickness = (Double)art["DistalCupHeightOfTopThickness"].getFirstValueOrDefault(Constants.OBNOVALUEDOUBLE);
+                        data.distalCupWallThicknessBottom = (Double)art["DistalCupWallThicknessBottom"].getFirstValueOrDefault(Constants.OBNOVALUEDOUBLE);
+                        data.distalCupHeightOfBottomThickness = (Double)art["DistalCupHeightOfBottomThickness"].getFirstValueOrDefault(Constants.OBNOVALUEDOUBLE);
+                        data.distalCupDistalCushion = (Double)art["DistalCupDistalCushion"].getFirstValueOrDefault(Constants.OBNOVALUEDOUBLE);
                     }
                 }
             }

@@ -263,7 +263,7 @@ namespace MELTAZA.ELNOREN.Editors {
 				socketBuilder.OverlaysInitialise();
 				socketBuilder.BodyPartReferenceAndWorkingCreate("TTReferenceStumpResampled.ob3");
 				socketBuilder.DeviceFile = "229Resampled";
-				socketBuilder.DeviceReferenceAndWorkingCreate(false, 10001d, 10001d);
+				socketBuilder.DeviceReferenceAndWorkingCreate(false, Constants.OBNOVALUEDOUBLE, Constants.OBNOVALUEDOUBLE);
 				socketBuilder.WorkingDeviceSetActive();
 				// The one working device is copied into all three reference names, so the
 				// resampled reference, resampled unadjusted and unadjusted devices all start out

@@ -469,14 +469,14 @@ namespace MELTAZA.ELNOREN.Editors
 				// equal to the default is stored as 10001 rather than as the width itself, and the
 				// rollback below tests for the same sentinel to decide which value to put back on
 				// the handle.
-				socketBuilder.Data.proximalMLRequired = 10001;
+				socketBuilder.Data.proximalMLRequired = Constants.OBNOVALUEINT;
 				handleProximalML.HeaderText = GetTranslation(20200) + ": " + socketBuilder.Data.proximalMLDefault.ToString() + "mm";
 			}
 
 			// The sentinel always triggers a rebuild, so returning to the default is never skipped
 			// by the step-of-3 filter; otherwise the offset from the default must be a multiple of
 			// 3, e.g. default 120 rebuilds at 117, 123, 126.
-			if (socketBuilder.Data.proximalMLRequired == 10001 ||
+			if (socketBuilder.Data.proximalMLRequired == Constants.OBNOVALUEINT ||
 				(socketBuilder.Data.proximalMLRequired - socketBuilder.Data.proximalMLDefault) % 3 == 0)
 			{
 				try
@@ -496,7 +496,7 @@ namespace MELTAZA.ELNOREN.Editors
 					socketBuilder.Data.proximalMLRequired = proximalMLRequiredOK;
 					System.Windows.Forms.MessageBox.Show(GetTranslation(10009) + " " + GetTranslation(10014));
 
-					if (socketBuilder.Data.proximalMLRequired == 10001)
+					if (socketBuilder.Data.proximalMLRequired == Constants.OBNOVALUEINT)
 					{
 						((AdjustmentSelectionHandle)sender).Value = socketBuilder.Data.proximalMLDefault;
 						handleProximalML.HeaderText = GetTranslation(20200) + ": " + socketBuilder.Data.proximalMLDefault.ToString() + "mm";
@@ -521,7 +521,7 @@ namespace MELTAZA.ELNOREN.Editors
 			}
 			else
 			{
-				socketBuilder.Data.proximalMLRequired = 10001;
+				socketBuilder.Data.proximalMLRequired = Constants.OBNOVALUEINT;
 				handleProximalML.HeaderText = GetTranslation(20200) + ": " + socketBuilder.Data.proximalMLDefault.ToString() + "mm";
 			}
 			this.Cursor = Cursors.WaitCursor;
@@ -534,7 +534,7 @@ namespace MELTAZA.ELNOREN.Editors
 				socketBuilder.Data.proximalMLRequired = proximalMLRequiredOK;
 				System.Windows.Forms.MessageBox.Show(GetTranslation(10009) + " " + GetTranslation(10014));
 
-				if (socketBuilder.Data.proximalMLRequired == 10001)
+				if (socketBuilder.Data.proximalMLRequired == Constants.OBNOVALUEINT)
 				{
 					((AdjustmentSelectionHandle)sender).Value = socketBuilder.Data.proximalMLDefault;
 					handleProximalML.HeaderText = GetTranslation(20200) + ": " + socketBuilder.Data.proximalMLDefault.ToString() + "mm";
@@ -634,7 +634,7 @@ namespace MELTAZA.ELNOREN.Editors
 			{
 				// The automatic height display is switched off during the rebuild with the 10001
 				// sentinel, then replaced by the measured socket height afterwards.
-				deviceShower.DisplayZHeightAdjustment = 10001; //Turn off the shower's autozheight display
+				deviceShower.DisplayZHeightAdjustment = Constants.OBNOVALUEDOUBLE; //Turn off the shower's autozheight display
 
 				try
 				{
@@ -667,7 +667,7 @@ namespace MELTAZA.ELNOREN.Editors
 			socketBuilder.Data.distalLengthStretchAdjustment = curValue;
 
 			this.Cursor = Cursors.WaitCursor;
-			deviceShower.DisplayZHeightAdjustment = 10001; //Turn off the shower's autozheight display
+			deviceShower.DisplayZHeightAdjustment = Constants.OBNOVALUEDOUBLE; //Turn off the shower's autozheight display
 
 			try
 			{

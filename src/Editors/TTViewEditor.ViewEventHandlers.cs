@@ -195,7 +195,7 @@ namespace MELTAZA.ELNOREN.Editors
         private void handleProximalML_ResetAdjustmentClick(object sender, System.EventArgs e)
         {
             //  Reset the parameters to default settings
-            socketBuilder.Data.proximalMLRequired = 10001;
+            socketBuilder.Data.proximalMLRequired = Constants.OBNOVALUEINT;
 
             handleProximalML.Value = socketBuilder.Data.proximalMLDefault;
             handleProximalML.HeaderText = GetTranslation(20200) + ": " + socketBuilder.Data.proximalMLDefault.ToString() + "mm";
@@ -237,7 +237,7 @@ namespace MELTAZA.ELNOREN.Editors
             this.Cursor = Cursors.WaitCursor;
 
             //  Update the socket
-            deviceShower.DisplayZHeightAdjustment = 10001;
+            deviceShower.DisplayZHeightAdjustment = Constants.OBNOVALUEDOUBLE;
             SocketRebuild(false);
             // The height is read after the rebuild because the reset stretch changes the socket
             // length.
@@ -619,7 +619,7 @@ namespace MELTAZA.ELNOREN.Editors
         {
             // 10001 marks that no height was found; it stays at that value when the patch matches
             // none of the branches below.
-            int height = 10001;
+            int height = Constants.OBNOVALUEINT;
             PatchSelectionHandle resettablePatchControl
                              = (PatchSelectionHandle)sender;
             //  Hide the patch
@@ -643,7 +643,7 @@ namespace MELTAZA.ELNOREN.Editors
             }
             // The patch is hidden only when a height was read from an overlay; otherwise its
             // visibility is left unchanged.
-            if (height != 10001)
+            if (height != Constants.OBNOVALUEINT)
             {
                 deviceShower.SetPatchVisibility(patchName, false);
             }

@@ -223,17 +223,16 @@ namespace MELTAZA.ELNOREN.Editors
             anteriorPatchesCount = 0;
             lateralPatchesCount = 0;
 
-            // 10001 is the starting value for each of these status fields; the code shown here
-            // only assigns it.
-            MFCBlendZoneOK = 10001;
-            proximalMLRequiredOK = 10001;
-            proximalReductionPercentageAdjustmentOK = 10001;
-            distalLengthStretchAdjustmentOK = 10001;
-            distalReductionPercentageAdjustmentOK = 10001;
+            // No good adjustment values yet: SaveGoodAdjustmentValues keeps them once a socket is built.
+            MFCBlendZoneOK = Constants.OBNOVALUEINT;
+            proximalMLRequiredOK = Constants.OBNOVALUEINT;
+            proximalReductionPercentageAdjustmentOK = Constants.OBNOVALUEINT;
+            distalLengthStretchAdjustmentOK = Constants.OBNOVALUEINT;
+            distalReductionPercentageAdjustmentOK = Constants.OBNOVALUEINT;
 
-            linerDistalPlateAngleOK = 10001;
-            linerDistalPlateOffsetXOK = 10001;
-            linerDistalPlateOffsetYOK = 10001;
+            linerDistalPlateAngleOK = Constants.OBNOVALUEINT;
+            linerDistalPlateOffsetXOK = Constants.OBNOVALUEINT;
+            linerDistalPlateOffsetYOK = Constants.OBNOVALUEINT;
         }
 
         public override bool CompleteJobInitialisation()

@@ -295,7 +295,7 @@ namespace MELTAZA.ELNOREN.Tools
                 // reference stays whole, and only the copy is truncated below.
                 if (this.productionMode == false)
                 {
-                    this.GM.Truncate(TruncateOption.Truncate_Plateau, MELTAZA.ELNOREN.Forms.Controls.CPlusPlusTypes.Landmark.Landmark_Boundary, 0, 10001);
+                    this.GM.Truncate(TruncateOption.Truncate_Plateau, MELTAZA.ELNOREN.Forms.Controls.CPlusPlusTypes.Landmark.Landmark_Boundary, 0, Constants.OBNOVALUEDOUBLE);
                 }
 
                 if (createResampledReference == true)
@@ -304,11 +304,11 @@ namespace MELTAZA.ELNOREN.Tools
                     this.GM.Active = DeviceBuilder.ResampledReferenceDeviceName;
                     if (productionMode == true)
                     {
-                        this.GM.Truncate(TruncateOption.Truncate_Plateau, Landmark.Landmark_Boundary, 0, 10001);
+                        this.GM.Truncate(TruncateOption.Truncate_Plateau, Landmark.Landmark_Boundary, 0, Constants.OBNOVALUEDOUBLE);
                     }
                     // Resampling happens only when the device file is loaded. Later calls for the
                     // same file ignore new dTheta and dZ values.
-                    this.GM.Resample(ResampleOption.Resample_NameSelect, 5, 10001, dTheta, dZ);
+                    this.GM.Resample(ResampleOption.Resample_NameSelect, 5, Constants.OBNOVALUEDOUBLE, dTheta, dZ);
                 }
             }
 

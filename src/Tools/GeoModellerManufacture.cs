@@ -316,22 +316,22 @@ namespace MELTAZA.ELNOREN.Tools
 		private double GetMachineAxialRangeForCurrentMachineType()
 		{
 			// This stays 10001 when the machine type matches no case.
-			double machineAxialRange=10001.0;
+			double machineAxialRange=Constants.OBNOVALUEDOUBLE;
 			// The machine type chooses which per-machine axial range is read. An unknown type, or
 			// an unset setting, returns 10001.
-			switch ((CPlusPlusTypes.MachineType)appSettings.getMachineSettingInt("Carver_machineType", 10001))
+			switch ((CPlusPlusTypes.MachineType)appSettings.getMachineSettingInt("Carver_machineType", Constants.OBNOVALUEINT))
 			{
 				case CPlusPlusTypes.MachineType.ABT:
-					machineAxialRange=appSettings.getMachineSettingDouble("Carver_machineAxialRangeABT", 10001.0);
+					machineAxialRange=appSettings.getMachineSettingDouble("Carver_machineAxialRangeABT", Constants.OBNOVALUEDOUBLE);
 					break;
 				case CPlusPlusTypes.MachineType.B1700:
-					machineAxialRange=appSettings.getMachineSettingDouble("Carver_machineAxialRangeB1700", 10001.0);
+					machineAxialRange=appSettings.getMachineSettingDouble("Carver_machineAxialRangeB1700", Constants.OBNOVALUEDOUBLE);
 					break;
 				case CPlusPlusTypes.MachineType.BMC5:
-					machineAxialRange=appSettings.getMachineSettingDouble("Carver_machineAxialRangeBMC5", 10001.0);
+					machineAxialRange=appSettings.getMachineSettingDouble("Carver_machineAxialRangeBMC5", Constants.OBNOVALUEDOUBLE);
 					break;
 				case CPlusPlusTypes.MachineType.TRM:
-					machineAxialRange=appSettings.getMachineSettingDouble("Carver_machineAxialRangeTRM", 10001.0);
+					machineAxialRange=appSettings.getMachineSettingDouble("Carver_machineAxialRangeTRM", Constants.OBNOVALUEDOUBLE);
 					break;
 			}
 			return machineAxialRange;
@@ -346,20 +346,20 @@ namespace MELTAZA.ELNOREN.Tools
             CPlusPlusTypes.CarvingModelParameters gmCarvingModelParams=new CPlusPlusTypes.CarvingModelParameters();
 
             //Machine parameters
-            gmMachineParams.machineType=(CPlusPlusTypes.MachineType)appSettings.getMachineSettingInt("Carver_machineType", 10001);
+            gmMachineParams.machineType=(CPlusPlusTypes.MachineType)appSettings.getMachineSettingInt("Carver_machineType", Constants.OBNOVALUEINT);
 			gmMachineParams.machineAxialRange=GetMachineAxialRangeForCurrentMachineType();
-			gmMachineParams.toolRadiusInMM=appSettings.getMachineSettingDouble("Carver_toolRadiusInMM", 10001.0);
-			gmMachineParams.coarseTurnInDegrees=appSettings.getMachineSettingDouble("Carver_coarseTurnInDegrees", 10001.0);
-			gmMachineParams.standardTurnInDegrees=appSettings.getMachineSettingDouble("Carver_standardTurnInDegrees", 10001.0);
-			gmMachineParams.fineTurnInDegrees=appSettings.getMachineSettingDouble("Carver_fineTurnInDegrees", 10001.0);
-			gmMachineParams.coarseFeedInMM=appSettings.getMachineSettingDouble("Carver_coarseFeedInMM", 10001.0);
-			gmMachineParams.standardFeedInMM=appSettings.getMachineSettingDouble("Carver_standardFeedInMM", 10001.0);
-			gmMachineParams.fineFeedInMM=appSettings.getMachineSettingDouble("Carver_fineFeedInMM", 10001.0);
-			gmMachineParams.faceOffFeedInMM=appSettings.getMachineSettingDouble("Carver_faceOffFeedInMM", 10001.0);
+			gmMachineParams.toolRadiusInMM=appSettings.getMachineSettingDouble("Carver_toolRadiusInMM", Constants.OBNOVALUEDOUBLE);
+			gmMachineParams.coarseTurnInDegrees=appSettings.getMachineSettingDouble("Carver_coarseTurnInDegrees", Constants.OBNOVALUEDOUBLE);
+			gmMachineParams.standardTurnInDegrees=appSettings.getMachineSettingDouble("Carver_standardTurnInDegrees", Constants.OBNOVALUEDOUBLE);
+			gmMachineParams.fineTurnInDegrees=appSettings.getMachineSettingDouble("Carver_fineTurnInDegrees", Constants.OBNOVALUEDOUBLE);
+			gmMachineParams.coarseFeedInMM=appSettings.getMachineSettingDouble("Carver_coarseFeedInMM", Constants.OBNOVALUEDOUBLE);
+			gmMachineParams.standardFeedInMM=appSettings.getMachineSettingDouble("Carver_standardFeedInMM", Constants.OBNOVALUEDOUBLE);
+			gmMachineParams.fineFeedInMM=appSettings.getMachineSettingDouble("Carver_fineFeedInMM", Constants.OBNOVALUEDOUBLE);
+			gmMachineParams.faceOffFeedInMM=appSettings.getMachineSettingDouble("Carver_faceOffFeedInMM", Constants.OBNOVALUEDOUBLE);
 			
-			gmMachineParams.slowSpeed=appSettings.getMachineSettingInt("Carver_slowSpeed", 10001);
-			gmMachineParams.mediumSpeed=appSettings.getMachineSettingInt("Carver_mediumSpeed", 10001);
-			gmMachineParams.fastSpeed=appSettings.getMachineSettingInt("Carver_fastSpeed", 10001);
+			gmMachineParams.slowSpeed=appSettings.getMachineSettingInt("Carver_slowSpeed", Constants.OBNOVALUEINT);
+			gmMachineParams.mediumSpeed=appSettings.getMachineSettingInt("Carver_mediumSpeed", Constants.OBNOVALUEINT);
+			gmMachineParams.fastSpeed=appSettings.getMachineSettingInt("Carver_fastSpeed", Constants.OBNOVALUEINT);
             
             // Machine parameters are shared by every model and are set once, before the per-model
             // loop.
@@ -378,14 +378,14 @@ namespace MELTAZA.ELNOREN.Tools
                 }
                 if (gm.Exists(gm.CarvingGM))
                 {
-                    gmCarvingModelParams.distanceFromTable=appSettings.getMachineSettingDouble(GetCarvingPrefix()+"distanceFromTable", 10001.0);
-                    gmCarvingModelParams.checkRingAP=appSettings.getMachineSettingDouble(GetCarvingPrefix()+"checkRingAP", 10001.0);
-                    gmCarvingModelParams.checkRingML=appSettings.getMachineSettingDouble(GetCarvingPrefix()+"checkRingML", 10001.0);
-                    gmCarvingModelParams.checkRingHeight=appSettings.getMachineSettingDouble(GetCarvingPrefix()+"checkRingHeight", 10001.0);
-                    gmCarvingModelParams.checkRingFeed=appSettings.getMachineSettingDouble(GetCarvingPrefix()+"checkRingFeed", 10001.0);
-                    gmCarvingModelParams.checkRingTurnInDegrees=appSettings.getMachineSettingDouble(GetCarvingPrefix()+"checkRingTurnInDegrees", 10001.0);
-                    gmCarvingModelParams.checkRingNotchLength=appSettings.getMachineSettingDouble(GetCarvingPrefix()+"checkRingNotchLength", 10001.0);
-                    gmCarvingModelParams.checkRingNotchDepth=appSettings.getMachineSettingDouble(GetCarvingPrefix()+"checkRingNotchDepth", 10001.0);
+                    gmCarvingModelParams.distanceFromTable=appSettings.getMachineSettingDouble(GetCarvingPrefix()+"distanceFromTable", Constants.OBNOVALUEDOUBLE);
+                    gmCarvingModelParams.checkRingAP=appSettings.getMachineSettingDouble(GetCarvingPrefix()+"checkRingAP", Constants.OBNOVALUEDOUBLE);
+                    gmCarvingModelParams.checkRingML=appSettings.getMachineSettingDouble(GetCarvingPrefix()+"checkRingML", Constants.OBNOVALUEDOUBLE);
+                    gmCarvingModelParams.checkRingHeight=appSettings.getMachineSettingDouble(GetCarvingPrefix()+"checkRingHeight", Constants.OBNOVALUEDOUBLE);
+                    gmCarvingModelParams.checkRingFeed=appSettings.getMachineSettingDouble(GetCarvingPrefix()+"checkRingFeed", Constants.OBNOVALUEDOUBLE);
+                    gmCarvingModelParams.checkRingTurnInDegrees=appSettings.getMachineSettingDouble(GetCarvingPrefix()+"checkRingTurnInDegrees", Constants.OBNOVALUEDOUBLE);
+                    gmCarvingModelParams.checkRingNotchLength=appSettings.getMachineSettingDouble(GetCarvingPrefix()+"checkRingNotchLength", Constants.OBNOVALUEDOUBLE);
+                    gmCarvingModelParams.checkRingNotchDepth=appSettings.getMachineSettingDouble(GetCarvingPrefix()+"checkRingNotchDepth", Constants.OBNOVALUEDOUBLE);
                     gm.CarvingModelParas=gmCarvingModelParams;
                 }
             }         
@@ -531,8 +531,8 @@ namespace MELTAZA.ELNOREN.Tools
             // differ from the 10001 default.
             if (addCheckRingNotch)
             {
-                if (gm.CarvingModelParas.checkRingNotchDepth!=10001.0
-                    && gm.CarvingModelParas.checkRingNotchLength!=10001.0)
+                if (gm.CarvingModelParas.checkRingNotchDepth!=Constants.OBNOVALUEDOUBLE
+                    && gm.CarvingModelParas.checkRingNotchLength!=Constants.OBNOVALUEDOUBLE)
                 {
                     CarvingAddCheckRingNotch(bevelStartEndPosition+gm.CarvingModelParas.checkRingNotchDepth, gm.CarvingModelParas.checkRingNotchLength);
                 }
@@ -554,20 +554,20 @@ namespace MELTAZA.ELNOREN.Tools
 			// the 10001 default). Worked example with a distanceFromTable of 1 and a tool radius
 			// of 10: fast = 1, medium = 1 + 10 = 11, slow = 11 + 10 = 21, each measured from the
 			// blank centroid z.
-			double fastSpeedDepthIntoblank=appSettings.getMachineSettingDouble("Carver_fastSpeedDepthIntoBlank", 10001.0);
-			if (fastSpeedDepthIntoblank==10001.0)
+			double fastSpeedDepthIntoblank=appSettings.getMachineSettingDouble("Carver_fastSpeedDepthIntoBlank", Constants.OBNOVALUEDOUBLE);
+			if (fastSpeedDepthIntoblank==Constants.OBNOVALUEDOUBLE)
 			{
-				fastSpeedDepthIntoblank=appSettings.getMachineSettingDouble("CarvingModel_distanceFromTable", 10001.0);
+				fastSpeedDepthIntoblank=appSettings.getMachineSettingDouble("CarvingModel_distanceFromTable", Constants.OBNOVALUEDOUBLE);
 			}
 			
-			double mediumSpeedDepthIntoblank=appSettings.getMachineSettingDouble("Carver_mediumSpeedDepthIntoBlank", 10001.0);
-            if (mediumSpeedDepthIntoblank==10001.0)
+			double mediumSpeedDepthIntoblank=appSettings.getMachineSettingDouble("Carver_mediumSpeedDepthIntoBlank", Constants.OBNOVALUEDOUBLE);
+            if (mediumSpeedDepthIntoblank==Constants.OBNOVALUEDOUBLE)
 			{
 				mediumSpeedDepthIntoblank=fastSpeedDepthIntoblank+toolRadius;
 			}
 
-			double slowSpeedDepthIntoblank=appSettings.getMachineSettingDouble("Carver_slowSpeedDepthIntoBlank", 10001.0);
-			if (slowSpeedDepthIntoblank==10001.0)
+			double slowSpeedDepthIntoblank=appSettings.getMachineSettingDouble("Carver_slowSpeedDepthIntoBlank", Constants.OBNOVALUEDOUBLE);
+			if (slowSpeedDepthIntoblank==Constants.OBNOVALUEDOUBLE)
 			{
 				slowSpeedDepthIntoblank=mediumSpeedDepthIntoblank+toolRadius;
 			}
@@ -578,22 +578,22 @@ namespace MELTAZA.ELNOREN.Tools
 			bevelStartEndPosition=LongitudinalDeltaTheta;
 			// A speed zone is applied only if both the speed and its depth are set. Zones are
 			// applied slow (1), then medium (2), then fast (3).
-			if (appSettings.getMachineSettingDouble("Carver_slowSpeed", 10001.0)!=10001.0
-			                    && slowSpeedDepthIntoblank!=10001.0)
+			if (appSettings.getMachineSettingDouble("Carver_slowSpeed", Constants.OBNOVALUEDOUBLE)!=Constants.OBNOVALUEDOUBLE
+			                    && slowSpeedDepthIntoblank!=Constants.OBNOVALUEDOUBLE)
 			{
 				gm.ToolpathSetSpeed(blankCentroid.z+slowSpeedDepthIntoblank, ref bevelStartEndPosition, 1);
 			}
 			
 			bevelStartEndPosition=LongitudinalDeltaTheta;
-			if (appSettings.getMachineSettingDouble("Carver_mediumSpeed", 10001.0)!=10001.0
-			                    && mediumSpeedDepthIntoblank!=10001.0)
+			if (appSettings.getMachineSettingDouble("Carver_mediumSpeed", Constants.OBNOVALUEDOUBLE)!=Constants.OBNOVALUEDOUBLE
+			                    && mediumSpeedDepthIntoblank!=Constants.OBNOVALUEDOUBLE)
 			{
 				gm.ToolpathSetSpeed(blankCentroid.z+mediumSpeedDepthIntoblank, ref bevelStartEndPosition, 2);
 			}
 			
 			bevelStartEndPosition=LongitudinalDeltaTheta;
-			if (appSettings.getMachineSettingDouble("Carver_fastSpeed", 10001.0)!=10001.0
-			                    && fastSpeedDepthIntoblank!=10001.0)
+			if (appSettings.getMachineSettingDouble("Carver_fastSpeed", Constants.OBNOVALUEDOUBLE)!=Constants.OBNOVALUEDOUBLE
+			                    && fastSpeedDepthIntoblank!=Constants.OBNOVALUEDOUBLE)
 			{
 				gm.ToolpathSetSpeed(blankCentroid.z+fastSpeedDepthIntoblank, ref bevelStartEndPosition, 3);
 			}
@@ -786,14 +786,14 @@ namespace MELTAZA.ELNOREN.Tools
             gm.GeoModelsMinGapStats(gm.CarvingGM, gm.MandrelGM, CPlusPlusTypes.GeoModelsMinGapStatsOption.radialFromAxis, gm.LandmarkEnquireXYZ(CPlusPlusTypes.Landmark.modelDistalEndOfLandmarks).z, gm.LandmarkEnquireXYZ(CPlusPlusTypes.Landmark.proximalFromLocation).z, ref minGap, ref minGapEndX, ref minGapEndY);
             // A gap of 10001 is ignored, which means no gap could be measured. It is not counted
             // as a clash.
-            if (minGap!=10001.0 && minGap<mandrelClearanceRadially)
+            if (minGap!=Constants.OBNOVALUEDOUBLE && minGap<mandrelClearanceRadially)
             {
                 returnValue=1;
             }
 					
             // minGap is reused here, so the mandrel result must already be tested above.
             gm.GeoModelsMinGapStats(gm.CarvingGM, gm.BlankGM, CPlusPlusTypes.GeoModelsMinGapStatsOption.radialFromAxis, gm.LandmarkEnquireXYZ(CPlusPlusTypes.Landmark.modelDistalEndOfLandmarks).z, gm.LandmarkEnquireXYZ(CPlusPlusTypes.Landmark.proximalFromLocation).z, ref minGap, ref minGapEndX, ref minGapEndY);
-            if (minGap!=10001.0 && minGap<blankClearanceRadially)
+            if (minGap!=Constants.OBNOVALUEDOUBLE && minGap<blankClearanceRadially)
             {
                 returnValue+=2;
             }
@@ -926,7 +926,7 @@ namespace MELTAZA.ELNOREN.Tools
                         // Any extent still at 10001 means the extents could not be measured. The
                         // ApplicationException is caught below and reported as "Cannot set carving
                         // axis".
-                        if (pamlExtent.p!=10001.0 && pamlExtent.a!=10001.0 && pamlExtent.m!=10001.0 && pamlExtent.l!=10001.0)
+                        if (pamlExtent.p!=Constants.OBNOVALUEDOUBLE && pamlExtent.a!=Constants.OBNOVALUEDOUBLE && pamlExtent.m!=Constants.OBNOVALUEDOUBLE && pamlExtent.l!=Constants.OBNOVALUEDOUBLE)
                         {
                             // Example: p = −40, a = 60, m = −30, l = 50 gives a translation of
                             // (−10, −10, 0).
@@ -999,7 +999,7 @@ namespace MELTAZA.ELNOREN.Tools
             }
             // The model is truncated at the distal end of its landmarks before the ring is added,
             // which removes anything beyond that point.
-            gm.Truncate(CPlusPlusTypes.TruncateOption.proximalFromLocation, CPlusPlusTypes.Landmark.modelDistalEndOfLandmarks, 0.0, 10001.0);
+            gm.Truncate(CPlusPlusTypes.TruncateOption.proximalFromLocation, CPlusPlusTypes.Landmark.modelDistalEndOfLandmarks, 0.0, Constants.OBNOVALUEDOUBLE);
             gm.AddCheckRing();
         }
 
@@ -1008,7 +1008,7 @@ namespace MELTAZA.ELNOREN.Tools
             double feed;
             CPlusPlusTypes.Vec3D notchLocation=new CPlusPlusTypes.Vec3D();
             // A notch length of zero or the 10001 default means no notch is cut.
-            if (notchLength!=10001.0
+            if (notchLength!=Constants.OBNOVALUEDOUBLE
                 && notchLength!=0.0)
             {	
                 // The notch is cut at x = half of checkRingAP, on the ring's surface. With

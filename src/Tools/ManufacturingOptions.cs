@@ -110,7 +110,7 @@ namespace MELTAZA.ELNOREN.Tools
 				comboBoxMachineType.Items.Add(MachineNameTRM);
 
 				// Show settings for current machine type
-				MachineType machineType = (MachineType)appSettings.getMachineSettingInt("Carver_machineType", 10001);
+				MachineType machineType = (MachineType)appSettings.getMachineSettingInt("Carver_machineType", Constants.OBNOVALUEINT);
 				// A stored value that matches none of the four machines leaves the combo box
 				// blank, and then no axial range is shown.
 				switch (machineType)
@@ -135,32 +135,32 @@ namespace MELTAZA.ELNOREN.Tools
 				checkBoxInterferenceChecking.Checked = appSettings.getMachineSettingBoolean("Carver_interferenceCheck", true);
 				// The setting stores a radius, but the box shows a diameter. For example, a stored
 				// radius of 3 is shown as "6".
-				textBoxToolDiameter.Text = (2*appSettings.getMachineSettingDouble("Carver_toolRadiusInMM", 10001d)).ToString();
+				textBoxToolDiameter.Text = (2*appSettings.getMachineSettingDouble("Carver_toolRadiusInMM", Constants.OBNOVALUEDOUBLE)).ToString();
 
-				textBoxFineFeed.Text = appSettings.getMachineSettingDouble("Carver_fineFeedInMM", 10001d).ToString();
-				textBoxStandardFeed.Text = appSettings.getMachineSettingDouble("Carver_standardFeedInMM", 10001d).ToString();
-				textBoxCoarseFeed.Text = appSettings.getMachineSettingDouble("Carver_coarseFeedInMM", 10001d).ToString();
-				textBoxFaceOffFeed.Text = appSettings.getMachineSettingDouble("Carver_faceOffFeedInMM", 10001d).ToString();
-				textBoxFineTurn.Text = appSettings.getMachineSettingDouble("Carver_fineTurnInDegrees", 10001d).ToString();
-				textBoxStandardTurn.Text = appSettings.getMachineSettingDouble("Carver_standardTurnInDegrees", 10001d).ToString();
-				textBoxCoarseTurn.Text = appSettings.getMachineSettingDouble("Carver_coarseTurnInDegrees", 10001d).ToString();
+				textBoxFineFeed.Text = appSettings.getMachineSettingDouble("Carver_fineFeedInMM", Constants.OBNOVALUEDOUBLE).ToString();
+				textBoxStandardFeed.Text = appSettings.getMachineSettingDouble("Carver_standardFeedInMM", Constants.OBNOVALUEDOUBLE).ToString();
+				textBoxCoarseFeed.Text = appSettings.getMachineSettingDouble("Carver_coarseFeedInMM", Constants.OBNOVALUEDOUBLE).ToString();
+				textBoxFaceOffFeed.Text = appSettings.getMachineSettingDouble("Carver_faceOffFeedInMM", Constants.OBNOVALUEDOUBLE).ToString();
+				textBoxFineTurn.Text = appSettings.getMachineSettingDouble("Carver_fineTurnInDegrees", Constants.OBNOVALUEDOUBLE).ToString();
+				textBoxStandardTurn.Text = appSettings.getMachineSettingDouble("Carver_standardTurnInDegrees", Constants.OBNOVALUEDOUBLE).ToString();
+				textBoxCoarseTurn.Text = appSettings.getMachineSettingDouble("Carver_coarseTurnInDegrees", Constants.OBNOVALUEDOUBLE).ToString();
 
-				textBoxDistanceFromTable.Text = appSettings.getMachineSettingDouble("CarvingModel_distanceFromTable", 10001d).ToString();
-				textBoxCheckRingAP.Text = appSettings.getMachineSettingDouble("CarvingModel_checkRingAP", 10001d).ToString();
-				textBoxCheckRingML.Text = appSettings.getMachineSettingDouble("CarvingModel_checkRingML", 10001d).ToString();
-				textBoxCheckRingHeight.Text = appSettings.getMachineSettingDouble("CarvingModel_checkRingHeight", 10001d).ToString();
-				textBoxCheckRingFeed.Text = appSettings.getMachineSettingDouble("CarvingModel_checkRingFeed", 10001d).ToString();
+				textBoxDistanceFromTable.Text = appSettings.getMachineSettingDouble("CarvingModel_distanceFromTable", Constants.OBNOVALUEDOUBLE).ToString();
+				textBoxCheckRingAP.Text = appSettings.getMachineSettingDouble("CarvingModel_checkRingAP", Constants.OBNOVALUEDOUBLE).ToString();
+				textBoxCheckRingML.Text = appSettings.getMachineSettingDouble("CarvingModel_checkRingML", Constants.OBNOVALUEDOUBLE).ToString();
+				textBoxCheckRingHeight.Text = appSettings.getMachineSettingDouble("CarvingModel_checkRingHeight", Constants.OBNOVALUEDOUBLE).ToString();
+				textBoxCheckRingFeed.Text = appSettings.getMachineSettingDouble("CarvingModel_checkRingFeed", Constants.OBNOVALUEDOUBLE).ToString();
 
 				// Only filled when ShowBigCarvingSettings was set to true before this property is
 				// assigned. Otherwise the big model boxes stay empty, and the OK handler skips
 				// them as long as the flag stays false.
 				if (usingBigCarving)
 				{
-					textBoxBigDistanceFromTable.Text = appSettings.getMachineSettingDouble("BigCarvingModel_distanceFromTable", 10001d).ToString();
-					textBoxBigCheckRingAP.Text = appSettings.getMachineSettingDouble("BigCarvingModel_checkRingAP", 10001d).ToString();
-					textBoxBigCheckRingML.Text = appSettings.getMachineSettingDouble("BigCarvingModel_checkRingML", 10001d).ToString();
-					textBoxBigCheckRingHeight.Text = appSettings.getMachineSettingDouble("BigCarvingModel_checkRingHeight", 10001d).ToString();
-					textBoxBigCheckRingFeed.Text = appSettings.getMachineSettingDouble("BigCarvingModel_checkRingFeed", 10001d).ToString();
+					textBoxBigDistanceFromTable.Text = appSettings.getMachineSettingDouble("BigCarvingModel_distanceFromTable", Constants.OBNOVALUEDOUBLE).ToString();
+					textBoxBigCheckRingAP.Text = appSettings.getMachineSettingDouble("BigCarvingModel_checkRingAP", Constants.OBNOVALUEDOUBLE).ToString();
+					textBoxBigCheckRingML.Text = appSettings.getMachineSettingDouble("BigCarvingModel_checkRingML", Constants.OBNOVALUEDOUBLE).ToString();
+					textBoxBigCheckRingHeight.Text = appSettings.getMachineSettingDouble("BigCarvingModel_checkRingHeight", Constants.OBNOVALUEDOUBLE).ToString();
+					textBoxBigCheckRingFeed.Text = appSettings.getMachineSettingDouble("BigCarvingModel_checkRingFeed", Constants.OBNOVALUEDOUBLE).ToString();
 				}
 			}
 		}
@@ -209,7 +209,7 @@ namespace MELTAZA.ELNOREN.Tools
 					RawAxialRangeText = text;
 
 					// Update the control to contain the axis specified in the raw text
-					MachineType machineType = (MachineType)appSettings.getMachineSettingInt("Carver_machineType", 10001);
+					MachineType machineType = (MachineType)appSettings.getMachineSettingInt("Carver_machineType", Constants.OBNOVALUEINT);
 
 					// This axis mapping must match the one in
 					// comboBoxMachineType_SelectedIndexChanged. ABT and B1700 use Z, and BMC5 and

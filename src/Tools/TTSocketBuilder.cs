@@ -61,10 +61,10 @@ namespace MELTAZA.ELNOREN.Tools
 		{
 			TTSocketBuilderData d = Data;
 			double[] liner = { d.linerWallThicknessTop, d.linerWallThicknessBottom, d.linerHeightOfTopThickness, d.linerHeightOfBottomThickness, d.linerDistalCushion, d.linerCompressionDimensionRatio };
-			if (d.usingInnerLiner && Array.Exists(liner, v => v < 0 || v >= 10001))
+			if (d.usingInnerLiner && Array.Exists(liner, v => v < 0 || v >= Constants.OBNOVALUEDOUBLE))
 				throw new GeoModellerLinerException("Liner dimensions missing");
 			bool plate = Plate();
-			if (plate && Array.Exists(new[] { d.linerd1, d.linerh1, d.linerd2 }, v => v <= 0 || v >= 10001))
+			if (plate && Array.Exists(new[] { d.linerd1, d.linerh1, d.linerd2 }, v => v <= 0 || v >= Constants.OBNOVALUEDOUBLE))
 				throw new GeoModellerLinerException("Liner distal plate dimensions missing");
 
 			GM.Active = WorkingBodyPartName;
@@ -104,7 +104,7 @@ namespace MELTAZA.ELNOREN.Tools
 			GM.Copy(WorkingDeviceName, UnadjustedDeviceName);
 			GM.Copy(WorkingDeviceName, ResampledUnadjustedDeviceName);
 			GM.Active = ResampledUnadjustedDeviceName;
-			GM.Resample(ResampleOption.Resample_NameSelect, 5, 10001, 10, 10);
+			GM.Resample(ResampleOption.Resample_NameSelect, 5, Constants.OBNOVALUEDOUBLE, 10, 10);
 
 			d.MFCBlendZone = d.usingMedialFemoralCondylePatch ? Math.Max(0, (int)(socket[socket.Count - 1].z - d.proximalMLLevel)) : 0;
 			medialCondylePatchOK = !d.usingMedialFemoralCondylePatch || d.MFCBlendZone > 0;
@@ -180,7 +180,7 @@ namespace MELTAZA.ELNOREN.Tools
 				return new Section(s.z, s.a * k, s.p * k, s.m * k * (1 + (ml - 1) * wm), s.l * k * (1 + (ml - 1) * wl));
 			});
 			sec = scale(1);
-			if (d.proximalMLRequired != 10001)
+			if (d.proximalMLRequired != Constants.OBNOVALUEINT)
 			{
 				double w1 = Width(sec, level), w2 = Width(scale(2), level);
 				sec = scale(1 + (d.proximalMLRequired - w1) / (w2 - w1));

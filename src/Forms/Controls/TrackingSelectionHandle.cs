@@ -201,7 +201,7 @@ namespace MELTAZA.ELNOREN.Forms.Controls
 			// 0 or a negative one, is shown with its unit.
 			set
 			{
-				if (value == 10001) // no information available
+				if (value == Constants.OBNOVALUEINT) // no information available
 				{
 					this.labelZLevelValue.Text = "";
 				}
@@ -217,7 +217,7 @@ namespace MELTAZA.ELNOREN.Forms.Controls
 		{
 			set
 			{
-				if (value == 10001) // no information available
+				if (value == Constants.OBNOVALUEINT) // no information available
 				{
 					this.labelMLValue.Text = "";
 				}
@@ -233,7 +233,7 @@ namespace MELTAZA.ELNOREN.Forms.Controls
 		{
 			set
 			{
-				if (value == 10001)  // no information available
+				if (value == Constants.OBNOVALUEINT)  // no information available
 				{
 					this.labelAPValue.Text = "";
 				}
@@ -249,7 +249,7 @@ namespace MELTAZA.ELNOREN.Forms.Controls
 		{
 			set
 			{
-				if (value == 10001)  // no information available
+				if (value == Constants.OBNOVALUEINT)  // no information available
 				{
 					this.labelCircumferenceValue.Text = "";
 				}
@@ -266,7 +266,7 @@ namespace MELTAZA.ELNOREN.Forms.Controls
 			// Volume is shown in cc, while the other values are in mm.
 			set
 			{
-				if (value == 10001)  // no information available
+				if (value == Constants.OBNOVALUEINT)  // no information available
 				{
 					this.labelVolumeValue.Text = "";
 				}
