@@ -375,14 +375,14 @@ namespace MELTAZA.ELNOREN.Editors {
                 } catch (GeoModellerManufactureException exception) {
                     Cursor = Cursors.Default;
                     GM.Active = curGMContent;
-                    // Known helper failures are matched by their exact message text; any change to
-                    // those messages falls through to the default rethrow.
+                    // Known helper failures are matched by their message; any other message falls
+                    // through to the default rethrow.
                     switch (exception.Message) {
-                        case "Missing blank file":
+                        case GeoModellerManufactureException.MissingBlankFile:
                             throw new OBException(GetTranslation(61036).Replace("%filename%", openFileDialog.FileName), string.Empty, exception.Message, exception);
-                        case "Missing mandrel file":
+                        case GeoModellerManufactureException.MissingMandrelFile:
                             throw new OBException(GetTranslation(61033).Replace("%filename%", appSettingsManufacture.GetMachineSetting("File_fixedDataPath") + Path.DirectorySeparatorChar + appSettingsManufacture.GetMachineSetting("File_mandrelFileName")), string.Empty, exception.Message, exception);
-                        case "Cannot set carving axis":
+                        case GeoModellerManufactureException.CannotSetCarvingAxis:
                             // The tab is switched before throwing so the user lands in the photo
                             // editor to correct the carving axis.
                             TabSwitchWithTidyUp("TTFotoEditor");

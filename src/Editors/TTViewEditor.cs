@@ -262,7 +262,7 @@ namespace MELTAZA.ELNOREN.Editors
 
         /// <summary>
         /// Left and Right arrows turn the view one step about the long axis, but only when
-        /// GM.ViewSelection is 1. The key is still passed to the base handler afterwards, so other
+        /// GM.ViewSelection is vsLongView. The key is still passed to the base handler afterwards, so other
         /// handlers see it too.
         /// </summary>
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
@@ -273,7 +273,7 @@ namespace MELTAZA.ELNOREN.Editors
                 switch (keyData)
                 {
                     case Keys.Left:
-                        if (GM.ViewSelection == 1)
+                        if (GM.ViewSelection == ViewSelectionType.vsLongView)
                         {
                             // gmManufacture is only created through InitialiseManufacturing, which
                             // runs in production builds, so in other builds this call relies on
@@ -282,7 +282,7 @@ namespace MELTAZA.ELNOREN.Editors
                         }
                         break;
                     case Keys.Right:
-                        if (GM.ViewSelection == 1)
+                        if (GM.ViewSelection == ViewSelectionType.vsLongView)
                         {
                             gmManufacture.RotateLongitudinalView(1, true);
                         }

@@ -243,7 +243,7 @@ namespace MELTAZA.ELNOREN.Tools
                 string OB3Path = System.IO.Path.Combine(fixedDataPath, OB3FileName);
                 if (System.IO.File.Exists(OB3Path) == false)
                 {
-                    throw new DeviceBuilderException("Missing OB3 file "+OB3Path);
+                    throw new DeviceBuilderException(DeviceBuilderException.MissingOB3File+" "+OB3Path);
                 }
 
                 geoModeller.OpenFile(FileOption.File_OB3, OB3Path);
@@ -284,7 +284,7 @@ namespace MELTAZA.ELNOREN.Tools
                 string OB3Path = System.IO.Path.Combine(fixedDataPath, this.deviceFile) + ".ob3";
                 if (System.IO.File.Exists(OB3Path) == false)
                 {
-                    throw new DeviceBuilderException("Missing OB3 file "+OB3Path);
+                    throw new DeviceBuilderException(DeviceBuilderException.MissingOB3File+" "+OB3Path);
                 }
 
                 geoModeller.OpenFile(FileOption.File_OB3, OB3Path);
@@ -351,7 +351,7 @@ namespace MELTAZA.ELNOREN.Tools
                 string OB3Path = System.IO.Path.Combine(this.fixedDataPath, this.linerFile) + ".ob3";
                 if (System.IO.File.Exists(OB3Path) == false)
                 {
-                    throw new DeviceBuilderException("Missing OB3 file "+OB3Path);
+                    throw new DeviceBuilderException(DeviceBuilderException.MissingOB3File+" "+OB3Path);
                 }
 
                 geoModeller.OpenFile(FileOption.File_OB3, OB3Path);

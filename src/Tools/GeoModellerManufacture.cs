@@ -370,11 +370,11 @@ namespace MELTAZA.ELNOREN.Tools
             {
                 if (i==0)
                 {
-                    gm.CarvingGM="Carving";
+                    gm.CarvingGM=GMContentTypes.Carving;
                 }
                 else
                 {
-                    gm.CarvingGM="BigCarving";
+                    gm.CarvingGM=GMContentTypes.BigCarving;
                 }
                 if (gm.Exists(gm.CarvingGM))
                 {
@@ -409,11 +409,11 @@ namespace MELTAZA.ELNOREN.Tools
 
             if (makeBigCarving)
             {
-                gm.InitializeLongitudinalView(LongitudinalDeltaZ, LongitudinalDeltaTheta, "BigCarving");
+                gm.InitializeLongitudinalView(LongitudinalDeltaZ, LongitudinalDeltaTheta, GMContentTypes.BigCarving);
             }
             else
             {
-                gm.InitializeLongitudinalView(LongitudinalDeltaZ, LongitudinalDeltaTheta, "Carving");
+                gm.InitializeLongitudinalView(LongitudinalDeltaZ, LongitudinalDeltaTheta, GMContentTypes.Carving);
             }
             // The strip counter restarts because the view is rebuilt from angle zero. CameraOrient
             // depends on this count.
@@ -429,12 +429,12 @@ namespace MELTAZA.ELNOREN.Tools
             {
                 // With a big carving, the smaller carving is also drawn for comparison, but only
                 // the big model carries the camber and related flags.
-                gm.AddGMToLongitudinalView("BigCarving", "Blue", false, true, true, camberPresent, true, false, false);
-                gm.AddGMToLongitudinalView("Carving", "Blue", false, true, true, false, false, false, false);
+                gm.AddGMToLongitudinalView(GMContentTypes.BigCarving, "Blue", false, true, true, camberPresent, true, false, false);
+                gm.AddGMToLongitudinalView(GMContentTypes.Carving, "Blue", false, true, true, false, false, false, false);
 			}
             else
             {
-                gm.AddGMToLongitudinalView("Carving", "Blue", false, true, true, camberPresent, true, false, false);
+                gm.AddGMToLongitudinalView(GMContentTypes.Carving, "Blue", false, true, true, camberPresent, true, false, false);
             }
 
             gm.AddGMToLongitudinalView("Blank", "Red", true, false, false, false, false, true, true);
@@ -624,7 +624,7 @@ namespace MELTAZA.ELNOREN.Tools
             {
                 if (!Directory.Exists(toolpathPath))
                 {
-                    throw new GeoModellerManufactureException("Missing toolpaths directory");
+                    throw new GeoModellerManufactureException(GeoModellerManufactureException.MissingToolpathsDirectory);
                 }
             }
         }
@@ -729,7 +729,7 @@ namespace MELTAZA.ELNOREN.Tools
             {
                 if (!File.Exists(headerFilename))
                 {
-                    throw new GeoModellerManufactureException("Missing header file");
+                    throw new GeoModellerManufactureException(GeoModellerManufactureException.MissingHeaderFile);
                 }
                 else
                 {
@@ -754,7 +754,7 @@ namespace MELTAZA.ELNOREN.Tools
             {
                 if (!File.Exists(footerFilename))
                 {
-                    throw new GeoModellerManufactureException("Missing footer file");
+                    throw new GeoModellerManufactureException(GeoModellerManufactureException.MissingFooterFile);
                 }
                 else
                 {
@@ -818,9 +818,9 @@ namespace MELTAZA.ELNOREN.Tools
         {
             switch (gm.CarvingGM)
             {
-                case "Carving":
+                case GMContentTypes.Carving:
                     return CarvingModelPrefix;
-                case "BigCarving":
+                case GMContentTypes.BigCarving:
                     return BigCarvingModelPrefix;
                 default:
                     // Any CarvingGM other than "Carving" or "BigCarving" has no settings prefix.
@@ -836,7 +836,7 @@ namespace MELTAZA.ELNOREN.Tools
 
             if (!File.Exists(filename))
             {
-                throw new GeoModellerManufactureException("Missing blank file");
+                throw new GeoModellerManufactureException(GeoModellerManufactureException.MissingBlankFile);
             }
             // The blank model must exist and be registered as BlankGM before the machine settings
             // place it. The clash test and speed zones read it later.
@@ -871,7 +871,7 @@ namespace MELTAZA.ELNOREN.Tools
 
             if (!File.Exists(mandrelFileName))
             {
-                throw new GeoModellerManufactureException("Missing mandrel file");
+                throw new GeoModellerManufactureException(GeoModellerManufactureException.MissingMandrelFile);
             }
             gm.Create("Mandrel");
             gm.MandrelGM="Mandrel";
@@ -941,7 +941,7 @@ namespace MELTAZA.ELNOREN.Tools
                 }
                 catch
                 {
-                    throw new GeoModellerManufactureException("Cannot set carving axis");
+                    throw new GeoModellerManufactureException(GeoModellerManufactureException.CannotSetCarvingAxis);
                 }
             }
 

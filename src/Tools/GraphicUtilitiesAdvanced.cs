@@ -25,7 +25,7 @@ namespace MELTAZA.ELNOREN.Tools
 			IntPtr newGraphicsHdc = newGraphics.GetHdc();
 			// This copies the control's current on-screen pixels from its own device context into
 			// the bitmap.
-			PlatformInvokeGDI32.BitBlt(newGraphicsHdc,0,0,control.Width,control.Height,oldGraphicsHdc,0,0,13369376);
+			PlatformInvokeGDI32.BitBlt(newGraphicsHdc,0,0,control.Width,control.Height,oldGraphicsHdc,0,0,PlatformInvokeGDI32.SRCCOPY);
 			oldGraphics.ReleaseHdc(oldGraphicsHdc);
 			newGraphics.ReleaseHdc(newGraphicsHdc);
 			oldGraphics.Dispose();
@@ -51,7 +51,7 @@ namespace MELTAZA.ELNOREN.Tools
 			// copy screenshot from originating graphics object to newly created bitmap object
 			IntPtr oldGraphicsHdc = oldGraphics.GetHdc();
 			IntPtr newGraphicsHdc = newGraphics.GetHdc();
-			PlatformInvokeGDI32.BitBlt(newGraphicsHdc,0,0,form.ClientSize.Width,form.ClientSize.Height,oldGraphicsHdc,0,0,13369376);
+			PlatformInvokeGDI32.BitBlt(newGraphicsHdc,0,0,form.ClientSize.Width,form.ClientSize.Height,oldGraphicsHdc,0,0,PlatformInvokeGDI32.SRCCOPY);
 			oldGraphics.ReleaseHdc(oldGraphicsHdc);
 			newGraphics.ReleaseHdc(newGraphicsHdc);
 			oldGraphics.Dispose();

@@ -232,7 +232,7 @@ namespace MELTAZA.ELNOREN.Forms.Controls
 			geoModeller.Active = "DisplayModel";
 			geoModeller.SetActiveModelPtr(this.geoModelPointer);
 			geoModeller.SetLButtonMode(CPlusPlusTypes.MouseMode.CAMERAMODE_ORBIT);
-			geoModeller.SetSurfaceAppearance(4);
+			geoModeller.SetSurfaceAppearance(GeoModel.GeoModel.ObjectAppearance.GouraudPlusEdges);
 
 			try 
 			{
