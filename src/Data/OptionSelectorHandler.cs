@@ -269,11 +269,10 @@ namespace MELTAZA.ELNOREN.Data
             PropertyValueCollection criteria = new PropertyValueCollection();
             criteria.Add("availableIn", countryID);
 
-            int totalResult = 0;
             // No required properties are passed because only the result count is used.
             OSArticleQueryResultSet resultset = this.osEngine.performQuery(criteria, null, "Config", "SupportedCountries");
 
-            totalResult = resultset.ResultCount;
+            int totalResult = resultset.ResultCount;
 
             if (totalResult > 0) result = true;
 
@@ -394,34 +393,31 @@ namespace MELTAZA.ELNOREN.Data
         /// <param name="prettyDisplayNameKey">Key field for second display name</param>
         public void RetrieveAllDisplayNames(string displayNameKey, string prettyDisplayNameKey)
         {
-            OSArticleQueryResultSet resultset = null;
-
             // The caches are replaced before the query. If the query fails they end up empty, not
             // stale.
             displayNameCache = new Hashtable();
             prettyDisplayNameCache = new Hashtable();
             umbrellaArticleNumberCache = new Hashtable();
 
-            PropertyValueCollection Pval = new PropertyValueCollection();
+            PropertyValueCollection queryProperties = new PropertyValueCollection();
 
             // Add the display key to the key for querying.
-            Pval.Add("CatalogueCode");
-            Pval.Add(displayNameKey);
+            queryProperties.Add("CatalogueCode");
+            queryProperties.Add(displayNameKey);
             if (!String.IsNullOrEmpty(prettyDisplayNameKey))
             {
-                Pval.Add(prettyDisplayNameKey);
+                queryProperties.Add(prettyDisplayNameKey);
             }
 
-            Pval.Add("umbrellaArticleNumber");
+            queryProperties.Add("umbrellaArticleNumber");
 
 
             // A query exception reaches the caller, with the caches left empty.
-            int TotalResult = 0;
-            resultset = Engine.performQuery(null, Pval, "Catalogue", "Info");
+            OSArticleQueryResultSet resultset = Engine.performQuery(null, queryProperties, "Catalogue", "Info");
 
-            TotalResult = resultset.ResultCount;
+            int totalResult = resultset.ResultCount;
 
-            if (TotalResult > 0)
+            if (totalResult > 0)
             {
                 // "k" + tempCount++ is evaluated for every article, not only those lacking a code.
                 // The fourth article, if it has no CatalogueCode, is keyed "k3".
@@ -517,11 +513,11 @@ namespace MELTAZA.ELNOREN.Data
             // throws.
             if (elements != null)
             {
-                foreach (object obj in (IEnumerable)elements)
+                foreach (object obj in elements)
                 {
                     if (obj is ArrayList) // If IEnumerable was just passed in, use it directly
                     {
-                        SetArticleDisplayNames((IEnumerable)(ArrayList)obj);
+                        SetArticleDisplayNames((ArrayList)obj);
                     }
 
                     else if (obj is OBAssembly)

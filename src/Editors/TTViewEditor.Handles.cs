@@ -43,17 +43,17 @@ namespace MELTAZA.ELNOREN.Editors
 
 			if (data.usingMedialFemoralCondylePatch)
 			{
-				handleCondyleBlendZone.HeaderText=GetTranslation((uint)20100)+": "+data.MFCBlendZone+"mm";
+				handleCondyleBlendZone.HeaderText=GetTranslation(20100)+": "+data.MFCBlendZone+"mm";
 				handleCondyleBlendZone.Maximum=data.MFCBlendZone;
 				// The range is 18 mm deep and ends at the current blend zone. For example, a blend
 				// zone of 30 gives a range of 12 to 30.
 				handleCondyleBlendZone.Minimum=data.MFCBlendZone-18;
 				handleCondyleBlendZone.Value=data.MFCBlendZone;
-				handleCondyleBlendZone.ContouredLabelText=GetTranslation((uint)20101);
-				handleCondyleBlendZone.SoftLabelText=GetTranslation((uint)20102);
-				handleCondyleBlendZone.ResetLabelText=GetTranslation((uint)20001)+":";
+				handleCondyleBlendZone.ContouredLabelText=GetTranslation(20101);
+				handleCondyleBlendZone.SoftLabelText=GetTranslation(20102);
+				handleCondyleBlendZone.ResetLabelText=GetTranslation(20001)+":";
 				handleCondyleBlendZone.ResetButtonText=data.MFCBlendZone.ToString()+"mm";
-				handleCondyleBlendZone.BestViewLabelText=GetTranslation((uint)20002)+":";
+				handleCondyleBlendZone.BestViewLabelText=GetTranslation(20002)+":";
 				handleCondyleBlendZone.BestViewButtonText=GetTranslatedDirectionNameFromDirection(handleCondyleBlendZone.BestViewDirection);
 				handleCondyleBlendZone.AdjustmentName=mfcBoundaryName;
 				handleLayout.Add(handleCondyleBlendZone);
@@ -68,7 +68,7 @@ namespace MELTAZA.ELNOREN.Editors
 			// default.
 			if (socketBuilder.Data.proximalMLRequired!=Constants.OBNOVALUEINT)
 			{
-				handleProximalML.HeaderText=GetTranslation((uint)20200)+": "+socketBuilder.Data.proximalMLRequired+"mm";
+				handleProximalML.HeaderText=GetTranslation(20200)+": "+socketBuilder.Data.proximalMLRequired+"mm";
 				// The limits are checked before Value is set, so that a stored value outside the
 				// current range can still be assigned.
 				handleProximalML.CheckAndUpdateLimits(socketBuilder.Data.proximalMLRequired);
@@ -76,12 +76,12 @@ namespace MELTAZA.ELNOREN.Editors
 			}
 			else
 			{
-				handleProximalML.HeaderText=GetTranslation((uint)20200)+": "+socketBuilder.Data.proximalMLDefault+"mm";
+				handleProximalML.HeaderText=GetTranslation(20200)+": "+socketBuilder.Data.proximalMLDefault+"mm";
 				handleProximalML.Value=socketBuilder.Data.proximalMLDefault;
 			}
-			handleProximalML.ResetLabelText=GetTranslation((uint)20001)+":";
+			handleProximalML.ResetLabelText=GetTranslation(20001)+":";
 			handleProximalML.ResetButtonText=socketBuilder.Data.proximalMLDefault.ToString()+"mm";
-			handleProximalML.BestViewLabelText=GetTranslation((uint)20002)+":";
+			handleProximalML.BestViewLabelText=GetTranslation(20002)+":";
 			handleProximalML.BestViewButtonText=GetTranslatedDirectionNameFromDirection(handleProximalML.BestViewDirection);
 			handleProximalML.AdjustmentName=adjustmentNames[0];
 			handleLayout.Add(handleProximalML);
@@ -91,10 +91,10 @@ namespace MELTAZA.ELNOREN.Editors
 			handleProximalReduction.Value=data.proximalReductionPercentageAdjustment;
 			// The header shows the total percentage, default plus adjustment, while the handle
 			// value holds only the adjustment.
-			handleProximalReduction.HeaderText=GetTranslation((uint)20300)+": "+(socketBuilder.Data.proximalReductionPercentageDefault+socketBuilder.Data.proximalReductionPercentageAdjustment).ToString()+"%";
-			handleProximalReduction.ResetLabelText=GetTranslation((uint)20001)+":";
+			handleProximalReduction.HeaderText=GetTranslation(20300)+": "+(socketBuilder.Data.proximalReductionPercentageDefault+socketBuilder.Data.proximalReductionPercentageAdjustment).ToString()+"%";
+			handleProximalReduction.ResetLabelText=GetTranslation(20001)+":";
 			handleProximalReduction.ResetButtonText=socketBuilder.Data.proximalReductionPercentageDefault.ToString()+"%";
-			handleProximalReduction.BestViewLabelText=GetTranslation((uint)20002)+":";
+			handleProximalReduction.BestViewLabelText=GetTranslation(20002)+":";
 			handleProximalReduction.BestViewButtonText=GetTranslatedDirectionNameFromDirection(handleProximalReduction.BestViewDirection);
 			handleProximalReduction.AdjustmentName=adjustmentNames[1];
 			handleLayout.Add(handleProximalReduction);
@@ -104,10 +104,10 @@ namespace MELTAZA.ELNOREN.Editors
 			handleSocketLength.Value=data.distalLengthStretchAdjustment;
 			// The header shows the computed socket height rounded to whole mm, not the stretch
 			// adjustment held in Value.
-			handleSocketLength.HeaderText=GetTranslation((uint)20400)+": "+Math.Round(GetSocketHeight())+"mm";
-			handleSocketLength.ResetLabelText=GetTranslation((uint)20001)+":";
+			handleSocketLength.HeaderText=GetTranslation(20400)+": "+Math.Round(GetSocketHeight())+"mm";
+			handleSocketLength.ResetLabelText=GetTranslation(20001)+":";
 			handleSocketLength.ResetButtonText=data.MPTtoTDEDefault.ToString()+"mm";
-			handleSocketLength.BestViewLabelText=GetTranslation((uint)20002)+":";
+			handleSocketLength.BestViewLabelText=GetTranslation(20002)+":";
 			handleSocketLength.BestViewButtonText=GetTranslatedDirectionNameFromDirection(handleSocketLength.BestViewDirection);
 			handleSocketLength.AdjustmentName=adjustmentNames[2];
 			handleLayout.Add(handleSocketLength);
@@ -115,10 +115,10 @@ namespace MELTAZA.ELNOREN.Editors
 			// Distal reduction
 			handleDistalReduction.CheckAndUpdateLimits(data.distalReductionPercentageAdjustment);
 			handleDistalReduction.Value=data.distalReductionPercentageAdjustment;
-			handleDistalReduction.HeaderText=GetTranslation((uint)20500)+": "+(socketBuilder.Data.distalReductionPercentageDefault+socketBuilder.Data.distalReductionPercentageAdjustment).ToString()+"%";
-			handleDistalReduction.ResetLabelText=GetTranslation((uint)20001)+":";
+			handleDistalReduction.HeaderText=GetTranslation(20500)+": "+(socketBuilder.Data.distalReductionPercentageDefault+socketBuilder.Data.distalReductionPercentageAdjustment).ToString()+"%";
+			handleDistalReduction.ResetLabelText=GetTranslation(20001)+":";
 			handleDistalReduction.ResetButtonText=socketBuilder.Data.distalReductionPercentageDefault.ToString()+"%";
-			handleDistalReduction.BestViewLabelText=GetTranslation((uint)20002)+":";
+			handleDistalReduction.BestViewLabelText=GetTranslation(20002)+":";
 			handleDistalReduction.BestViewButtonText=GetTranslatedDirectionNameFromDirection(handleDistalReduction.BestViewDirection);
 			handleDistalReduction.AdjustmentName=adjustmentNames[3];
 			handleLayout.Add(handleDistalReduction);
@@ -137,8 +137,8 @@ namespace MELTAZA.ELNOREN.Editors
 				{
 					handleMedialFlarePatch.CheckAndUpdateLimits(EdgePatchHeightGetFromOverlay("ArchivedCoronal"));
 					handleMedialFlarePatch.Value=EdgePatchHeightGetFromOverlay("ArchivedCoronal");
-					handleMedialFlarePatch.HeaderText=GetTranslation((uint)20600)+": "+EdgePatchHeightGetFromOverlay("ArchivedCoronal")+"mm";
-					handleMedialFlarePatch.ResetLabelText=GetTranslation((uint)20001)+":";
+					handleMedialFlarePatch.HeaderText=GetTranslation(20600)+": "+EdgePatchHeightGetFromOverlay("ArchivedCoronal")+"mm";
+					handleMedialFlarePatch.ResetLabelText=GetTranslation(20001)+":";
 					// Patch height defaults are read from the model only when the BuildSockets
 					// machine setting is on. Otherwise a fixed 5 mm is used.
 					if (GetMachineSettingBoolean("BuildSockets",true))
@@ -146,7 +146,7 @@ namespace MELTAZA.ELNOREN.Editors
 					else
 						mfHeightDefault=5;
 					handleMedialFlarePatch.ResetValue=mfHeightDefault;
-					handleMedialFlarePatch.BestViewLabelText=GetTranslation((uint)20002)+":";
+					handleMedialFlarePatch.BestViewLabelText=GetTranslation(20002)+":";
 					handleMedialFlarePatch.BestViewButtonText=GetTranslatedDirectionNameFromDirection(handleMedialFlarePatch.BestViewDirection);
 					handleMedialFlarePatch.PatchName="mf";
 					handleLayout.Add(handleMedialFlarePatch);
@@ -163,8 +163,8 @@ namespace MELTAZA.ELNOREN.Editors
 				{
 					handlePoplitealPatch.CheckAndUpdateLimits(EdgePatchHeightGetFromOverlay("ArchivedSagittal"));
 					handlePoplitealPatch.Value=EdgePatchHeightGetFromOverlay("ArchivedSagittal");
-					handlePoplitealPatch.HeaderText=GetTranslation((uint)20700)+": "+EdgePatchHeightGetFromOverlay("ArchivedSagittal")+"mm";
-					handlePoplitealPatch.ResetLabelText=GetTranslation((uint)20001)+":";
+					handlePoplitealPatch.HeaderText=GetTranslation(20700)+": "+EdgePatchHeightGetFromOverlay("ArchivedSagittal")+"mm";
+					handlePoplitealPatch.ResetLabelText=GetTranslation(20001)+":";
 					// The medial flare variable is reused to hold the popliteal default. It is
 					// reassigned on both branches before it is read.
 					if (GetMachineSettingBoolean("BuildSockets",true))
@@ -172,7 +172,7 @@ namespace MELTAZA.ELNOREN.Editors
 					else
 						mfHeightDefault=5;
 					handlePoplitealPatch.ResetValue=mfHeightDefault;
-					handlePoplitealPatch.BestViewLabelText=GetTranslation((uint)20002)+":";
+					handlePoplitealPatch.BestViewLabelText=GetTranslation(20002)+":";
 					handlePoplitealPatch.BestViewButtonText=GetTranslatedDirectionNameFromDirection(handlePoplitealPatch.BestViewDirection);
 					handlePoplitealPatch.PatchName="popliteal";
 					handleLayout.Add(handlePoplitealPatch);
@@ -202,8 +202,8 @@ namespace MELTAZA.ELNOREN.Editors
 					handleLinerDistalPlate.OffsetYMinimum=data.linerDistalPlateOffsetY;
 				handleLinerDistalPlate.OffsetY=data.linerDistalPlateOffsetY;
 				// Headers etc
-				handleLinerDistalPlate.HeaderText=GetTranslation((uint)20800);
-				handleLinerDistalPlate.AngleLabelText=GetTranslation((uint)20801);
+				handleLinerDistalPlate.HeaderText=GetTranslation(20800);
+				handleLinerDistalPlate.AngleLabelText=GetTranslation(20801);
 				// Add handle
 				handleLayout.Add(handleLinerDistalPlate);
 			}
@@ -245,9 +245,9 @@ namespace MELTAZA.ELNOREN.Editors
 					GM.EnquirePatchHeightDefault(data.patchNamesAnterior[0].ToString(),ref heightDefault);
 					handleAnteriorPatch0.CheckAndUpdateLimits(height);
 					handleAnteriorPatch0.Value=height;
-					handleAnteriorPatch0.ResetLabelText=GetTranslation((uint)20001)+":";
+					handleAnteriorPatch0.ResetLabelText=GetTranslation(20001)+":";
 					handleAnteriorPatch0.ResetValue=heightDefault;
-					handleAnteriorPatch0.HeaderText=GetTranslation((uint)30002)+" 1: "+height+"mm";
+					handleAnteriorPatch0.HeaderText=GetTranslation(30002)+" 1: "+height+"mm";
 					handleLayout.Add(handleAnteriorPatch0);
 					// 2nd
 					if (anteriorPatchesCount>=2)
@@ -257,9 +257,9 @@ namespace MELTAZA.ELNOREN.Editors
 						GM.EnquirePatchHeightDefault(data.patchNamesAnterior[1].ToString(),ref heightDefault);
 						handleAnteriorPatch1.CheckAndUpdateLimits(height);
 						handleAnteriorPatch1.Value=height;
-						handleAnteriorPatch1.ResetLabelText=GetTranslation((uint)20001)+":";
+						handleAnteriorPatch1.ResetLabelText=GetTranslation(20001)+":";
 						handleAnteriorPatch1.ResetValue=heightDefault;
-						handleAnteriorPatch1.HeaderText=GetTranslation((uint)30002)+" 2: "+height+"mm";
+						handleAnteriorPatch1.HeaderText=GetTranslation(30002)+" 2: "+height+"mm";
 						handleLayout.Add(handleAnteriorPatch1);
 						// 3rd
 						if (anteriorPatchesCount>=3)
@@ -269,9 +269,9 @@ namespace MELTAZA.ELNOREN.Editors
 							GM.EnquirePatchHeightDefault(data.patchNamesAnterior[2].ToString(),ref heightDefault);
 							handleAnteriorPatch2.CheckAndUpdateLimits(height);
 							handleAnteriorPatch2.Value=height;
-							handleAnteriorPatch2.ResetLabelText=GetTranslation((uint)20001)+":";
+							handleAnteriorPatch2.ResetLabelText=GetTranslation(20001)+":";
 							handleAnteriorPatch2.ResetValue=heightDefault;
-							handleAnteriorPatch2.HeaderText=GetTranslation((uint)30002)+" 3: "+height+"mm";
+							handleAnteriorPatch2.HeaderText=GetTranslation(30002)+" 3: "+height+"mm";
 							handleLayout.Add(handleAnteriorPatch2);
 							// 4th
 							if (anteriorPatchesCount>=4)
@@ -281,9 +281,9 @@ namespace MELTAZA.ELNOREN.Editors
 								GM.EnquirePatchHeightDefault(data.patchNamesAnterior[3].ToString(),ref heightDefault);
 								handleAnteriorPatch3.CheckAndUpdateLimits(height);
 								handleAnteriorPatch3.Value=height;
-								handleAnteriorPatch3.ResetLabelText=GetTranslation((uint)20001)+":";
+								handleAnteriorPatch3.ResetLabelText=GetTranslation(20001)+":";
 								handleAnteriorPatch3.ResetValue=heightDefault;
-								handleAnteriorPatch3.HeaderText=GetTranslation((uint)30002)+" 4: "+height+"mm";
+								handleAnteriorPatch3.HeaderText=GetTranslation(30002)+" 4: "+height+"mm";
 								handleLayout.Add(handleAnteriorPatch3);
 								// 5th
 								if (anteriorPatchesCount>=5)
@@ -293,9 +293,9 @@ namespace MELTAZA.ELNOREN.Editors
 									GM.EnquirePatchHeightDefault(data.patchNamesAnterior[4].ToString(),ref heightDefault);
 									handleAnteriorPatch4.CheckAndUpdateLimits(height);
 									handleAnteriorPatch4.Value=height;
-									handleAnteriorPatch4.ResetLabelText=GetTranslation((uint)20001)+":";
+									handleAnteriorPatch4.ResetLabelText=GetTranslation(20001)+":";
 									handleAnteriorPatch4.ResetValue=heightDefault;
-									handleAnteriorPatch4.HeaderText=GetTranslation((uint)30002)+" 5: "+height+"mm";
+									handleAnteriorPatch4.HeaderText=GetTranslation(30002)+" 5: "+height+"mm";
 									handleLayout.Add(handleAnteriorPatch4);
 								}
 							}
@@ -312,9 +312,9 @@ namespace MELTAZA.ELNOREN.Editors
 					GM.EnquirePatchHeightDefault(data.patchNamesLateral[0].ToString(),ref heightDefault);
 					handleLateralPatch0.CheckAndUpdateLimits(height);
 					handleLateralPatch0.Value=height;
-					handleLateralPatch0.ResetLabelText=GetTranslation((uint)20001)+":";
+					handleLateralPatch0.ResetLabelText=GetTranslation(20001)+":";
 					handleLateralPatch0.ResetValue=heightDefault;
-					handleLateralPatch0.HeaderText=GetTranslation((uint)30003)+" 1: "+height+"mm";
+					handleLateralPatch0.HeaderText=GetTranslation(30003)+" 1: "+height+"mm";
 					handleLayout.Add(handleLateralPatch0);
 					// 2nd
 					if (lateralPatchesCount>=2)
@@ -324,9 +324,9 @@ namespace MELTAZA.ELNOREN.Editors
 						GM.EnquirePatchHeightDefault(data.patchNamesLateral[1].ToString(),ref heightDefault);
 						handleLateralPatch1.CheckAndUpdateLimits(height);
 						handleLateralPatch1.Value=height;
-						handleLateralPatch1.ResetLabelText=GetTranslation((uint)20001)+":";
+						handleLateralPatch1.ResetLabelText=GetTranslation(20001)+":";
 						handleLateralPatch1.ResetValue=heightDefault;
-						handleLateralPatch1.HeaderText=GetTranslation((uint)30003)+" 2: "+height+"mm";
+						handleLateralPatch1.HeaderText=GetTranslation(30003)+" 2: "+height+"mm";
 						handleLayout.Add(handleLateralPatch1);
 						// 3rd
 						if (lateralPatchesCount>=3)
@@ -336,9 +336,9 @@ namespace MELTAZA.ELNOREN.Editors
 							GM.EnquirePatchHeightDefault(data.patchNamesLateral[2].ToString(),ref heightDefault);
 							handleLateralPatch2.CheckAndUpdateLimits(height);
 							handleLateralPatch2.Value=height;
-							handleLateralPatch2.ResetLabelText=GetTranslation((uint)20001)+":";
+							handleLateralPatch2.ResetLabelText=GetTranslation(20001)+":";
 							handleLateralPatch2.ResetValue=heightDefault;
-							handleLateralPatch2.HeaderText=GetTranslation((uint)30003)+" 3: "+height+"mm";
+							handleLateralPatch2.HeaderText=GetTranslation(30003)+" 3: "+height+"mm";
 							handleLayout.Add(handleLateralPatch2);
 							// 4th
 							if (lateralPatchesCount>=4)
@@ -348,9 +348,9 @@ namespace MELTAZA.ELNOREN.Editors
 								GM.EnquirePatchHeightDefault(data.patchNamesLateral[3].ToString(),ref heightDefault);
 								handleLateralPatch3.CheckAndUpdateLimits(height);
 								handleLateralPatch3.Value=height;
-								handleLateralPatch3.ResetLabelText=GetTranslation((uint)20001)+":";
+								handleLateralPatch3.ResetLabelText=GetTranslation(20001)+":";
 								handleLateralPatch3.ResetValue=heightDefault;
-								handleLateralPatch3.HeaderText=GetTranslation((uint)30003)+" 4: "+height+"mm";
+								handleLateralPatch3.HeaderText=GetTranslation(30003)+" 4: "+height+"mm";
 								handleLayout.Add(handleLateralPatch3);
 								// 5th
 								if (lateralPatchesCount>=5)
@@ -360,9 +360,9 @@ namespace MELTAZA.ELNOREN.Editors
 									GM.EnquirePatchHeightDefault(data.patchNamesLateral[4].ToString(),ref heightDefault);
 									handleLateralPatch4.CheckAndUpdateLimits(height);
 									handleLateralPatch4.Value=height;
-									handleLateralPatch4.ResetLabelText=GetTranslation((uint)20001)+":";
+									handleLateralPatch4.ResetLabelText=GetTranslation(20001)+":";
 									handleLateralPatch4.ResetValue=heightDefault;
-									handleLateralPatch4.HeaderText=GetTranslation((uint)30003)+" 5: "+height+"mm";
+									handleLateralPatch4.HeaderText=GetTranslation(30003)+" 5: "+height+"mm";
 									handleLayout.Add(handleLateralPatch4);
 								}
 							}

@@ -367,8 +367,7 @@ namespace MELTAZA.ELNOREN.Editors
             // A null Thumbnail tells GenerateThumbnail to fall back to the base class image.
             if (GenerateThumbnailImages && geomodellerThumbnailAvailable)
             {
-                System.Drawing.Bitmap b = GraphicUtilitiesAdvanced.TakeControlScreenshot(GM);
-                Thumbnail = b;
+                Thumbnail = GraphicUtilitiesAdvanced.TakeControlScreenshot(GM);
             }
             else Thumbnail = null;
         }
@@ -474,15 +473,12 @@ namespace MELTAZA.ELNOREN.Editors
         public static string[,] GetDBInfo(string dsServer, string dsUsername, string dsPassword)
         {
             var osInfo = new string[4, 1];
-            var linkedas = System.Reflection.Assembly.GetExecutingAssembly().GetName();
-            var myAppSettings = new ApplicationSettings(linkedas);
+            var myAppSettings = new ApplicationSettings(System.Reflection.Assembly.GetExecutingAssembly().GetName());
             osInfo[0, 0] = myAppSettings.GetMachineSetting("OSServer", dsServer);
             osInfo[1, 0] = myAppSettings.GetMachineSetting("OSDBName", "LLProstheticsConfig");
-            // This variable holds the user name despite its name; it goes into the user-name
-            // argument of OSEngine.
-            string osServer = myAppSettings.GetMachineSetting("OSDBUserName", dsUsername);
+            string osUserName = myAppSettings.GetMachineSetting("OSDBUserName", dsUsername);
             string osPassword = myAppSettings.GetMachineSetting("OSDBUserPassword", dsPassword);
-            var os = new OSEngine(osInfo[0, 0], osInfo[1, 0], osServer, osPassword);
+            var os = new OSEngine(osInfo[0, 0], osInfo[1, 0], osUserName, osPassword);
             osInfo[2, 0] = os.GetDBReleaseVersion();
             osInfo[3, 0] = os.GetDBReleaseDate().ToShortDateString();
             return osInfo;

@@ -49,8 +49,7 @@ namespace MELTAZA.ELNOREN.Editors {
                 if (tdc.lms.a != Constants.OBNOVALUEDOUBLE && tdc.lms.p != Constants.OBNOVALUEDOUBLE) {
                     // Rounded after subtracting, so a = 52.4 and p = -31.3 give |83.7| rounded to
                     // 84.
-                    int AP = System.Convert.ToInt32(System.Math.Abs(System.Math.Round(tdc.lms.a - tdc.lms.p)));
-                    trackingSelectionHandle1.AP = AP;
+                    trackingSelectionHandle1.AP = System.Convert.ToInt32(System.Math.Abs(System.Math.Round(tdc.lms.a - tdc.lms.p)));
                 } else {
                     trackingSelectionHandle1.AP = Constants.OBNOVALUEINT;
                 }
@@ -62,8 +61,7 @@ namespace MELTAZA.ELNOREN.Editors {
             // ML is not restricted by level, unlike AP, so it is still shown above the start
             // circumference.
             if (tdc.lms.m != Constants.OBNOVALUEDOUBLE && tdc.lms.l != Constants.OBNOVALUEDOUBLE) {
-                int ML = System.Convert.ToInt32(System.Math.Abs(System.Math.Round(tdc.lms.m - tdc.lms.l)));
-                trackingSelectionHandle1.ML = ML;
+                trackingSelectionHandle1.ML = System.Convert.ToInt32(System.Math.Abs(System.Math.Round(tdc.lms.m - tdc.lms.l)));
             } else {
                 trackingSelectionHandle1.ML = Constants.OBNOVALUEINT;
             }

@@ -387,17 +387,17 @@ namespace MELTAZA.ELNOREN.Editors
 			switch (direction)
 			{
 				case MELTAZA.ELNOREN.Direction.Anterior:
-					return GetTranslation((long)40002);
+					return GetTranslation(40002);
 				case MELTAZA.ELNOREN.Direction.Posterior:
-					return GetTranslation((long)40001);
+					return GetTranslation(40001);
 				case MELTAZA.ELNOREN.Direction.Medial:
-					return GetTranslation((long)40003);
+					return GetTranslation(40003);
 				case MELTAZA.ELNOREN.Direction.Lateral:
-					return GetTranslation((long)40004);
+					return GetTranslation(40004);
 				case MELTAZA.ELNOREN.Direction.Distal:
-					return GetTranslation((long)40005);
+					return GetTranslation(40005);
 				case MELTAZA.ELNOREN.Direction.Proximal:
-					return GetTranslation((long)40006);
+					return GetTranslation(40006);
 				default:
 					// Any direction not listed is treated as invalid.
 					throw new OBException(GetTranslation(10013));

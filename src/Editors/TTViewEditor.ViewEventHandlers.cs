@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using ling = System.Linq;
-using LingEnum = System.Linq.Enumerable;
 using MELTAZA.ELNOREN.Tools;
 using MELTAZA.ELNOREN.Forms.Controls;
 using MELTAZA.ELNOREN.Data;

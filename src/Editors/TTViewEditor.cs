@@ -73,7 +73,6 @@ namespace MELTAZA.ELNOREN.Editors
         private bool hideAboveTrimlineErrorShown = false;
 
         private MELTAZA.ELNOREN.Data.OptionSelectorHandler osHandler;
-        string textDBFileName = String.Empty;
 
         private MELTAZA.ELNOREN.Tools.TTLimbStatisticsDialog limbStatisticsDialog;
 
@@ -181,7 +180,7 @@ namespace MELTAZA.ELNOREN.Editors
 
         public override string MyDisplayName
         {
-            get { return GetTranslation(10001L); }
+            get { return GetTranslation(10001); }
         }
 
         protected override string TextDBFilename
@@ -189,10 +188,7 @@ namespace MELTAZA.ELNOREN.Editors
             get
             {
                 // Falls back to "TTViewEditorText.dat" when the machine setting is not present.
-                // The local variable hides the textDBFileName field, and the field is never
-                // written.
-                string textDBFileName = GetMachineSetting("TextDBFilename", "TTViewEditorText.dat");
-                return textDBFileName;
+                return GetMachineSetting("TextDBFilename", "TTViewEditorText.dat");
             }
         }
 
@@ -573,7 +569,7 @@ namespace MELTAZA.ELNOREN.Editors
                 // the body part being worked on are restored before throwing.
                 this.Cursor = Cursors.Default;
                 GM.Active = currentPartSetName;
-                throw new ELNOREN.OBException(GetTranslation(10013L));
+                throw new ELNOREN.OBException(GetTranslation(10013));
             }
 
             // build the dialog and show it....

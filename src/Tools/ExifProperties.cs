@@ -193,7 +193,7 @@ namespace MELTAZA.ELNOREN.Tools
 				
 					if(p != null)
 					{
-						sb.Append(p.Name + " (" +	Convert.ToString(Enum.GetName(p.Type.GetType(),p.Type)) + ") : " + p.ToString() + "\n");
+						sb.Append(p.Name + " (" +	Enum.GetName(p.Type.GetType(),p.Type) + ") : " + p.ToString() + "\n");
 					}//End if
 				}//End if
 			}//End foreach

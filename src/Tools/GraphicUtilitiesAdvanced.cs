@@ -44,9 +44,7 @@ namespace MELTAZA.ELNOREN.Tools
 			Bitmap screenshot;
 			Graphics newGraphics;
 
-			Size mySize = form.ClientSize;
-
-			screenshot= new Bitmap(mySize.Width, form.ClientSize.Height,oldGraphics);
+			screenshot= new Bitmap(form.ClientSize.Width, form.ClientSize.Height,oldGraphics);
 			newGraphics = Graphics.FromImage(screenshot);
 			// copy screenshot from originating graphics object to newly created bitmap object
 			IntPtr oldGraphicsHdc = oldGraphics.GetHdc();

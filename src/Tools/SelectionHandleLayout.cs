@@ -302,7 +302,7 @@ namespace MELTAZA.ELNOREN.Tools
                 foreach (SelectionHandle selectionHandle in this.List)
 				{
 					// Skips the handle that raised the event, so it stays expanded.
-					if (selectionHandle != sender as SelectionHandle)
+					if (selectionHandle != handle)
 						selectionHandle.CollapseView();
 				}
 			}
