@@ -136,7 +136,7 @@ public class EditorAdjustingTests
 			Assert.Equal(2, Overlay(gm, "ArchivedSagittal", null));
 			Assert.True(gm.EnquireDimensionsAtZ(127).sil.psection > posterior);
 			Assert.True(gm.GetPolylineVisibility("poplitealplateau"));
-			Assert.Equal(Text(20700) + ": 5mm", Reset(s, "handlePoplitealPatch", "edgePatchSelectionHandle_ResetAdjustmentClick"));
+			Assert.Equal(Text(20700) + ": 5mm", Reset(s, "handlePoplitealPatch", "edgePatchSelectionHandle_ResetPatchClick"));
 			Assert.Equal(5, Overlay(gm, "ArchivedSagittal", null));
 			Assert.Equal(posterior, gm.EnquireDimensionsAtZ(127).sil.psection, 6);
 

@@ -39,7 +39,7 @@ namespace MELTAZA.ELNOREN.Data
 		public int MPTtoTDEDefault;
 		/// <summary>The height at which the proximal ML width is measured.</summary>
 		public double proximalMLLevel;
-		public double EasySelectStumpCalculatedMPTtoDE, EasySelectStumpCalculatedDistalCirc, EasySelectStumpCalculatedMTPCirc;
+		public double EasySelectStumpCalculatedMPTtoDE, EasySelectStumpCalculatedDistalCirc, EasySelectStumpCalculatedMPTCirc;
 		/// <summary>Names of the custom patches of the anterior (coronal) and lateral (sagittal) overlay.</summary>
 		public ArrayList patchNamesAnterior = new ArrayList();
 		public ArrayList patchNamesLateral = new ArrayList();

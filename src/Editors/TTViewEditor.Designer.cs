@@ -741,7 +741,7 @@ namespace MELTAZA.ELNOREN.Editors
             this.handlePoplitealPatch.Visible = false;
             this.handlePoplitealPatch.TrackBarScroll += new System.EventHandler(this.edgePatchSelectionHandle_TrackBarScroll);
             this.handlePoplitealPatch.TrackBarMouseUp += new System.Windows.Forms.MouseEventHandler(this.edgePatchSelectionHandle_TrackBarMouseUp);
-            this.handlePoplitealPatch.ResetPatchClick += new System.EventHandler(this.edgePatchSelectionHandle_ResetAdjustmentClick);
+            this.handlePoplitealPatch.ResetPatchClick += new System.EventHandler(this.edgePatchSelectionHandle_ResetPatchClick);
             this.handlePoplitealPatch.Collapsed += new System.EventHandler(this.patchHandle_Collapsed);
             this.handlePoplitealPatch.BestViewDirectionClick += new System.EventHandler(this.patchSelectionHandle_BestViewDirectionClick);
             this.handlePoplitealPatch.MouseEnter += new System.EventHandler(this.patchHandle_MouseEnter);
@@ -996,7 +996,7 @@ namespace MELTAZA.ELNOREN.Editors
             this.handleMedialFlarePatch.Visible = false;
             this.handleMedialFlarePatch.TrackBarScroll += new System.EventHandler(this.edgePatchSelectionHandle_TrackBarScroll);
             this.handleMedialFlarePatch.TrackBarMouseUp += new System.Windows.Forms.MouseEventHandler(this.edgePatchSelectionHandle_TrackBarMouseUp);
-            this.handleMedialFlarePatch.ResetPatchClick += new System.EventHandler(this.edgePatchSelectionHandle_ResetAdjustmentClick);
+            this.handleMedialFlarePatch.ResetPatchClick += new System.EventHandler(this.edgePatchSelectionHandle_ResetPatchClick);
             this.handleMedialFlarePatch.Collapsed += new System.EventHandler(this.patchHandle_Collapsed);
             this.handleMedialFlarePatch.BestViewDirectionClick += new System.EventHandler(this.patchSelectionHandle_BestViewDirectionClick);
             this.handleMedialFlarePatch.MouseEnter += new System.EventHandler(this.patchHandle_MouseEnter);

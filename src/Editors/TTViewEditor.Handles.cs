@@ -124,7 +124,7 @@ namespace MELTAZA.ELNOREN.Editors
 			handleLayout.Add(handleDistalReduction);
 
 			// Medial flare patch
-			int mfHeightDefault=0;
+			int edgePatchHeightDefault=0;
 			string activeOverlay;
 			if (data.usingMedialFlarePatch)
 			{
@@ -142,10 +142,10 @@ namespace MELTAZA.ELNOREN.Editors
 					// Patch height defaults are read from the model only when the BuildSockets
 					// machine setting is on. Otherwise a fixed 5 mm is used.
 					if (GetMachineSettingBoolean("BuildSockets",true))
-						GM.EnquirePatchHeightDefault("mf",ref mfHeightDefault);
+						GM.EnquirePatchHeightDefault("mf",ref edgePatchHeightDefault);
 					else
-						mfHeightDefault=5;
-					handleMedialFlarePatch.ResetValue=mfHeightDefault;
+						edgePatchHeightDefault=5;
+					handleMedialFlarePatch.ResetValue=edgePatchHeightDefault;
 					handleMedialFlarePatch.BestViewLabelText=GetTranslation(20002)+":";
 					handleMedialFlarePatch.BestViewButtonText=GetTranslatedDirectionNameFromDirection(handleMedialFlarePatch.BestViewDirection);
 					handleMedialFlarePatch.PatchName="mf";
@@ -165,13 +165,11 @@ namespace MELTAZA.ELNOREN.Editors
 					handlePoplitealPatch.Value=EdgePatchHeightGetFromOverlay("ArchivedSagittal");
 					handlePoplitealPatch.HeaderText=GetTranslation(20700)+": "+EdgePatchHeightGetFromOverlay("ArchivedSagittal")+"mm";
 					handlePoplitealPatch.ResetLabelText=GetTranslation(20001)+":";
-					// The medial flare variable is reused to hold the popliteal default. It is
-					// reassigned on both branches before it is read.
 					if (GetMachineSettingBoolean("BuildSockets",true))
-						GM.EnquirePatchHeightDefault("popliteal",ref mfHeightDefault);
+						GM.EnquirePatchHeightDefault("popliteal",ref edgePatchHeightDefault);
 					else
-						mfHeightDefault=5;
-					handlePoplitealPatch.ResetValue=mfHeightDefault;
+						edgePatchHeightDefault=5;
+					handlePoplitealPatch.ResetValue=edgePatchHeightDefault;
 					handlePoplitealPatch.BestViewLabelText=GetTranslation(20002)+":";
 					handlePoplitealPatch.BestViewButtonText=GetTranslatedDirectionNameFromDirection(handlePoplitealPatch.BestViewDirection);
 					handlePoplitealPatch.PatchName="popliteal";
@@ -399,32 +397,32 @@ namespace MELTAZA.ELNOREN.Editors
 			double z1=modelBoundsMin.z+(modelBoundsMax.z-modelBoundsMin.z)/4.0;
 			double z2=modelBoundsMin.z+3*(modelBoundsMax.z-modelBoundsMin.z)/4.0;
 			dimsAtZ=GM.EnquireDimensionsAtZ(z2);
-			CPlusPlusTypes.Vec3D medialFlarePatchBlendPoint=new CPlusPlusTypes.Vec3D(0,0,z2);
-			CPlusPlusTypes.Vec3D medialFlarePatchBlendPointOrientation=new CPlusPlusTypes.Vec3D(0,0,1);			
-			CPlusPlusTypes.Vec3D medialFlarePatchBlendPointRadialOrientation;
+			CPlusPlusTypes.Vec3D proximalReductionArcCentre=new CPlusPlusTypes.Vec3D(0,0,z2);
+			CPlusPlusTypes.Vec3D proximalReductionArcNormal=new CPlusPlusTypes.Vec3D(0,0,1);			
+			CPlusPlusTypes.Vec3D proximalReductionArcRadial;
 			// The radial direction follows the camera so the arc faces the viewer. Any unlisted
 			// orientation falls back to +X.
 			switch(deviceShower.CameraOrientation)
 			{
 				case Direction.Posterior:
-					medialFlarePatchBlendPointRadialOrientation=new CPlusPlusTypes.Vec3D(-1,0,0);
+					proximalReductionArcRadial=new CPlusPlusTypes.Vec3D(-1,0,0);
 					break;
 				case Direction.Anterior:
-					medialFlarePatchBlendPointRadialOrientation=new CPlusPlusTypes.Vec3D(1,0,0);
+					proximalReductionArcRadial=new CPlusPlusTypes.Vec3D(1,0,0);
 					break;
 				case Direction.Medial:
-					medialFlarePatchBlendPointRadialOrientation=new CPlusPlusTypes.Vec3D(0,-1,0);
+					proximalReductionArcRadial=new CPlusPlusTypes.Vec3D(0,-1,0);
 					break;
 				case Direction.Lateral:
-					medialFlarePatchBlendPointRadialOrientation=new CPlusPlusTypes.Vec3D(0,1,0);
+					proximalReductionArcRadial=new CPlusPlusTypes.Vec3D(0,1,0);
 					break;
 				default:
-					medialFlarePatchBlendPointRadialOrientation=new CPlusPlusTypes.Vec3D(1,0,0);
+					proximalReductionArcRadial=new CPlusPlusTypes.Vec3D(1,0,0);
 					break;
 			}
 			// The arc radius is three quarters of the silhouette width at that level. For example,
 			// m = -40 and l = 50 give 67.5.
-			double medialFlarePatchBlendPointRadialDisplacement=((dimsAtZ.sil.l-dimsAtZ.sil.m)*0.75);
+			double proximalReductionArcRadius=((dimsAtZ.sil.l-dimsAtZ.sil.m)*0.75);
 			// Distal
 			CPlusPlusTypes.Vec3D TFJ=GM.LandmarkEnquireXYZ(CPlusPlusTypes.Landmark.TFJ);
 			// This point is directly in line with TFJ in x and y, at the MPTip height, so the
@@ -432,28 +430,28 @@ namespace MELTAZA.ELNOREN.Editors
 			CPlusPlusTypes.Vec3D mptp=new CPlusPlusTypes.Vec3D(TFJ.x,TFJ.y,GM.LandmarkEnquireXYZ(CPlusPlusTypes.Landmark.MPTip).z);
 			// Popliteal
 			dimsAtZ=GM.EnquireDimensionsAtZ(z1);
-			CPlusPlusTypes.Vec3D poplitealPatchBlendPoint=new CPlusPlusTypes.Vec3D(0,0,z1);
-			CPlusPlusTypes.Vec3D poplitealPatchBlendPointOrientation=new CPlusPlusTypes.Vec3D(0,0,1);
-			CPlusPlusTypes.Vec3D poplitealPatchBlendPointRadialOrientation;
+			CPlusPlusTypes.Vec3D distalReductionArcCentre=new CPlusPlusTypes.Vec3D(0,0,z1);
+			CPlusPlusTypes.Vec3D distalReductionArcNormal=new CPlusPlusTypes.Vec3D(0,0,1);
+			CPlusPlusTypes.Vec3D distalReductionArcRadial;
 			switch(deviceShower.CameraOrientation)
 			{
 				case Direction.Posterior:
-					poplitealPatchBlendPointRadialOrientation=new CPlusPlusTypes.Vec3D(-1,0,0);
+					distalReductionArcRadial=new CPlusPlusTypes.Vec3D(-1,0,0);
 					break;
 				case Direction.Anterior:
-					poplitealPatchBlendPointRadialOrientation=new CPlusPlusTypes.Vec3D(1,0,0);
+					distalReductionArcRadial=new CPlusPlusTypes.Vec3D(1,0,0);
 					break;
 				case Direction.Medial:
-					poplitealPatchBlendPointRadialOrientation=new CPlusPlusTypes.Vec3D(0,-1,0);
+					distalReductionArcRadial=new CPlusPlusTypes.Vec3D(0,-1,0);
 					break;
 				case Direction.Lateral:
-					poplitealPatchBlendPointRadialOrientation=new CPlusPlusTypes.Vec3D(0,1,0);
+					distalReductionArcRadial=new CPlusPlusTypes.Vec3D(0,1,0);
 					break;
 				default:
-					poplitealPatchBlendPointRadialOrientation=new CPlusPlusTypes.Vec3D(1,0,0);
+					distalReductionArcRadial=new CPlusPlusTypes.Vec3D(1,0,0);
 					break;
 			}
-			double poplitealPatchBlendPointRadialDisplacement=((dimsAtZ.sil.l-dimsAtZ.sil.m)*0.75);
+			double distalReductionArcRadius=((dimsAtZ.sil.l-dimsAtZ.sil.m)*0.75);
 
 			// Add items - proximal ML
 			bool proximalMLAddGraphic=false;
@@ -476,10 +474,10 @@ namespace MELTAZA.ELNOREN.Editors
 				{
 					proximalReductionAddGraphic=true;
 					ArcAdjustment adj=(ArcAdjustment)theAdjustment;
-					adj.PointCentre=medialFlarePatchBlendPoint;
-					adj.VectorNormal=medialFlarePatchBlendPointOrientation;
-					adj.VectorRadial=medialFlarePatchBlendPointRadialOrientation;
-					adj.ArcRadius=medialFlarePatchBlendPointRadialDisplacement;
+					adj.PointCentre=proximalReductionArcCentre;
+					adj.VectorNormal=proximalReductionArcNormal;
+					adj.VectorRadial=proximalReductionArcRadial;
+					adj.ArcRadius=proximalReductionArcRadius;
 					adj.AddToDisplay();
 				} 
 				if (theAdjustment.Name==adjustmentNames[2])
@@ -493,10 +491,10 @@ namespace MELTAZA.ELNOREN.Editors
 				{
 					distalReductionAddGraphic=true;
 					ArcAdjustment adj=(ArcAdjustment)theAdjustment;
-					adj.PointCentre=poplitealPatchBlendPoint;
-					adj.VectorNormal=poplitealPatchBlendPointOrientation;
-					adj.VectorRadial=poplitealPatchBlendPointRadialOrientation;
-					adj.ArcRadius=poplitealPatchBlendPointRadialDisplacement;
+					adj.PointCentre=distalReductionArcCentre;
+					adj.VectorNormal=distalReductionArcNormal;
+					adj.VectorRadial=distalReductionArcRadial;
+					adj.ArcRadius=distalReductionArcRadius;
 					adj.AddToDisplay();
 				}
 			}
@@ -511,7 +509,7 @@ namespace MELTAZA.ELNOREN.Editors
 			{
 				// New arcs use fixed parameters of 50, 310 and 5, the same for both the proximal
 				// and distal reduction graphics.
-				ArcAdjustment adj=new ArcAdjustment(GM,adjustmentNames[1],medialFlarePatchBlendPoint,medialFlarePatchBlendPointOrientation,medialFlarePatchBlendPointRadialOrientation,medialFlarePatchBlendPointRadialDisplacement,50,310,5,true);
+				ArcAdjustment adj=new ArcAdjustment(GM,adjustmentNames[1],proximalReductionArcCentre,proximalReductionArcNormal,proximalReductionArcRadial,proximalReductionArcRadius,50,310,5,true);
 				adjustmentGraphics.Add(adj);
 				adj.AddToDisplay();
 			}
@@ -523,7 +521,7 @@ namespace MELTAZA.ELNOREN.Editors
 			}
 			if (!distalReductionAddGraphic)
 			{
-				ArcAdjustment adj=new ArcAdjustment(GM,adjustmentNames[3],poplitealPatchBlendPoint,poplitealPatchBlendPointOrientation,poplitealPatchBlendPointRadialOrientation,poplitealPatchBlendPointRadialDisplacement,50,310,5,true);
+				ArcAdjustment adj=new ArcAdjustment(GM,adjustmentNames[3],distalReductionArcCentre,distalReductionArcNormal,distalReductionArcRadial,distalReductionArcRadius,50,310,5,true);
 				adjustmentGraphics.Add(adj);
 				adj.AddToDisplay();
 			}

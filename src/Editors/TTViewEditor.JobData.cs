@@ -316,14 +316,14 @@ namespace MELTAZA.ELNOREN.Editors
                         if (!GetMachineSettingBoolean("THMode", false)) SetUpAdjustmentHandles();
                         LongitudinalViewOn = false; // jump back to lateral and force handles etc to draw
                     }
-                    catch (GeoModellerLinerException liner)
+                    catch (GeoModellerLinerException linerExc)
                     {
                         // This one liner message is rethrown as a hard error without switching
                         // tab; any other liner failure sends the user back to the specification
                         // tab.
-                        if (liner.Message == "Normal Offset Not Allowed Under WIN64")
+                        if (linerExc.Message == "Normal Offset Not Allowed Under WIN64")
                         {
-                            throw new OBException(GetTranslation(10009), "", liner.Message, liner);
+                            throw new OBException(GetTranslation(10009), "", linerExc.Message, linerExc);
                         }
                         else
                         {
@@ -348,9 +348,9 @@ namespace MELTAZA.ELNOREN.Editors
                             throw new OBException(GetTranslation(10009), GetTranslation(10010), gmExc.Message, gmExc);
                         }
                     }
-                    catch (OBException oben)
+                    catch (OBException obExc)
                     {
-                        throw oben;
+                        throw obExc;
                     }
                     catch (Exception exc)
                     {
@@ -451,7 +451,7 @@ namespace MELTAZA.ELNOREN.Editors
                     // Geometry calculated values
                     SetStateValue("StumpCalculatedMPTtoDE", data.EasySelectStumpCalculatedMPTtoDE, MELTAZA.ELNOREN.Data.Category.Linked);
                     SetStateValue("StumpCalculatedDistalCirc", data.EasySelectStumpCalculatedDistalCirc, MELTAZA.ELNOREN.Data.Category.Linked);
-                    SetStateValue("StumpCalculatedMTPCirc", data.EasySelectStumpCalculatedMTPCirc, MELTAZA.ELNOREN.Data.Category.Linked);
+                    SetStateValue("StumpCalculatedMTPCirc", data.EasySelectStumpCalculatedMPTCirc, MELTAZA.ELNOREN.Data.Category.Linked);
                     // Socket length is the default MPT-to-DE plus the user's stretch, e.g. 300 +
                     // 18 gives 318.
                     SetStateValue("SocketCalculatedMPTtoDE", data.MPTtoTDEDefault + data.distalLengthStretchAdjustment, MELTAZA.ELNOREN.Data.Category.Linked);
@@ -586,18 +586,18 @@ namespace MELTAZA.ELNOREN.Editors
         void LoadSocketBuildParameters()
         {
             bool highlightReductionDefaults = false;
-            var what = new PropertyValueCollection();
-            what.Add("ReferenceFile");
-            what.Add("AllowsMedialFlarePatch");
-            what.Add("AllowsMedialFemoralCondylePatch");
-            what.Add("AllowsPTSSuspension");
-            what.Add("AllowsPoplitealPatch");
-            what.Add("DefaultStretch");
-            what.Add("DefaultProximalReductionPercentage");
-            what.Add("DefaultDistalReductionPercentage");
-            what.Add("highlightReductionDefaults");
+            var columnList = new PropertyValueCollection();
+            columnList.Add("ReferenceFile");
+            columnList.Add("AllowsMedialFlarePatch");
+            columnList.Add("AllowsMedialFemoralCondylePatch");
+            columnList.Add("AllowsPTSSuspension");
+            columnList.Add("AllowsPoplitealPatch");
+            columnList.Add("DefaultStretch");
+            columnList.Add("DefaultProximalReductionPercentage");
+            columnList.Add("DefaultDistalReductionPercentage");
+            columnList.Add("highlightReductionDefaults");
 
-            var results = osHandler.Engine.performQuery("Lower Limb Prosthesis", "Socket Style", data.socketStyle, what);
+            var results = osHandler.Engine.performQuery("Lower Limb Prosthesis", "Socket Style", data.socketStyle, columnList);
             // Anything other than exactly one match leaves the earlier data values unchanged and
             // turns the highlight off.
             if (results.ResultCount == 1)

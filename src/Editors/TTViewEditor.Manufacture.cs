@@ -234,12 +234,12 @@ namespace MELTAZA.ELNOREN.Editors {
             } else {
                 // Job data is saved in full only when dirty; otherwise just the temporary data
                 // holding the toolpath date is saved.
-                SaveData targetControl = SaveData.TemporaryData;
+                SaveData dataToSave = SaveData.TemporaryData;
                 if (MyDataBlob.JobDataDirty) {
-                    targetControl = SaveData.Mine;
+                    dataToSave = SaveData.Mine;
                 }
                 MyDataBlob.SetParentValue(ParentDataLevel.Temporary, "ToolPathDate", DateTime.Now);
-                OnSaveMyData(targetControl);
+                OnSaveMyData(dataToSave);
             }
             // Lets the UI handle the save before a long calculation starts.
             Application.DoEvents();

@@ -9,9 +9,9 @@ using System;
 
 namespace MELTAZA.ELNOREN.Editors
 {
-	// Some functions used in conjuction with socket manipulation in the TT editor
-	// Note that there is a *lot* of socket manipulation functionaility in the TT editor
-	// (see ViewEventHandlers.cs, and the SocketManipulation namespace of ELNOREN_CP for examples)
+	// Some functions used in conjunction with socket manipulation in the TT editor
+	// Note that there is a *lot* of socket manipulation functionality in the TT editor
+	// (see TTViewEditor.ViewEventHandlers.cs, and the SocketManipulation namespace of ELNOREN_CP for examples)
 	public partial class TTViewEditor : Editor2
 	{
 		private void OutputStumpAndSocketDiagnostics()
@@ -24,20 +24,20 @@ namespace MELTAZA.ELNOREN.Editors
 			// at the end.
 			string wasGMName = GM.Active;
 
-			string fileDateName = ((string)MyDataBlob.GetParentValue(ParentDataLevel.All, "LastName", "")) +
+			string fileNamePrefix = ((string)MyDataBlob.GetParentValue(ParentDataLevel.All, "LastName", "")) +
 				((string)MyDataBlob.GetParentValue(ParentDataLevel.Current, "CustomersJobRef", ""));
 
 			// Name parts come from customer data, so path separator and drive characters are
 			// replaced to keep the file name within the current folder.
-			fileDateName = fileDateName.Replace("/", "-");
-			fileDateName = fileDateName.Replace("\\", "-");
-			fileDateName = fileDateName.Replace(":", "-");
+			fileNamePrefix = fileNamePrefix.Replace("/", "-");
+			fileNamePrefix = fileNamePrefix.Replace("\\", "-");
+			fileNamePrefix = fileNamePrefix.Replace(":", "-");
 
 			socketBuilder.WorkingBodyPartSetActive();
-			socketBuilder.SaveFile(FileOption.os3d, fileDateName + "Stump.oba", SocketBuilderFileVersion.Latest);
+			socketBuilder.SaveFile(FileOption.os3d, fileNamePrefix + "Stump.oba", SocketBuilderFileVersion.Latest);
 
 			socketBuilder.WorkingDeviceSetActive();
-			socketBuilder.SaveFile(FileOption.os3d, fileDateName + "Socket.oba", SocketBuilderFileVersion.Latest);
+			socketBuilder.SaveFile(FileOption.os3d, fileNamePrefix + "Socket.oba", SocketBuilderFileVersion.Latest);
 
 
 			string dataOut = ((string)MyDataBlob.GetParentValue(ParentDataLevel.All, "LastName", "")) + "\t" +
@@ -51,16 +51,13 @@ namespace MELTAZA.ELNOREN.Editors
 			for (i = Convert.ToInt32(System.Math.Round(GM.LandmarkEnquireXYZ(Landmark.TDE).z)), m = 0; i - m > 10; m += 10)
 			{
 				measurements = GM.EnquireDimensionsAtZ(i - m);
-				// The variable named medial-lateral is taken from the anterior/posterior section
-				// values and the next one the other way round; the row below writes them in the
-				// order AP then ML, matching the header columns.
-				medialLateralWidthAtI = Convert.ToInt32(System.Math.Round(System.Math.Abs(measurements.sil.asection - measurements.sil.psection)));
-				anteriorPosteriorWidthAtI = Convert.ToInt32(System.Math.Round(System.Math.Abs(measurements.sil.msection - measurements.sil.lsection)));
+				medialLateralWidthAtI = Convert.ToInt32(System.Math.Round(System.Math.Abs(measurements.sil.msection - measurements.sil.lsection)));
+				anteriorPosteriorWidthAtI = Convert.ToInt32(System.Math.Round(System.Math.Abs(measurements.sil.asection - measurements.sil.psection)));
 				circumferenceAtI = Convert.ToInt32(System.Math.Round(measurements.circ));
 				// VolumeDistally writes the volume below this height into volumeDistal by
 				// reference.
 				GM.VolumeDistally(i - m, out volumeDistal);
-				dataOut += (i - m) + "\t" + anteriorPosteriorWidthAtI + "\t" + medialLateralWidthAtI + "\t" + circumferenceAtI + "\t" + Convert.ToInt32(System.Math.Round(volumeDistal)) + "\n";
+				dataOut += (i - m) + "\t" + medialLateralWidthAtI + "\t" + anteriorPosteriorWidthAtI + "\t" + circumferenceAtI + "\t" + Convert.ToInt32(System.Math.Round(volumeDistal)) + "\n";
 			}
 
 			// The table is tab-separated so it can be pasted straight into a spreadsheet.
@@ -152,14 +149,14 @@ namespace MELTAZA.ELNOREN.Editors
 		}
 
 		/// <summary>
-		/// Changing the camera resets display state, so visibility of rim arcs, the boundary
+		/// Changing the camera resets display state, so visibility of reduction arcs, the boundary
 		/// polyline and patches is captured first and reapplied after the camera moves.
 		/// </summary>
 		private void ChangeViewDirection(MELTAZA.ELNOREN.Direction dir)
 		{
 			int i;
-			bool linerPlateRimVisible = false;
-			bool linerRimVisible = false;
+			bool proximalReductionVisible = false;
+			bool distalReductionVisible = false;
 			bool mfcBoundaryVisible;
 
 			mnuViewPosterior.Checked = false;
@@ -193,17 +190,17 @@ namespace MELTAZA.ELNOREN.Editors
 
 			if (adjustmentGraphics != null)
 			{
-				// The rim arcs are hidden before the move and re-shown afterwards only if they
+				// The reduction arcs are hidden before the move and re-shown afterwards only if they
 				// were visible, so their radial vector can be changed while they are off screen.
 				if (adjustmentGraphics.GetAdjustmentVisibility(adjustmentNames[1]))
 				{
 					adjustmentGraphics.SetAdjustmentVisibility(adjustmentNames[1], false);
-					linerPlateRimVisible = true;
+					proximalReductionVisible = true;
 				}
 				if (adjustmentGraphics.GetAdjustmentVisibility(adjustmentNames[3]))
 				{
 					adjustmentGraphics.SetAdjustmentVisibility(adjustmentNames[3], false);
-					linerRimVisible = true;
+					distalReductionVisible = true;
 				}
 				adjustmentGraphics.DrawVisibleAdjustments();
 			}
@@ -228,7 +225,7 @@ namespace MELTAZA.ELNOREN.Editors
 			if (adjustmentGraphics != null)
 			{
 				Vec3D newOrientation;
-				// Radial vectors for the rim arcs follow the camera; distal and any other
+				// Radial vectors for the reduction arcs follow the camera; distal and any other
 				// direction use the same vector as anterior.
 				switch (deviceShower.CameraOrientation)
 				{
@@ -269,9 +266,9 @@ namespace MELTAZA.ELNOREN.Editors
 						arc.AddToDisplay();
 					}
 				}
-				if (linerPlateRimVisible)
+				if (proximalReductionVisible)
 					adjustmentGraphics.SetAdjustmentVisibility(adjustmentNames[1], true);
-				if (linerRimVisible)
+				if (distalReductionVisible)
 					adjustmentGraphics.SetAdjustmentVisibility(adjustmentNames[3], true);
 			}
 

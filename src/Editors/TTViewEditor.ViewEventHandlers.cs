@@ -271,7 +271,7 @@ namespace MELTAZA.ELNOREN.Editors
                 = (AdjustmentSelectionHandle)sender;
             ChangeViewDirection(adjustmentControl.BestViewDirection);
         }
-        private void edgePatchSelectionHandle_ResetAdjustmentClick(object sender, System.EventArgs e)
+        private void edgePatchSelectionHandle_ResetPatchClick(object sender, System.EventArgs e)
         {
             PatchSelectionHandle patchControl
                 = (PatchSelectionHandle)sender;

@@ -27,7 +27,7 @@ namespace MELTAZA.ELNOREN.Forms
 		/// </summary>
 		private System.ComponentModel.IContainer components;
 
-		public DeviceViewOptions(MELTAZA.ELNOREN.Data.IOBTranslation translation)
+		public DeviceViewOptions(MELTAZA.ELNOREN.Data.IOBTranslation translator)
 		{
 			//
 			// Required for Windows Form Designer support
@@ -36,7 +36,7 @@ namespace MELTAZA.ELNOREN.Forms
 			//
 			// User Code
 			//
-			this.translator = translation;
+			this.translator = translator;
 
 			SetupCI();
 			TranslateUI();

@@ -48,7 +48,7 @@ namespace MELTAZA.ELNOREN.Tools
 
         /// <summary>
         ///   Property that sets the 3D polygon display's background colour, by
-        ///   using the System.Drawing.Colour.* enumeration.
+        ///   using the System.Drawing.Color.* enumeration.
         /// </summary>
         public System.Drawing.Color BackgroundColour
         {
@@ -122,10 +122,10 @@ namespace MELTAZA.ELNOREN.Tools
         {
             // The polyline names are the lower-cased patch name plus a suffix. For example, "Arch"
             // gives "archplateau" and "archboundary".
-            string lowerCaseLandmarkName = patchName.ToLower();
+            string lowerCasePatchName = patchName.ToLower();
 
-            string plateauID = lowerCaseLandmarkName+"plateau";
-            string boundaryID = lowerCaseLandmarkName+"boundary";
+            string plateauID = lowerCasePatchName+"plateau";
+            string boundaryID = lowerCasePatchName+"boundary";
 
             // The first call skips the repaint, so the two changes trigger only one regeneration.
             this.SetPolylineVisibility(plateauID, visibility, false);
@@ -137,8 +137,8 @@ namespace MELTAZA.ELNOREN.Tools
         /// </summary>
         public bool GetPatchVisibility(string patchName)
         {
-            string lowerCaseLandmarkName = patchName.ToLower();
-            string plateauID = lowerCaseLandmarkName+"plateau";
+            string lowerCasePatchName = patchName.ToLower();
+            string plateauID = lowerCasePatchName+"plateau";
 
             // Only the plateau is checked. SetPatchVisibility always sets the plateau and boundary
             // together.

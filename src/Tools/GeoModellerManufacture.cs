@@ -554,22 +554,22 @@ namespace MELTAZA.ELNOREN.Tools
 			// the 10001 default). Worked example with a distanceFromTable of 1 and a tool radius
 			// of 10: fast = 1, medium = 1 + 10 = 11, slow = 11 + 10 = 21, each measured from the
 			// blank centroid z.
-			double fastSpeedDepthIntoblank=appSettings.getMachineSettingDouble("Carver_fastSpeedDepthIntoBlank", Constants.OBNOVALUEDOUBLE);
-			if (fastSpeedDepthIntoblank==Constants.OBNOVALUEDOUBLE)
+			double fastSpeedDepthIntoBlank=appSettings.getMachineSettingDouble("Carver_fastSpeedDepthIntoBlank", Constants.OBNOVALUEDOUBLE);
+			if (fastSpeedDepthIntoBlank==Constants.OBNOVALUEDOUBLE)
 			{
-				fastSpeedDepthIntoblank=appSettings.getMachineSettingDouble("CarvingModel_distanceFromTable", Constants.OBNOVALUEDOUBLE);
+				fastSpeedDepthIntoBlank=appSettings.getMachineSettingDouble("CarvingModel_distanceFromTable", Constants.OBNOVALUEDOUBLE);
 			}
 			
-			double mediumSpeedDepthIntoblank=appSettings.getMachineSettingDouble("Carver_mediumSpeedDepthIntoBlank", Constants.OBNOVALUEDOUBLE);
-            if (mediumSpeedDepthIntoblank==Constants.OBNOVALUEDOUBLE)
+			double mediumSpeedDepthIntoBlank=appSettings.getMachineSettingDouble("Carver_mediumSpeedDepthIntoBlank", Constants.OBNOVALUEDOUBLE);
+            if (mediumSpeedDepthIntoBlank==Constants.OBNOVALUEDOUBLE)
 			{
-				mediumSpeedDepthIntoblank=fastSpeedDepthIntoblank+toolRadius;
+				mediumSpeedDepthIntoBlank=fastSpeedDepthIntoBlank+toolRadius;
 			}
 
-			double slowSpeedDepthIntoblank=appSettings.getMachineSettingDouble("Carver_slowSpeedDepthIntoBlank", Constants.OBNOVALUEDOUBLE);
-			if (slowSpeedDepthIntoblank==Constants.OBNOVALUEDOUBLE)
+			double slowSpeedDepthIntoBlank=appSettings.getMachineSettingDouble("Carver_slowSpeedDepthIntoBlank", Constants.OBNOVALUEDOUBLE);
+			if (slowSpeedDepthIntoBlank==Constants.OBNOVALUEDOUBLE)
 			{
-				slowSpeedDepthIntoblank=mediumSpeedDepthIntoblank+toolRadius;
+				slowSpeedDepthIntoBlank=mediumSpeedDepthIntoBlank+toolRadius;
 			}
 			
 			// bevelStartEndPosition is reset to LongitudinalDeltaTheta before each
@@ -579,23 +579,23 @@ namespace MELTAZA.ELNOREN.Tools
 			// A speed zone is applied only if both the speed and its depth are set. Zones are
 			// applied slow (1), then medium (2), then fast (3).
 			if (appSettings.getMachineSettingDouble("Carver_slowSpeed", Constants.OBNOVALUEDOUBLE)!=Constants.OBNOVALUEDOUBLE
-			                    && slowSpeedDepthIntoblank!=Constants.OBNOVALUEDOUBLE)
+			                    && slowSpeedDepthIntoBlank!=Constants.OBNOVALUEDOUBLE)
 			{
-				gm.ToolpathSetSpeed(blankCentroid.z+slowSpeedDepthIntoblank, ref bevelStartEndPosition, 1);
+				gm.ToolpathSetSpeed(blankCentroid.z+slowSpeedDepthIntoBlank, ref bevelStartEndPosition, 1);
 			}
 			
 			bevelStartEndPosition=LongitudinalDeltaTheta;
 			if (appSettings.getMachineSettingDouble("Carver_mediumSpeed", Constants.OBNOVALUEDOUBLE)!=Constants.OBNOVALUEDOUBLE
-			                    && mediumSpeedDepthIntoblank!=Constants.OBNOVALUEDOUBLE)
+			                    && mediumSpeedDepthIntoBlank!=Constants.OBNOVALUEDOUBLE)
 			{
-				gm.ToolpathSetSpeed(blankCentroid.z+mediumSpeedDepthIntoblank, ref bevelStartEndPosition, 2);
+				gm.ToolpathSetSpeed(blankCentroid.z+mediumSpeedDepthIntoBlank, ref bevelStartEndPosition, 2);
 			}
 			
 			bevelStartEndPosition=LongitudinalDeltaTheta;
 			if (appSettings.getMachineSettingDouble("Carver_fastSpeed", Constants.OBNOVALUEDOUBLE)!=Constants.OBNOVALUEDOUBLE
-			                    && fastSpeedDepthIntoblank!=Constants.OBNOVALUEDOUBLE)
+			                    && fastSpeedDepthIntoBlank!=Constants.OBNOVALUEDOUBLE)
 			{
-				gm.ToolpathSetSpeed(blankCentroid.z+fastSpeedDepthIntoblank, ref bevelStartEndPosition, 3);
+				gm.ToolpathSetSpeed(blankCentroid.z+fastSpeedDepthIntoBlank, ref bevelStartEndPosition, 3);
 			}
 			
 			//Reset original GeoModeller properties

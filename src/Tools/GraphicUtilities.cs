@@ -118,12 +118,12 @@ namespace MELTAZA.ELNOREN.Tools
 				whichImage.Save(stream, ImageFormat.Gif);
    
 			// Convert the image to byte[]
-			byte[] stuff = new byte[stream.Length];
+			byte[] bytes = new byte[stream.Length];
 			// The stream is rewound because Save leaves its position at the end.
 			stream.Seek(0,SeekOrigin.Begin);
-			stream.Read(stuff, 0, (int) stream.Length);
+			stream.Read(bytes, 0, (int) stream.Length);
  
-			return stuff;
+			return bytes;
 		}
 
 		/// <summary>
@@ -307,10 +307,10 @@ namespace MELTAZA.ELNOREN.Tools
 			Image outImage = (Image) myCanvas.Clone();
 			try
 			{
-				Graphics srcGraphics = Graphics.FromImage(outImage);
+				Graphics outGraphics = Graphics.FromImage(outImage);
 				Image overlay = (Image) myImage.Clone();
-				srcGraphics.DrawImage(overlay, x, y);
-				srcGraphics.Dispose();
+				outGraphics.DrawImage(overlay, x, y);
+				outGraphics.Dispose();
 				overlay.Dispose();
 			}
 			catch (Exception ex)

@@ -105,11 +105,11 @@ namespace MELTAZA.ELNOREN.Tools
 			else
 			{
 				Handle handleMedianLeft		= (Handle) handles.GetByIndex(handles.Count / 2 - 1);
-				Handle handleMedianRiught	= (Handle) handles.GetByIndex(handles.Count / 2);
+				Handle handleMedianRight	= (Handle) handles.GetByIndex(handles.Count / 2);
 
 				// With an even count, the average of the two middle line ends is used as the
 				// centre.
-				retVal = (handleMedianLeft.LineEndY + handleMedianRiught.LineEndY) / 2;
+				retVal = (handleMedianLeft.LineEndY + handleMedianRight.LineEndY) / 2;
 
 				retVal = retVal - this.CalcHeight(verticalSeparation) / 2;
 			}

@@ -18,7 +18,7 @@ namespace MELTAZA.ELNOREN.Tools
 		public static extern IntPtr DeleteDC(IntPtr hDc);
 
 		[System.Runtime.InteropServices.DllImport("gdi32.dll")]
-		public static extern IntPtr DeleteObject(IntPtr hDc);
+		public static extern IntPtr DeleteObject(IntPtr hObject);
 
 		[System.Runtime.InteropServices.DllImport("gdi32.dll")]
 		public static extern bool BitBlt(IntPtr hdcDest,int xDest,
@@ -121,19 +121,19 @@ namespace MELTAZA.ELNOREN.Tools
 		/// A readonly property that reports the height occupied
 		/// by the SelectionHandle blocks
 		/// </summary>
-		public int Bottom
+		public int Height
 		{
-			// This is the total height of the stack, not Top plus that height. Heights 40 and 60
-			// with separation 10 give 110. An empty block gives -10, since Count - 1 is -1.
+			// Heights 40 and 60 with separation 10 give 110. An empty block gives -10, since
+			// Count - 1 is -1.
 			get 
 			{ 
-				int newTop = 0;
+				int totalHeight = 0;
 				IEnumerator myEnumerator = List.GetEnumerator();
 				while (myEnumerator.MoveNext())
 				{
-					newTop += ((SelectionHandle)myEnumerator.Current).Height;
+					totalHeight += ((SelectionHandle)myEnumerator.Current).Height;
 				}
-				return newTop + (verticalSeparation * (List.Count-1));
+				return totalHeight + (verticalSeparation * (List.Count-1));
 			}
 		}
 

@@ -326,7 +326,7 @@ namespace MELTAZA.ELNOREN.Tools
 			List<Section> s = GM.GetSections();
 			double de = s[0].z, mpt = GM.LandmarkEnquireXYZ(Landmark.MPT).z;
 			d.EasySelectStumpCalculatedMPTtoDE = mpt - de;
-			d.EasySelectStumpCalculatedMTPCirc = GM.EnquireDimensionsAtZ(mpt).circ;
+			d.EasySelectStumpCalculatedMPTCirc = GM.EnquireDimensionsAtZ(mpt).circ;
 			d.EasySelectStumpCalculatedDistalCirc = GM.EnquireDimensionsAtZ(Math.Min(de + 40, s[s.Count - 1].z)).circ;
 			GM.Active = was;
 		}
