@@ -6,7 +6,7 @@ using MELTAZA.ELNOREN.Forms.Controls.CPlusPlusTypes;
 using MELTAZA.ELNOREN.Tools;
 using Xunit;
 
-/// <summary>Issue 4: building devices from the fixed data and showing them through the GeoModeller.</summary>
+/// <summary>Building devices from the fixed data and showing them through the GeoModeller.</summary>
 public class GeoModellerStandInJobsTests
 {
 	static readonly string FixedData = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Editors", "TTViewEditor", "FixedData");

@@ -10,7 +10,7 @@ using MELTAZA.ELNOREN.Forms.Controls.CPlusPlusTypes;
 using MELTAZA.ELNOREN.Tools;
 using Xunit;
 
-/// <summary>Issue 8: stump and socket models from the job's data, on the GeoModeller stand-in with the shipped fixed data.</summary>
+/// <summary>Stump and socket models from the job's data, on the GeoModeller stand-in with the shipped fixed data.</summary>
 public class TTSocketBuilderTests
 {
 	static readonly string FixedData = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Editors", "TTViewEditor", "FixedData");

@@ -755,7 +755,7 @@ namespace MELTAZA.ELNOREN.Data
             PropertyValueCollection requiredProperties)
         {
             // Runs one query per component and concatenates the results in component order. Query
-            // exceptions are not caught here, unlike the other queries in this class.
+            // exceptions are not caught here.
             System.Collections.Generic.List<string> components = Engine.GetComponentsBelongingToProduct(productName);
 
             System.Collections.Generic.List<PropertyValueCollection> articles = new System.Collections.Generic.List<PropertyValueCollection>();

@@ -57,8 +57,8 @@ namespace MELTAZA.ELNOREN.Editors
         private string sockUsedForDimensions;	// Shape currently displayed in the editor: if this is different from the shape in the ELNOREN database, the dimensions are recalculated
         private string distalCupUsedForDimensions;	// Shape currently displayed in the editor: if this is different from the shape in the ELNOREN database, the dimensions are recalculated
 
-        private int anteriorPatchesCount; // Number of anterior patches used: if this is different from the shape in the ELNOREN database, the dimensions are recalculated
-        private int lateralPatchesCount; //Number of patches used: if this is different from the shape in the ELNOREN database, the dimensions are recalculated
+        private int anteriorPatchesCount; // Number of anterior patches used
+        private int lateralPatchesCount; //Number of lateral patches used
 
         private int MFCBlendZoneOK;
         private int proximalMLRequiredOK;

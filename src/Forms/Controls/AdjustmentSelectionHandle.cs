@@ -18,7 +18,7 @@ namespace MELTAZA.ELNOREN.Forms.Controls
         private System.Windows.Forms.Button buttonView;
 
         /// <summary>
-        /// This stays null in the code shown, so Dispose only reaches the base call; the child
+        /// This is never assigned, so Dispose only reaches the base call; the child
         /// controls are disposed through the base control.
         /// </summary>
         private System.ComponentModel.IContainer components = null;

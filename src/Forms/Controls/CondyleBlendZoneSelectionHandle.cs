@@ -13,8 +13,8 @@ namespace MELTAZA.ELNOREN.Forms.Controls
         private System.Windows.Forms.Label labelSoft;
 
         /// <summary>
-        /// This hides the base class's private field of the same name. Each Dispose releases its
-        /// own container and then chains to the base.
+        /// The base class has a private field of the same name. Each Dispose releases its own
+        /// container and then chains to the base.
         /// </summary>
         private System.ComponentModel.IContainer components = null;
 

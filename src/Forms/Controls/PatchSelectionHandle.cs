@@ -179,7 +179,7 @@ namespace MELTAZA.ELNOREN.Forms.Controls
 		}
 
 		/// <summary>
-		/// The minimum range allowed by this PatchSelectionControl's track bar
+		/// The minimum range allowed by this PatchSelectionHandle's track bar
 		/// </summary>
 		[Category("Behavior"),Browsable(true)]
 		public Int32 Minimum
@@ -191,7 +191,7 @@ namespace MELTAZA.ELNOREN.Forms.Controls
 		}
 
 		/// <summary>
-		/// The maximum range allowed by this PatchSelectionControl's track bar
+		/// The maximum range allowed by this PatchSelectionHandle's track bar
 		/// </summary>
 		[Category("Behavior"),Browsable(true)]
 		public Int32 Maximum
