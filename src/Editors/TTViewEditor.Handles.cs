@@ -35,8 +35,8 @@ namespace MELTAZA.ELNOREN.Editors
 				// The measure toolbar keeps the layout's visibility from before it is hidden here.
 				// The last line of this method reads it back, so a shown layout is shown again
 				// once rebuilt.
-				measureToolBar1.MeasureSelected=(handleLayout).Visible;
-				(handleLayout).Visible=false;
+				measureToolBar1.MeasureSelected=handleLayout.Visible;
+				handleLayout.Visible=false;
 				handleLayout.CollapseAll();
 				handleLayout.RemoveAll();
 			}
@@ -217,7 +217,7 @@ namespace MELTAZA.ELNOREN.Editors
 			// current data.
 			SetUpAdjustmentGraphics();
 
-			(handleLayout).Visible=measureToolBar1.MeasureSelected;
+			handleLayout.Visible=measureToolBar1.MeasureSelected;
 		}	
 		/// <summary>
 		/// Adds up to five anterior and five lateral patch handles, in list order. Any names beyond
