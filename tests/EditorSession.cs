@@ -98,6 +98,20 @@ public sealed class EditorSession : IDisposable
 		return System.Xml.Linq.XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TTViewEditorText.dat")).Root.Elements().First(e => (string)e.Attribute("id") == id.ToString()).Value;
 	}
 
+	/// <summary>Every handle is shown inside bounds, clear of the view and of the other handles.</summary>
+	public static void AssertArranged(Control[] handles, System.Drawing.Rectangle bounds, System.Drawing.Rectangle view)
+	{
+		for (int i = 0; i < handles.Length; i++)
+		{
+			System.Drawing.Rectangle r = handles[i].Bounds;
+			Xunit.Assert.True(bounds.Contains(r), "handle " + i + " at " + r);
+			Xunit.Assert.False(r.IntersectsWith(view), "handle " + i + " at " + r);
+			Xunit.Assert.True(handles[i].Visible);
+			for (int j = 0; j < i; j++)
+				Xunit.Assert.False(r.IntersectsWith(handles[j].Bounds), "handles " + j + " and " + i + " overlap");
+		}
+	}
+
 	public static System.Collections.Generic.IEnumerable<Control> All(Control control)
 	{
 		foreach (Control child in control.Controls)

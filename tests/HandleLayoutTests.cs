@@ -28,15 +28,7 @@ public class HandleLayoutTests
 			form.Show();
 
 			layout.Arrange();
-			for (int i = 0; i < controls.Length; i++)
-			{
-				Rectangle r = controls[i].Bounds;
-				Assert.True(bounds.Contains(r), "handle " + i + " at " + r);
-				Assert.False(r.IntersectsWith(view), "handle " + i + " at " + r);
-				Assert.True(controls[i].Visible);
-				for (int j = 0; j < i; j++)
-					Assert.False(r.IntersectsWith(controls[j].Bounds), "handles " + j + " and " + i + " overlap");
-			}
+			EditorSession.AssertArranged(controls, bounds, view);
 			Assert.True(controls[5].Left >= view.Right);
 
 			layout.Visible = false;

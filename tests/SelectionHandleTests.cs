@@ -51,18 +51,7 @@ public class SelectionHandleTests
 			layout.Visible = true;
 			layout.Arrange();
 
-			Action check = () =>
-			{
-				for (int i = 0; i < handles.Length; i++)
-				{
-					Rectangle r = handles[i].Bounds;
-					Assert.True(bounds.Contains(r), "handle " + i + " at " + r);
-					Assert.False(r.IntersectsWith(view), "handle " + i + " at " + r);
-					Assert.True(handles[i].Visible);
-					for (int j = 0; j < i; j++)
-						Assert.False(r.IntersectsWith(handles[j].Bounds), "handles " + j + " and " + i + " overlap");
-				}
-			};
+			Action check = () => EditorSession.AssertArranged(handles, bounds, view);
 			check();
 			// Three handles left of the view's centre, stacked in list order 10 px apart, two right of it.
 			Assert.Equal(new[] { 96, 96, 96, 720, 720 }, Array.ConvertAll(handles, h => h.Left));
