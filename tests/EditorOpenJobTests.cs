@@ -61,6 +61,10 @@ public class EditorOpenJobTests
 			string[] before = File.ReadAllLines(job).Where(l => l != "").ToArray();
 			Assert.Equal(Text(10009) + "\n\n" + Text(10010), message.Replace(Environment.NewLine, "\n"));
 			Assert.True(s.Window.Visible);
+			// The editor has asked to leave the tab and takes no more input: a press of Measure does nothing.
+			Press(All(s.Editor).OfType<CheckBox>().Single(b => b.Text == "Measure"));
+			Assert.True(s.Window.Visible);
+			Assert.False(s.Field<MeasureToolBar>("measureToolBar1").MeasureSelected);
 			Invalid invalid = new Invalid();
 			Assert.Equal(ValidStatus.Invalid, s.Editor.ControlValuesValid(invalid));
 

@@ -112,6 +112,40 @@ public sealed class EditorSession : IDisposable
 		}
 	}
 
+	/// <summary>Presses the left mouse button on the control and lets it go, through the X server as a user's click comes.</summary>
+	public static void Press(Control control)
+	{
+		IntPtr display = XOpenDisplay(IntPtr.Zero);
+		try
+		{
+			foreach (int type in new[] { 4, 5 })
+			{
+				XButtonEvent e = new XButtonEvent { type = type, window = control.Handle, x = control.Width / 2, y = control.Height / 2, button = 1, same_screen = 1 };
+				XSendEvent(display, control.Handle, false, (IntPtr)(type == 4 ? 1 << 2 : 1 << 3), ref e);
+			}
+			XSync(display, false);
+		}
+		finally { XCloseDisplay(display); }
+		Application.DoEvents();
+	}
+
+	[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 192)]
+	private struct XButtonEvent
+	{
+		public int type;
+		public IntPtr serial;
+		public int send_event;
+		public IntPtr display, window, root, subwindow, time;
+		public int x, y, x_root, y_root;
+		public uint state, button;
+		public int same_screen;
+	}
+
+	[System.Runtime.InteropServices.DllImport("libX11")] private static extern IntPtr XOpenDisplay(IntPtr name);
+	[System.Runtime.InteropServices.DllImport("libX11")] private static extern int XSendEvent(IntPtr display, IntPtr window, bool propagate, IntPtr mask, ref XButtonEvent e);
+	[System.Runtime.InteropServices.DllImport("libX11")] private static extern int XSync(IntPtr display, bool discard);
+	[System.Runtime.InteropServices.DllImport("libX11")] private static extern int XCloseDisplay(IntPtr display);
+
 	public static System.Collections.Generic.IEnumerable<Control> All(Control control)
 	{
 		foreach (Control child in control.Controls)

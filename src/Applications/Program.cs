@@ -58,7 +58,7 @@ namespace MELTAZA.ELNOREN.Applications
             window.Controls.Add(editor);
             window.Controls.Add(status);
 
-            editor.TabSwitchRequested += (sender, e) => message.Text = "Tab requested: " + e.TargetTab;
+            editor.TabSwitchRequested += (sender, e) => { message.Text = "Tab requested: " + e.TargetTab; editor.Enabled = false; };
             editor.LoadingProgress += (sender, e) => { progress.Maximum = e.Total; progress.Value = Math.Min(e.Current, e.Total); };
             editor.SaveMyData += (sender, what) => { job.Save(jobFile); return SuccessFlags.OK; };
             editor.PrintMyData += (sender, printout) => message.Text = "Printout requested: " + printout;
