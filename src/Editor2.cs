@@ -103,7 +103,8 @@ namespace MELTAZA.ELNOREN
 
         public virtual ValidStatus ControlValuesValid(IInvalidElementCollection controls) { return ValidStatus.Valid; }
 
-        public virtual bool PrepareForClose() { return true; }
+        /// <summary>Writes the settings, which the editor may have set in memory, to their files.</summary>
+        public virtual bool PrepareForClose() { AppSettings.WriteSettings(); return true; }
 
         /// <summary>Takes a picture of the editor as it is shown.</summary>
         protected virtual void GenerateThumbnail()
